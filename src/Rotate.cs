@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour
+{
+    Vector3 angle;
+
+    void Start()
+    {
+        angle = transform.eulerAngles;
+    }
+
+    void Update()
+    {
+        // Turns 100 degrees per second about Y, whatever the frame rate.
+        angle.y += Time.deltaTime * 100.0f;
+        transform.eulerAngles = angle;
+    }
+}
