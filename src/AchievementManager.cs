@@ -82,6 +82,12 @@ public class AchievementManager : MonoBehaviour
 
 	public void AchievementComplete(string achId)
 	{
+		Achievement ach = GetAchievement(achId);
+		if (ach != null && !ach.IsCompleted())
+		{
+			ach.SetCompleted(true);
+			ShowNotification(ach);
+		}
 	}
 
 	private void ShowNotification(Achievement ach)
@@ -121,6 +127,9 @@ public class AchievementManager : MonoBehaviour
 				case "Run_10000":
 					if (DataManager.instance.GetTotalDistanceCovered() >= achievements[i].GetAchievementGoal())
 					{
+						AchievementComplete(id);
+
+						MBSingleton<GPGSManager>.Instance.UnlockAchievement("ACHIEVEMENT_ID_RUN_10000");
 					}
 
 					break;
@@ -128,6 +137,9 @@ public class AchievementManager : MonoBehaviour
 				case "Collect_Coins_10000":
 					if (DataManager.instance.GetTotalCoins() >= achievements[i].GetAchievementGoal())
 					{
+						AchievementComplete(id);
+
+						MBSingleton<GPGSManager>.Instance.UnlockAchievement("ACHIEVEMENT_ID_COLLECT_COINS_10000");
 					}
 
 					break;

@@ -246,6 +246,9 @@ public class AudioManager : MonoBehaviour
 				return;
 		}
 
+		if (!fading)
+			backgroundAudio.volume = volume;
+
 		// If a clip has been passed, load it
 		if (clip != null)
 		{
@@ -785,7 +788,7 @@ public class AudioManager : MonoBehaviour
 
 		if (fade > 0f && DataManager.instance.getMusicState())
 		{
-			float fadeVol = _audioSource.volume;
+			fadeVol = _audioSource.volume;
 			// The step is fixed from the first frame's deltaTime: volume 0.3 over 1 s at 0.02 s
 			// per frame gives -0.006 per frame.
 			float volChange = -(_audioSource.volume / fade) * Time.deltaTime;

@@ -4,7 +4,7 @@ public class AutoScroll : MonoBehaviour
 {
 	public UIScrollView dragPanel;
 
-	private void Start()
+	private void Awake()
 	{
 		dragPanel = NGUITools.FindInParents<UIScrollView>(base.gameObject);
 	}

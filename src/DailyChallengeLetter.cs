@@ -23,6 +23,7 @@ public class DailyChallengeLetter : CollidableObject
             // CollectLetters must run before the append, because it marks the slot filled and
             // returns the index of the letter to add.
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             // The picked-up word grows in pickup order, not in word order.
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             // The grid update reads the saved picked-up word, so it has to follow the save.
@@ -38,6 +39,7 @@ public class DailyChallengeLetter : CollidableObject
             }
 
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             UpdateDailyChallengeText(InfiniteObjectGenerator.instance.DailyChallengeGrid, dailyChallengeword, DataManager.instance.GetActiveDailyChallengePickedUpWord());
             DestroyObject(this.gameObject);
@@ -51,6 +53,7 @@ public class DailyChallengeLetter : CollidableObject
             }
 
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             UpdateDailyChallengeText(InfiniteObjectGenerator.instance.DailyChallengeGrid, dailyChallengeword, DataManager.instance.GetActiveDailyChallengePickedUpWord());
             DestroyObject(this.gameObject);
@@ -64,6 +67,7 @@ public class DailyChallengeLetter : CollidableObject
             }
 
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             UpdateDailyChallengeText(InfiniteObjectGenerator.instance.DailyChallengeGrid, dailyChallengeword, DataManager.instance.GetActiveDailyChallengePickedUpWord());
             DestroyObject(this.gameObject);
@@ -77,6 +81,7 @@ public class DailyChallengeLetter : CollidableObject
             }
 
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             UpdateDailyChallengeText(InfiniteObjectGenerator.instance.DailyChallengeGrid, dailyChallengeword, DataManager.instance.GetActiveDailyChallengePickedUpWord());
             DestroyObject(this.gameObject);
@@ -89,6 +94,7 @@ public class DailyChallengeLetter : CollidableObject
             }
 
             int index = CollectLetters();
+            if (index < 0) { DestroyObject(this.gameObject); return; }
             DataManager.instance.SetActiveDailyChallengePickedUpWord(DataManager.instance.GetActiveDailyChallengePickedUpWord() + dailyChallengeword[index]);
             UpdateDailyChallengeText(InfiniteObjectGenerator.instance.DailyChallengeGrid, dailyChallengeword, DataManager.instance.GetActiveDailyChallengePickedUpWord());
             DestroyObject(this.gameObject);
@@ -161,7 +167,8 @@ public class DailyChallengeLetter : CollidableObject
         // The letter is the 18th character of the mesh name, so the name must be at least 18
         // characters long.
         currentLetter = currentLetter.Substring(17, 1);
-        int letterIndex = 0;
+        // -1 when no unfilled slot holds this letter; the pickup then changes nothing.
+        int letterIndex = -1;
 
         for (int i = 0; i < dailyChallengeWord.Length; i++)
         {
@@ -173,7 +180,8 @@ public class DailyChallengeLetter : CollidableObject
             }
         }
 
-        InfiniteObjectGenerator.instance.isLetterBoxFilled[letterIndex] = true;
+        if (letterIndex >= 0)
+            InfiniteObjectGenerator.instance.isLetterBoxFilled[letterIndex] = true;
         return letterIndex;
     }
 }

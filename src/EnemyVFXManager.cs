@@ -32,8 +32,12 @@ public class EnemyVFXManager : MonoBehaviour
 				particleSystems[i].Play();
 		}
 
+		// The countdown still running from before the pause is replaced, not doubled.
 		if (reviveEffectTimer > 0f)
+		{
+			StopCoroutine("ReviveEffect");
 			StartCoroutine("ReviveEffect");
+		}
 	}
 
 	public void PauseParticles()

@@ -21,6 +21,8 @@ public class FreeSpinBtnStateManager : MonoBehaviour
 
     public void UpdateState()
     {
+        // Reading the remaining time refreshes bIsFreeSpinAvail first.
+        string remaining = SpinWheelTimer.Instance.RemainingTime;
         if (SpinWheelTimer.Instance.bIsFreeSpinAvail)
         {
             FreeLable.enabled = false;

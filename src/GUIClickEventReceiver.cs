@@ -1348,7 +1348,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 						{ "caption", "BadgeGame"},
 						{ "description", message }
 					};
-	        		FacebookSDKManager.Instance.FeedShare( String.Empty, "https://play.google.com/store/apps/details?id=com.ralletec.littlesinghamrun", "title goes here", String.Empty, "description of what this share dialog is all about", "http://prime31.com/assets/images/prime31logo.png");
+	        		FacebookSDKManager.Instance.FeedShare( String.Empty, (string)feedParams["link"], (string)feedParams["name"], (string)feedParams["caption"], message, (string)feedParams["picture"]);
 				}
 				else
 				{
@@ -1766,11 +1766,11 @@ public class GUIClickEventReceiver : MonoBehaviour
                 break;
 
             case ClickType.OnClickKrishna_Supreme_Purchase:
-                CharacterSelectionPanel.Instance.OnClick(LittleKrishnaManager.Character.KRISHNA_MIGHTY);
+                CharacterSelectionPanel.Instance.OnClick(LittleKrishnaManager.Character.KRISHNA_SUPREME);
                 break;
 
             case ClickType.OnClickKrishna_Mighty_Purchase:
-                CharacterSelectionPanel.Instance.OnClick(LittleKrishnaManager.Character.KRISHNA_SUPREME);
+                CharacterSelectionPanel.Instance.OnClick(LittleKrishnaManager.Character.KRISHNA_MIGHTY);
                 break;
 
             case ClickType.OnClickRadha_Purchase:
@@ -2454,7 +2454,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                 DataManager.instance.SetGoldBadge(true);
                 return;
             }
-			else if((DataManager.instance.GetProgressionLevel() + 1 >= 100 && DataManager.instance.GetGoldbadge() == false))
+			else if((DataManager.instance.GetProgressionLevel() + 1 >= 100 && DataManager.instance.GetPlatinumbadge() == false))
 			{
 				GUIManager.instance.showGUI(GUIState.BadgeUnlock);
 				DataManager.instance.SetPlatinumBadge(true);

@@ -77,7 +77,7 @@ public class GameRewards {
 	/// </summary>
 	public void ReleaseMysteryBoxReward(int value)
 	{
-		DataManager.instance.SetNumOfMysteryBoxCollected(DataManager.instance.GetNumOfMysteryBoxCollected() + 1);
+		DataManager.instance.SetNumOfMysteryBoxCollected(DataManager.instance.GetNumOfMysteryBoxCollected() + value);
 	}
 
 	public void CoinsReward(int value)

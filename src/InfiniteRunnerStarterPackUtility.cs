@@ -24,3 +24,10 @@ public class InfiniteRunnerStarterPackUtility : MonoBehaviour {
 		return squaredT*squaredT*p0 + 2*t*(1-t)*p1 + t*t*p2;
 	}
 }
+
+/// <summary>Lets callers write transform.ActiveRecursively(active) for the utility above.</summary>
+public static class InfiniteRunnerStarterPackExtensions {
+	public static void ActiveRecursively(this Transform obj, bool active){
+		InfiniteRunnerStarterPackUtility.ActiveRecursively(obj, active);
+	}
+}

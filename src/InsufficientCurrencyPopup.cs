@@ -100,9 +100,7 @@ public class InsufficientCurrencyPopup : MonoBehaviour
         CoinItems[1].item = GameManager.instance.GetPricingToolItem("PILE_OF_COINS");
         CoinItems[2].item = GameManager.instance.GetPricingToolItem("STACK_OF_COINS");
 
-        // This loop is bounded by TokenItems.Length, so CoinItems must have at least as many
-        // entries.
-        for (int i = 0; i < TokenItems.Length; i++)
+        for (int i = 0; i < CoinItems.Length; i++)
         {
             // For coin slots Price2 is shown as the coin amount received and Price1 as the token
             // cost.

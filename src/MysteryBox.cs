@@ -5,7 +5,6 @@ using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
 using System;
-using LittleKrishnaManager;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -851,7 +850,7 @@ public class MysteryBox : MonoBehaviour
         Activatedeactivatepowerup(index);
     }
 
-    private void GiveAdonReward(Character m_character, Add_On_Rewards.eAddOns m_adons,int Count,int totalcount)
+    private void GiveAdonReward(LittleKrishnaManager.Character m_character, Add_On_Rewards.eAddOns m_adons,int Count,int totalcount)
     {
         // Same layout as above, using Character. If (int)m_character is 1 and (int)m_adons is 1,
         // then index = 9, the label key is adonlocalization[0] and Rewards child 9 is shown. The
@@ -875,11 +874,11 @@ public class MysteryBox : MonoBehaviour
     }
 
     private const string postplayerprefkey = "state";
-    List<Character> m_lockedcharacter;
+    List<LittleKrishnaManager.Character> m_lockedcharacter;
     private void CheckCharactersFullyUnlocked()
     {
-        List<Character> m_allcharacter = new List<Character>() { Character.KRISHNA_WARRIOR, Character.KRISHNA_MIGHTY, Character.KRISHNA_SUPREME };
-        m_lockedcharacter = new List<Character>();
+        List<LittleKrishnaManager.Character> m_allcharacter = new List<LittleKrishnaManager.Character>() { LittleKrishnaManager.Character.KRISHNA_WARRIOR, LittleKrishnaManager.Character.KRISHNA_MIGHTY, LittleKrishnaManager.Character.KRISHNA_SUPREME };
+        m_lockedcharacter = new List<LittleKrishnaManager.Character>();
         // Character state is stored in PlayerPrefs under the character name followed by "state".
         // An empty value means no state has been saved. A non-empty value that is not a
         // CharacterState name makes Enum.Parse throw.
@@ -922,7 +921,7 @@ public class MysteryBox : MonoBehaviour
 
                 if (character_num < probability)
                 {
-                    Character m_Character = m_lockedcharacter[i];
+                    LittleKrishnaManager.Character m_Character = m_lockedcharacter[i];
                     MileStoneRewards m_selectedcharData = DataManager.instance.m_datahandler.m_MileStoneReward.Find(delegate (MileStoneRewards x) { return x.m_Character == m_Character; });
 
                     AdOnCalculation(m_Character, m_selectedcharData);
@@ -932,7 +931,7 @@ public class MysteryBox : MonoBehaviour
         }
     }
 
-    void AdOnCalculation(Character character,MileStoneRewards c)
+    void AdOnCalculation(LittleKrishnaManager.Character character,MileStoneRewards c)
     {       
         int type = 0;
         // A character at STAGE1 always draws from add-on group 1. Otherwise the group is picked by

@@ -138,10 +138,7 @@ public class MysteryBoxTimer : MonoBehaviour {
         if(DifferenceInTime <= 0 )
         {
             GameManager.GachaLock = false;
-            if(_Collider == null)
-            {
-                IsFreeMysteryBoxAvailable = true;
-            }
+            IsFreeMysteryBoxAvailable = true;
             if (_label != null)
                 _label.enabled = false;
             if (_Timer != null)

@@ -69,21 +69,21 @@ public class PowerUpObject : CollidableObject
                 if (powerUpType == PowerUpTypes.CoinMagnet)
                 {
                     DataManager.instance.SetNumOfMagnetPowerUpsCollected(DataManager.instance.GetNumOfMagnetPowerUpsCollected() + 1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Magnet);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Magnet);
                     gameManager.activatePowerUp(powerUpType, true);
                 }
                 else if (powerUpType == PowerUpTypes.Invincibility)
                 {
                     DataManager.instance.SetNumOfShieldPowerUpCollected(DataManager.instance.GetNumOfShieldPowerUpsCollected() + 1);
                     DataManager.instance.SetNumOfShieldPowerUpCollectedForMission(DataManager.instance.GetNumOfShieldPowerUpsCollectedForMission() + 1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Shield);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Shield);
                     gameManager.activatePowerUp(powerUpType, true);
                 }
                 else if (powerUpType == PowerUpTypes.SpeedIncrease)
                 {
                     DataManager.instance.SetNumOfSpeedPowerUpsCollected(DataManager.instance.GetNumOfSpeedPowerUpsCollected() + 1);
                     gameManager.activatePowerUp(powerUpType, true);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.SpeedBoost);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.SpeedBoost);
                 }
                 else if (powerUpType == PowerUpTypes.CoinDoubler)
                 {
@@ -96,7 +96,7 @@ public class PowerUpObject : CollidableObject
                     // power-up activated.
                     DataManager.instance.addToCurrency(1);
                     DataManager.instance.setLevelPremiumCoins(1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Token);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Token);
                 }
                 else if (powerUpType == PowerUpTypes.MysteryBox)
                 {
@@ -154,20 +154,20 @@ public class PowerUpObject : CollidableObject
                 if (powerUpType == PowerUpTypes.CoinMagnet)
                 {
                     DataManager.instance.SetNumOfMagnetPowerUpsCollected(DataManager.instance.GetNumOfMagnetPowerUpsCollected() + 1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Magnet);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Magnet);
                     DataManager.instance.UpdateMagnetCount(1);
                 }
                 else if (powerUpType == PowerUpTypes.Invincibility)
                 {
                     DataManager.instance.SetNumOfShieldPowerUpCollected(DataManager.instance.GetNumOfShieldPowerUpsCollected() + 1);
                     DataManager.instance.SetNumOfShieldPowerUpCollectedForMission(DataManager.instance.GetNumOfShieldPowerUpsCollectedForMission() + 1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Shield);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Shield);
                     DataManager.instance.UpdateShieldCount(1);
                 }
                 else if (powerUpType == PowerUpTypes.SpeedIncrease)
                 {
                     DataManager.instance.SetNumOfSpeedPowerUpsCollected(DataManager.instance.GetNumOfSpeedPowerUpsCollected() + 1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.SpeedBoost);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.SpeedBoost);
                     DataManager.instance.UpdateSpeedBoostCount(1);
                 }
                 else if (powerUpType == PowerUpTypes.CoinDoubler)
@@ -179,7 +179,7 @@ public class PowerUpObject : CollidableObject
                 {
                     DataManager.instance.addToCurrency(1);
                     DataManager.instance.setLevelPremiumCoins(1);
-                    if (DataManager.instance.getMusicState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Token);
+                    if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.Collectable_Token);
                     
                 }
                 else if (powerUpType == PowerUpTypes.MysteryBox)
@@ -228,9 +228,8 @@ public class PowerUpObject : CollidableObject
                 {
                     DataManager.instance.SetCumulativeDistanceMovedForMission_NoPowerUps(0.0f);
                 }
+                deactivate();
             }
-            // In this branch deactivate runs for any collider that enters, not only the player.
-            deactivate();
         }
 	}
 

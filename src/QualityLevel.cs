@@ -204,7 +204,8 @@ public class QualityLevel
 				
 		}
 		
-		QualitySettings.SetQualityLevel(m_iShaderLODLevel);
+		QualitySettings.SetQualityLevel(m_iQualityLevel);
+		Shader.globalMaximumLOD = m_iShaderLODLevel;
 		
 		
 	}

@@ -258,7 +258,7 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 			break;
 		case SelectableType.megaHeadStart:
 			if (SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts [selectedMegaHeadStart].status != SpecialPowerUpSelectionStates.locked) {
-				int currentLvl = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts [selectedMegaHeadStart].currentLevel;
+				int currentLvl = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts [selectedMegaHeadStart].currentLevel;
 				if (SpecialPowerUpManager.instance.activeMegaHeadStart == selectedMegaHeadStart) {
 					selectText.transform.parent.gameObject.SetActive (false);
 					coin.SetActive (false);
@@ -800,15 +800,8 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 			}
 			break;
 		case SelectableType.characters:
-			// The characters case works on the head start selection; character picking goes
-			// through SelectCharacter.
-			if(SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedHeadStart].status != SpecialPowerUpSelectionStates.locked)
-			{
-				SpecialPowerUpManager.instance.activeHeadStart = selectedHeadStart;
-			}else
-			{
-				UpgradeCurrentItem();
-			}
+			// Character picking goes through SelectCharacter.
+			SelectCharacter();
 			break;
 		}
 		UpdatePanelDetails(activePanel);
@@ -835,11 +828,10 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 		// Moves a tenth of the gap per 0.1s tick, e.g. 250 shown and 1000 real gives a step of 75,
 		// reaching 1000 after ten ticks.
 		int step = (real - count)/10;
-		// A gap under 10 divides to 0 in integer maths, so the step is forced to 1. If the real
-		// value is up to 9 below, the step becomes +1 and the decreasing branch never runs,
-		// leaving the old value on screen.
+		// A gap under 10 divides to 0 in integer maths, so the step is forced to one unit towards
+		// the real value.
 		if(step == 0){
-			step = 1;
+			step = real < count ? -1 : 1;
 		}
 		if(step >0){
 			while(count < real){
@@ -870,13 +862,13 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 	private IEnumerator TokenUpdateAnimation(){
 
 		// Same rules as CoinUpdateAnimation: the label must hold a plain integer, and a gap under
-		// 10 is always stepped upward by 1.
+		// 10 is stepped by one unit towards the real value.
 		int count = int.Parse(CurrentPremiumCoins.text);
 		int real = DataManager.instance.GetReviveCount ();
 		// e.g. 5 shown and 35 real gives a step of 3 per 0.1s tick.
 		int step = (real - count)/10;
 		if(step == 0){
-			step = 1;
+			step = real < count ? -1 : 1;
 		}
 		if(step >0){
 			while(count < real){

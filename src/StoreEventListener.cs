@@ -150,7 +150,7 @@ public class StoreEventListener : MonoBehaviour
 	
 	public void ConsumeProduct ()
 	{
-		DataManager.instance.adjustTotalCoins (10000);
+		DataManager.instance.adjustTotalCoins (storeData.iapData [storeData.productIndexForIAP].getCoins ());
 		// amount stays 0 when the price string does not parse as a whole number, for example a
 		// price with a currency sign or a decimal point.
 		int.TryParse (storeData.iapData [storeData.productIndexForIAP].getPrice (), out amount);
@@ -272,17 +272,17 @@ public class StoreEventListener : MonoBehaviour
 			break;
 			
 		case StoreEventType.BuyRevive:
-			// Slot 2 drives the revive cost and display row; no analytics event is sent for this
+			// Slot 4 drives the revive cost and display row; no analytics event is sent for this
 			// purchase.
-			cost = storeData.powerUpData [2].getCost ();
+			cost = storeData.powerUpData [4].getCost ();
 			if (DataManager.instance.GetTotalCoins () >= cost) {
 				DataManager.instance.adjustTotalCoins (-cost);
 				DataManager.instance.SpentCoinOnShopping (cost);
 				DataManager.instance.UpdateReviveCount (1);
 				
-				storeData.powerUpDisplay [2].Status.text = DataManager.instance.GetReviveCount ().ToString ();
-				if (storeData.powerUpDisplay [2].StatusBg != null) {
-					storeData.powerUpDisplay [2].StatusBg.SetActive (DataManager.instance.GetReviveCount () > 0);
+				storeData.powerUpDisplay [4].Status.text = DataManager.instance.GetReviveCount ().ToString ();
+				if (storeData.powerUpDisplay [4].StatusBg != null) {
+					storeData.powerUpDisplay [4].StatusBg.SetActive (DataManager.instance.GetReviveCount () > 0);
 				}
 				StorePanel.instance.CoinUpdate ();
 			} else {
@@ -292,8 +292,7 @@ public class StoreEventListener : MonoBehaviour
 			break;
 			
 		case StoreEventType.BuyScoreBooster:
-			// Reads the same slot 2 cost and writes the same slot 2 display row as BuyRevive, so
-			// both buttons show whichever count was updated last.
+			// Slot 2 is the score booster for both cost and display row.
 			cost = storeData.powerUpData [2].getCost ();
 			if (DataManager.instance.GetTotalCoins () >= cost) {
 				RGAnalyticsManager.SendEvent_LittleSingham ("Single_Use", "SCORE BOOSTER",

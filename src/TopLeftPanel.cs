@@ -211,7 +211,7 @@ public class TopLeftPanel : MonoBehaviour
 
 	IEnumerator FestLevelUpdate () {
 		UpdateCollectionlabel();
-		while (festTimer<=fillDuration) {
+		while (festTimer<=1f) {
 			if(!GameManager.instance._gamePaused){
 				festTimer += (Time.deltaTime/fillDuration);
 				// Animates one increment up from the previous level. With increment 0.2, former

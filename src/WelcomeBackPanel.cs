@@ -77,6 +77,8 @@ public class WelcomeBackPanel : MonoBehaviour
 
         CoinClaimed.SetActive(false);
         OtherClaimed.SetActive(false);
+        CoinAdButton.SetActive(true);
+        OtherAdButton.SetActive(true);
         bIsShown = true;
     }
 

@@ -59,9 +59,8 @@ namespace AgeGate
                     Debug.Log("Age: " + Age + ", LegalAge: " + LegalAge);
                 }
 
-                // This branch only runs if LegalAge was set to -1 on purpose, since the getter
-                // otherwise never returns -1.
-                if (LegalAge == -1)
+                // The remote legal age is fetched while none is stored yet.
+                if (!PlayerPrefs.HasKey(LEGAL_AGE_KEY))
                 {
                     legalAge = 13;
                     if (Application.internetReachability != NetworkReachability.NotReachable)

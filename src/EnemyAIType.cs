@@ -1,0 +1,7 @@
+/// <summary>
+/// The enemies that chase the player.
+/// </summary>
+public enum EnemyAIType
+{
+	Johny
+}

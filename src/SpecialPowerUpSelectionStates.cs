@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a hoverboard, head start or mega head start may be used yet.
+/// </summary>
+public enum SpecialPowerUpSelectionStates
+{
+	locked,
+	unLocked
+}

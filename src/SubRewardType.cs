@@ -1,0 +1,17 @@
+/// <summary>
+/// A single reward that GameRewards can credit.
+/// </summary>
+public enum SubRewardType
+{
+	COINS,
+	PREMIUM_CURRENCY,
+	CHARACTER_TOKEN,
+	POWERUP_SHIELD,
+	POWERUP_SPEEDBOOST,
+	POWERUP_COIN_MAGNET,
+	POWERUP_COIN_DOUBLER,
+	POWERUP_SCORE_BOOSTER,
+	BOOSTER_HEADSTART,
+	BOOSTER_MEGAHEADSTART,
+	MYSTERYBOX
+}

@@ -1,0 +1,114 @@
+// Stand-in for Unity's engine (UnityEngine): Animator, Animation, AnimationClip and ParticleSystem, kept as plain state (nothing moves).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+        public float length;
+    }
+
+    /// <summary>
+    /// Remembers the parameters the game sets (triggers stay set until ResetTrigger, as no state
+    /// machine consumes them), the state last played and the playback speed.
+    /// </summary>
+    public class Animator : Behaviour
+    {
+        // Runtime state (NonSerialized): a copy made by Instantiate starts fresh, as in Unity.
+        /// <summary>Every parameter by name: bool for bools and triggers, int, float.</summary>
+        [NonSerialized] public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        /// <summary>Triggers in the order they were set (what the start prints).</summary>
+        [NonSerialized] public readonly List<string> triggerHistory = new List<string>();
+        [NonSerialized] public string currentState;
+        public float speed = 1f;
+
+        public void SetTrigger(string name)
+        {
+            parameters[name] = true;
+            triggerHistory.Add(name);
+        }
+
+        public void ResetTrigger(string name)
+        {
+            parameters[name] = false;
+        }
+
+        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+        public void SetFloat(string name, float value) { parameters[name] = value; }
+        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+
+        public void Play(string stateName)
+        {
+            currentState = stateName;
+        }
+    }
+
+    /// <summary>Legacy animation: plays its default clip; counts the plays.</summary>
+    public class Animation : Behaviour
+    {
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+        [NonSerialized] public int playCount;
+        [NonSerialized] private bool m_Playing;
+
+        public bool isPlaying { get { return m_Playing && isActiveAndEnabled; } }
+
+        /// <summary>Plays the default clip; false when there is none.</summary>
+        public bool Play()
+        {
+            if (clip == null) return false;
+            m_Playing = true;
+            playCount++;
+            return true;
+        }
+
+        public void Stop()
+        {
+            m_Playing = false;
+        }
+    }
+
+    /// <summary>Plays until stopped; Play, Stop and Pause reach the child systems too, as in Unity.</summary>
+    public class ParticleSystem : Component
+    {
+        [NonSerialized] private bool m_Playing;
+        [NonSerialized] private bool m_Paused;
+
+        public bool isPlaying { get { return m_Playing && !m_Paused; } }
+        public bool isPaused { get { return m_Paused; } }
+
+        public void Play()
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+            {
+                ps.m_Playing = true;
+                ps.m_Paused = false;
+            }
+        }
+
+        public void Stop()
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+            {
+                ps.m_Playing = false;
+                ps.m_Paused = false;
+            }
+        }
+
+        public void Pause()
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+            {
+                if (ps.m_Playing)
+                {
+                    ps.m_Playing = false;
+                    ps.m_Paused = true;
+                }
+            }
+        }
+    }
+}

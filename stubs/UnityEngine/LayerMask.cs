@@ -1,0 +1,68 @@
+// Stand-in for Unity's engine (UnityEngine): LayerMask and the project's layer table.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct LayerMask
+    {
+        // Unity's built-in layers, then the project's own (the names the game's code asks for).
+        private static readonly string[] s_LayerNames = new string[32];
+
+        static LayerMask()
+        {
+            s_LayerNames[0] = "Default";
+            s_LayerNames[1] = "TransparentFX";
+            s_LayerNames[2] = "Ignore Raycast";
+            s_LayerNames[4] = "Water";
+            s_LayerNames[5] = "UI";
+            s_LayerNames[8] = "Player";
+            s_LayerNames[9] = "AI";
+            s_LayerNames[10] = "Platform";
+            s_LayerNames[11] = "Obstacle";
+            s_LayerNames[12] = "Coin";
+            s_LayerNames[13] = "PowerUp";
+            s_LayerNames[14] = "Floor";
+            s_LayerNames[15] = "Wall";
+        }
+
+        private int m_Mask;
+
+        public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+        public static implicit operator LayerMask(int intVal)
+        {
+            LayerMask mask = default(LayerMask);
+            mask.m_Mask = intVal;
+            return mask;
+        }
+
+        /// <summary>The layer's index, or -1 for a name that is not in the table.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            for (int i = 0; i < s_LayerNames.Length; i++)
+            {
+                if (s_LayerNames[i] != null && s_LayerNames[i] == layerName) return i;
+            }
+            return -1;
+        }
+
+        public static string LayerToName(int layer)
+        {
+            if (layer < 0 || layer >= s_LayerNames.Length) return "";
+            return s_LayerNames[layer] ?? "";
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string name in layerNames)
+            {
+                int layer = NameToLayer(name);
+                if (layer != -1) mask |= 1 << layer;
+            }
+            return mask;
+        }
+    }
+}
