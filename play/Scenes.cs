@@ -82,8 +82,11 @@ namespace Play
             if (c is UILabel label) return label.enabled ? "label \"" + label.text + "\"" + (label.bitmapFont != null ? " font " + label.bitmapFont.name : "") : null;
             if (c is UISprite sprite) return sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName) ? "sprite " + sprite.spriteName : null;
             if (c is UnityEngine.UI.Text text) return "text \"" + text.text + "\"" + (text.font != null ? " font " + text.font.name : "");
+            if (c is GUIText guiText) return "text \"" + guiText.text + "\"";
+            if (c is AgeGate.AgeScroller ageScroller) return DescribeAgeGate(ageScroller);
             if (c is GUIClickEventReceiver button) return "button " + button.clickType;
             if (c is PostProcessingScriptable pp) return "bloom " + (pp.enabled ? "on" : "off");
+            if (c is StoreViewCustomCharacter || c is PlayerMaterialSwaper) return DescribeStoreModel(c);
             if (c is PanelScaler) return "panel scale " + c.transform.localScale.x.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
             return null;
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AgeGate;
 
 public class AnimationEventReciever : MonoBehaviour 
 {

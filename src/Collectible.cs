@@ -7,10 +7,13 @@ public class Collectible : CollidableObject
     public CollectibleType collectibleType;    
 
     /// <summary>
-    /// Any collider entering the trigger counts, because no layer is checked.
+    /// Only the player collects it, once: it then goes back to its pool (the enemy running behind
+    /// in the same lane would otherwise count it again).
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
+        if (other.gameObject.layer != LayerMask.NameToLayer("Player"))
+            return;
         switch (this.collectibleType)
         {
             case CollectibleType.Revive:   
@@ -44,6 +47,7 @@ public class Collectible : CollidableObject
                 break;
 
         }
+        deactivate();
     }
 
 

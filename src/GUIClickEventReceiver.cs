@@ -1462,15 +1462,16 @@ public class GUIClickEventReceiver : MonoBehaviour
 		if(GameManager.instance.responseStatus)
 		{
                 GUIManager.instance.FeedBaack_TextPopup(false);
-                GUIManager.instance.FeedBaack_ConformationPopup(true);
+		// The message is chosen before the popup opens, since its label takes the text on enable.
 		GUIManager.instance.Feedback_Conf_Text.GetComponent<Fix3dTextCS>().LabelID = "Thankyou";
+                GUIManager.instance.FeedBaack_ConformationPopup(true);
 				
 		}	
 		else
 		{
 		GUIManager.instance.FeedBaack_TextPopup(false);
-                GUIManager.instance.FeedBaack_ConformationPopup(true);
 		GUIManager.instance.Feedback_Conf_Text.GetComponent<Fix3dTextCS>().LabelID = "Unable to connect to network";
+                GUIManager.instance.FeedBaack_ConformationPopup(true);
 		}
                 break;
 		case ClickType.Feedback:

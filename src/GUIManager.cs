@@ -489,12 +489,20 @@ public class GUIManager : MonoBehaviour
         BackToMenuOrPause();
     }
 
-    /// <summary>Leaderboards need a Facebook session: logs in first when there is none.</summary>
+    /// <summary>
+    /// Leaderboards and the weekly challenge need a Facebook session: logs in first when there is
+    /// none, then opens the screen the Facebook popup was shown for.
+    /// </summary>
     public void showFacebookLoginScreen()
     {
         if (!FacebookSDKManager.Instance.IsSessionValid())
         {
             FacebookSDKManager.Instance.LoginWithReadPermissions(new List<string>() { "user_friends" });
+        }
+        if (isFromWeeklyChallenge)
+        {
+            ShowWeeklyChallengeScreen();
+            return;
         }
         ShowLeaderboards();
     }

@@ -126,7 +126,6 @@ public class GameManager : MonoBehaviour
 	public float freePowerUpDuration = 10f;
 	public int bossFightBaseReward = 500;
 	public int bossFightRewardStep = 250;
-	public int freeCoinsReward = 100;
 	public int freeTokens = 2;
 	public int mysteryboxSpeedUpTime = 30 * 60;
 	public List<int> defaultReviveCosts = new List<int> { 1, 2, 4, 8 };
@@ -248,6 +247,12 @@ public class GameManager : MonoBehaviour
 		{
 			welcomeBackConfig = ScriptableObject.CreateInstance<WelcomeBackConfig>();
 		}
+		FacebookSDKManager.OnLoginSucceded += OnLoginSucessStore;
+	}
+
+	void OnDestroy()
+	{
+		FacebookSDKManager.OnLoginSucceded -= OnLoginSucessStore;
 	}
 
 	void Start()
@@ -258,6 +263,11 @@ public class GameManager : MonoBehaviour
 			postPauseBlocker.SetActive(false);
 		}
 		UpdateBossFightColor();
+		// The menu opens with its music when the stored setting has music on.
+		if (DataManager.instance.getMusicState())
+		{
+			AudioManager.instance.playBackgroundMusic(true, AudioManager.instance.backgroundMusic_Menu);
+		}
 	}
 
 	void Update()
@@ -1140,8 +1150,25 @@ public class GameManager : MonoBehaviour
 		}
 		else if (placement == RGAdSupportManager.FREE_COINS)
 		{
-			DataManager.instance.adjustTotalCoins(freeCoinsReward);
-			ShowToastmsg(freeCoinsReward + " coins added");
+			// The next reward of the free-reward table (FreeCoinsMenuData), by its weights; a
+			// character token goes to the character the pick chose.
+			FreeCoinsMenuReward reward = FreeCoinsMenuManager.instance.GetNextReward();
+			FreeCoinsMenuManager.instance.CurrentReward = reward;
+			GameRewards rewards = GameRewards.Instance;
+			switch (reward.Reward)
+			{
+				case PowerUpDataManager.eRewardType.COINS: rewards.CoinsReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.PREMIUM_CURRENCY: rewards.ReviveReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.HEADSTART: rewards.HeadStartReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.MEGAHEADSTART: rewards.MegaHeadStartReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.SCORE_BOOSTER: rewards.ScoreBoosterReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.SHIELD: rewards.ShieldReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.SPEEDBOOST: rewards.SpeedboostReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.COIN_MAGNET: rewards.MagnetReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.COIN_DOUBLER: rewards.CoinDoublerReward(reward.Quantity); break;
+				case PowerUpDataManager.eRewardType.CAP: rewards.ReleaseReward(FreeCoinsMenuManager.instance.CurrentCap, reward.Quantity); break;
+			}
+			ShowToastmsg(reward.Quantity + " " + reward.Reward + " added");
 		}
 		else if (placement == RGAdSupportManager.FREE_TOKENS_STORE)
 		{
@@ -1278,6 +1305,21 @@ public class GameManager : MonoBehaviour
 		FacebookSDKManager.OnLoginSucceded -= OnLoginSucessFBLinkShare;
 		FacebookSDKManager.OnLoginFailed -= OnLoginFailUnregisterLinkShare;
 		ShareButtonTapped = false;
+	}
+
+	/// <summary>
+	/// A login that the store started (source STORE) goes on to the store's claim of the login gift.
+	/// </summary>
+	private void OnLoginSucessStore()
+	{
+		if (_FBLoginSource == eFacebookLoginSource.STORE)
+		{
+			_FBLoginSource = eFacebookLoginSource.NONE;
+			if (StorePanel.instance != null)
+			{
+				StorePanel.instance.OnClickFbLogin();
+			}
+		}
 	}
 
 	#endregion

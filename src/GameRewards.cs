@@ -73,7 +73,7 @@ public class GameRewards {
 	}
 
 	/// <summary>
-	/// Each call raises the mystery box count by exactly one.
+	/// Each call raises the mystery box count by value.
 	/// </summary>
 	public void ReleaseMysteryBoxReward(int value)
 	{

@@ -14,6 +14,12 @@ public class HUDPanel : MonoBehaviour
         Updatelabels();
     }
 
+    // A reward credited while the panel shows (the mystery box's draw) shows at once.
+    void Update()
+    {
+        Updatelabels();
+    }
+
     public void Updatelabels()
     {
         if (coinsLabel != null)

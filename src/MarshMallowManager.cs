@@ -142,6 +142,7 @@ public class MarshMallowManager : MBSingleton<MarshMallowManager>
         {
             // Unlike the first request, this one offers an "Exit" button, so the negative choice
             // reaches onDialogClicked and quits.
+            AndroidPermissionUtil.onDialogButtonClickedCallback = button => onDialogClicked((DialogButton)button);
             if (!MarshMallowManager.ExternalGranted)
              AndroidPermissionUtil.RequestPermissionForAndroid(AndroidPermissionUtil.PERMISSION_WRITE_EXTERNAL_STORAGE, "Enable Storage permission to allow the app to read the game data from storage in order to save game progress. Without access to the device's storage game can not be played", "Next", "Exit", "");
             // The flag is cleared so later resumes do not ask again unless settings were opened

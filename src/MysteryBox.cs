@@ -225,7 +225,8 @@ public class MysteryBox : MonoBehaviour
             {
                 GUIManager.instance.showGUI(GUIState.MissionComplete);
             }
-            else if (m_transitionfrom == GUIState.None)
+            // The free box opened from the main menu records MainMenu (the state before the box).
+            else if (m_transitionfrom == GUIState.None || m_transitionfrom == GUIState.MainMenu)
             {
                 GUIManager.instance.showGUI(GUIState.MainMenu);
             }

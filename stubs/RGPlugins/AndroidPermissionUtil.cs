@@ -8,17 +8,23 @@ namespace RGPlugins.Utilities
     /// A permission is granted when asked, unless the start says to refuse: RefusePermissions (env
     /// PERMISSION_REFUSE=1) refuses and the prompt may be shown again; PermanentlyRefused (env
     /// PERMISSION_REFUSE=permanent) refuses with "don't ask again". Grants are kept on the device
-    /// (in PlayerPrefs, which is the app's storage), so a second start finds them.
+    /// (in PlayerPrefs, which is the app's storage), so a second start finds them. A request that
+    /// offers a negative button shows the plugin's own dialog: a refusing user leaves it with that
+    /// button, reported through onDialogButtonClickedCallback (1 positive, 2 negative, 3 neutral).
+    /// Opening the app's settings leaves the app and comes back to it (OnApplicationPause).
     /// </summary>
     public static class AndroidPermissionUtil
     {
         public const string PERMISSION_WRITE_EXTERNAL_STORAGE = "android.permission.WRITE_EXTERNAL_STORAGE";
 
-        public static bool RefusePermissions = Environment.GetEnvironmentVariable("PERMISSION_REFUSE") == "1";
-        public static bool PermanentlyRefused = Environment.GetEnvironmentVariable("PERMISSION_REFUSE") == "permanent";
+        public static bool RefusePermissions { get { return Environment.GetEnvironmentVariable("PERMISSION_REFUSE") == "1"; } }
+        public static bool PermanentlyRefused { get { return Environment.GetEnvironmentVariable("PERMISSION_REFUSE") == "permanent"; } }
+
+        public const int DIALOG_BUTTON_NEGATIVE = 2;
 
         public static event Action<PermissionData> OnPermissionRequestCallback;
         public static Action<bool> onAllRequiredPermissionGrantedCallback;
+        public static Action<int> onDialogButtonClickedCallback;
 
         const string GrantKeyPrefix = "RGPlugins.PermissionGranted.";
 
@@ -39,6 +45,14 @@ namespace RGPlugins.Utilities
                 data.CanShowRationalDialog = !granted && !PermanentlyRefused;
                 OnPermissionRequestCallback(data);
             }
+            if (!granted && !string.IsNullOrEmpty(negativeButton))
+            {
+                Debug.Log("Permission: dialog button \"" + negativeButton + "\" pressed");
+                if (onDialogButtonClickedCallback != null)
+                {
+                    onDialogButtonClickedCallback(DIALOG_BUTTON_NEGATIVE);
+                }
+            }
         }
 
         public static void AskOnlyOptionalPermissions()
@@ -55,6 +69,9 @@ namespace RGPlugins.Utilities
         public static void OpenAppSettings()
         {
             Debug.Log("Permission: app settings opened");
+            EngineLoop.BroadcastApplicationPause(true);
+            Debug.Log("Permission: back from app settings");
+            EngineLoop.BroadcastApplicationPause(false);
         }
 
         static bool Ask(string permission)

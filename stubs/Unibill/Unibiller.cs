@@ -59,6 +59,11 @@ namespace Unibill
         {
             return Id;
         }
+
+        internal PurchasableItem MemberwiseCloneItem()
+        {
+            return (PurchasableItem)MemberwiseClone();
+        }
     }
 
     public class PurchaseEvent
@@ -186,6 +191,11 @@ namespace Unibill
             return item;
         }
 
+        /// <summary>
+        /// The product of that id. The inventory may list a product by the last dotted part of
+        /// the id the game asks for ("coinpack5" for "vendor.game.coinpack5"); the store then
+        /// knows it under the asked id too, so its events carry the id the game bought.
+        /// </summary>
         public static PurchasableItem GetPurchasableItemById(string id)
         {
             foreach (PurchasableItem item in items)
@@ -193,6 +203,21 @@ namespace Unibill
                 if (item.Id == id)
                 {
                     return item;
+                }
+            }
+            if (id == null || id.IndexOf('.') < 0)
+            {
+                return null;
+            }
+            string shortId = id.Substring(id.LastIndexOf('.') + 1);
+            foreach (PurchasableItem item in items)
+            {
+                if (item.Id == shortId)
+                {
+                    PurchasableItem known = item.MemberwiseCloneItem();
+                    known.Id = id;
+                    items.Add(known);
+                    return known;
                 }
             }
             return null;

@@ -39,11 +39,17 @@ public abstract class IAPManager
 
     private readonly Dictionary<string, SKUDetails> skuDetails = new Dictionary<string, SKUDetails>();
 
-    private const string COIN_PACK_POUCH = "com.ralletec.littlesinghamrun.coinpack5";
-    private const string COIN_PACK_POT = "com.ralletec.littlesinghamrun.coinpack2";
-    private const string COIN_PACK_BARREL = "com.ralletec.littlesinghamrun.coinpack3";
-    private const string STARTER_PACK = "com.ralletec.littlesinghamrun.coinpack4";
-    private const string RUNNER_PACK = "com.ralletec.littlesinghamrun.coinpack44";
+    private const string COIN_PACK_POUCH = "coinpack5";
+    private const string COIN_PACK_POT = "coinpack2";
+    private const string COIN_PACK_BARREL = "coinpack3";
+    private const string STARTER_PACK = "coinpack4";
+    private const string RUNNER_PACK = "coinpack44";
+
+    /// <summary>The product's own name: the last part of its dotted store id.</summary>
+    private static string Key(string productId)
+    {
+        return productId.Substring(productId.LastIndexOf('.') + 1);
+    }
 
     public void PurchaseIAPItem(string productId, RGPurchaseType purchaseType, string developerPayload)
     {
@@ -62,7 +68,8 @@ public abstract class IAPManager
     protected SKUDetails GetSKUDetails(string productId)
     {
         SKUDetails details;
-        if (productId != null && skuDetails.TryGetValue(productId, out details))
+        // The store may list the product by its own name (the last part of the dotted id).
+        if (productId != null && (skuDetails.TryGetValue(productId, out details) || skuDetails.TryGetValue(Key(productId), out details)))
         {
             return details;
         }
@@ -134,7 +141,7 @@ public abstract class IAPManager
     /// <summary>
     /// Gives the product: a character through the character list, a coin or token pack, the
     /// starter pack and ad removal through the store's own grant for it; the runner pack is marked
-    /// bought. Then the screens are told.
+    /// bought. The ad-removal subscription also unlocks its character. Then the screens are told.
     /// </summary>
     private void Grant(string productId)
     {
@@ -142,12 +149,12 @@ public abstract class IAPManager
         {
             PrintLog("Granted character: " + productId);
         }
-        else if (productId == RUNNER_PACK)
+        if (Key(productId) == RUNNER_PACK)
         {
             DataManager.instance.RunnerPackPurchased = true;
         }
-        else if (productId == COIN_PACK_POUCH || productId == COIN_PACK_POT || productId == COIN_PACK_BARREL
-            || productId == STARTER_PACK || productId == SubscriptionManager.Instance.ProductId)
+        else if (Key(productId) == COIN_PACK_POUCH || Key(productId) == COIN_PACK_POT || Key(productId) == COIN_PACK_BARREL
+            || Key(productId) == STARTER_PACK || Key(productId) == Key(SubscriptionManager.Instance.ProductId))
         {
             // The store's buttons carry the grants; they are looked up even while the store is hidden.
             StoreEventListener store = StorePanel.instance != null ? StorePanel.instance.GetComponentInChildren<StoreEventListener>(true) : null;
@@ -155,19 +162,19 @@ public abstract class IAPManager
             {
                 PrintLog("Grant: no store in the scene for " + productId);
             }
-            else if (productId == COIN_PACK_POUCH)
+            else if (Key(productId) == COIN_PACK_POUCH)
             {
                 store.OnBuyPouchOfCurrency();
             }
-            else if (productId == COIN_PACK_POT)
+            else if (Key(productId) == COIN_PACK_POT)
             {
                 store.OnBuyPotOfCurrency();
             }
-            else if (productId == COIN_PACK_BARREL)
+            else if (Key(productId) == COIN_PACK_BARREL)
             {
                 store.OnBuyBarrelOfCurrency();
             }
-            else if (productId == STARTER_PACK)
+            else if (Key(productId) == STARTER_PACK)
             {
                 store.OnBuyStarterpack();
             }

@@ -17,5 +17,5 @@ public class SubscriptionManager
         }
     }
 
-    public readonly string ProductId = "com.ralletec.littlesinghamrun.noads";
+    public readonly string ProductId = "noads";
 }

@@ -1,0 +1,219 @@
+using System.Linq;
+using UnityEngine;
+
+namespace Play
+{
+    /// <summary>
+    /// The services' part of the game's scene: the Google Play Games manager and its panel, the
+    /// Facebook popups (login gift, share errors), the leaderboard and weekly challenge screens,
+    /// the store's Facebook login and invite objects, and the buttons that open them. The other
+    /// parts are built first; what one of them already made is linked, not made again.
+    /// </summary>
+    public static partial class Scenes
+    {
+        static partial void BuildServices()
+        {
+            // The sign-in service's manager lives in the scene (GPGSManager.Instance and
+            // MBSingleton<GPGSManager> find it); it outlives scene loads.
+            if (!EngineLoop.AllObjects.Any(g => g && g.GetComponent<GPGSManager>() != null))
+            {
+                Kit.Obj("GPGSManager").AddComponent<GPGSManager>();
+            }
+
+            SvcGpgsPanel();
+            SvcFacebookPopups();
+            SvcLeaderboardScreens();
+            SvcStoreFacebook();
+            SvcMenuButtons();
+        }
+
+        /// <summary>A button as GUIManager's screens have them: a click receiver with a label.</summary>
+        private static GUIClickEventReceiver SvcButton(GameObject parent, string name, ClickType type, string text)
+        {
+            GameObject go = Kit.Obj(name, parent);
+            go.AddComponent<BoxCollider>();
+            GUIClickEventReceiver button = go.AddComponent<GUIClickEventReceiver>();
+            button.clickType = type;
+            Kit.Label(go, "Label", text);
+            return button;
+        }
+
+        /// <summary>Whether some object (active or not) already has a button of that click type.</summary>
+        private static bool SvcHasButton(ClickType type)
+        {
+            return EngineLoop.AllObjects.Any(g => g && g.GetComponents<GUIClickEventReceiver>().Any(b => b.clickType == type));
+        }
+
+        private static GameObject SvcParent(GameObject preferred)
+        {
+            return preferred != null ? preferred : UIRoot;
+        }
+
+        /// <summary>Google Play Games panel, opened from the settings' GPGS button.</summary>
+        private static void SvcGpgsPanel()
+        {
+            if (Gui.gpgsPanel != null)
+            {
+                return;
+            }
+            GameObject panel = Kit.Obj("GPGSPanel", UIRoot, false);
+            Kit.Label(panel, "Title", "Google Play Games");
+            SvcButton(panel, "GPGSAchievements", ClickType.ShowAchievementGPGS, "Achievements");
+            SvcButton(panel, "GPGSLeaderboards", ClickType.ShowLeaderboardGPGS, "Leaderboards");
+            SvcButton(panel, "GPGSSignOut", ClickType.GPGSSignOut, "Sign out");
+            SvcButton(panel, "GPGSBack", ClickType.BackFromGPGS, "Back");
+            Gui.gpgsPanel = panel;
+        }
+
+        /// <summary>
+        /// The Facebook popup (FaceBookLogingGift: the one-time login gift's amounts, log in or
+        /// close), the share error popup and the badge share error popup.
+        /// </summary>
+        private static void SvcFacebookPopups()
+        {
+            if (Gui.facebookPopup == null)
+            {
+                GameObject popup = Kit.Obj("FaceBookLogingGift", UIRoot, false);
+                Kit.Label(popup, "Title", "Log in to Facebook for a gift");
+                FaceBookLogingGift gift = popup.AddComponent<FaceBookLogingGift>();
+                gift.CoinsCurrentCoins = Kit.Label(popup, "CoinsLabel");
+                gift.Revive_btn_CurrentPremiumCoins = Kit.Label(popup, "ReviveLabel");
+                gift.ScoreBooster_freeTokensLabel = Kit.Label(popup, "HeadStartLabel");
+                gift.Cancel_btn = SvcButton(popup, "FbGiftLoginButton", ClickType.ShowLeaderboard, "Login");
+                gift.Close_btn = SvcButton(popup, "FbGiftCloseButton", ClickType.FreeFaceBookRewardClose_btn, "Close");
+                Gui.facebookPopup = popup;
+            }
+            if (Gui.shareErrorPopup == null)
+            {
+                GameObject popup = Kit.Obj("ErrorPopUpShare", UIRoot, false);
+                Kit.Label(popup, "Desc", "Sharing failed. Try again?");
+                ErrorPopUpShare share = popup.AddComponent<ErrorPopUpShare>();
+                share.Yes_btn = SvcButton(popup, "ShareRetryYes", ClickType.facebook, "Yes");
+                share.No_btn = SvcButton(popup, "ShareRetryNo", ClickType.DisablePopup, "No");
+                Gui.shareErrorPopup = popup;
+            }
+            if (Gui.badgeShareErrorPopup == null)
+            {
+                GameObject popup = Kit.Obj("ErrorBadgeSharePopUp", UIRoot, false);
+                Kit.Label(popup, "Desc", "No internet connection. Try sharing your badge again?");
+                ErrorBadgeSharePopUp share = popup.AddComponent<ErrorBadgeSharePopUp>();
+                share.Yes_btn = SvcButton(popup, "BadgeShareRetryYes", ClickType.badgeShare, "Yes");
+                share.No_btn = SvcButton(popup, "BadgeShareRetryNo", ClickType.DisablePopup, "No");
+                Gui.badgeShareErrorPopup = popup;
+            }
+            // The badge panel's share button.
+            if (Gui.badgeUnlockPanel != null && !SvcHasButton(ClickType.badgeShare))
+            {
+                SvcButton(Gui.badgeUnlockPanel, "ShareBadgeButton", ClickType.badgeShare, "Share");
+            }
+        }
+
+        /// <summary>The Facebook leaderboard (with its loading indicator) and the weekly challenge screen.</summary>
+        private static void SvcLeaderboardScreens()
+        {
+            if (Gui.leaderboardPanel == null)
+            {
+                GameObject panel = Kit.Obj("LeaderboardPanel", UIRoot, false);
+                Kit.Label(panel, "Title", "Leaderboard");
+                SvcButton(panel, "LeaderboardBack", ClickType.BackFromLeaderboard, "Back");
+                Gui.leaderboardPanel = panel;
+            }
+            if (Gui.leaderboardLoading == null)
+            {
+                GameObject loading = Kit.Obj("LeaderboardLoading", UIRoot, false);
+                Kit.Label(loading, "Label", "Loading...");
+                Gui.leaderboardLoading = loading;
+            }
+            if (Gui.weeklyChallengePanel == null)
+            {
+                GameObject panel = Kit.Obj("WeeklyChallengePanel", UIRoot, false);
+                Kit.Label(panel, "Title", "Weekly Challenge");
+                SvcButton(panel, "WeeklyChallengeBack", ClickType.BackFromWeeklyChallenge, "Back");
+                Gui.weeklyChallengePanel = panel;
+            }
+        }
+
+        /// <summary>
+        /// The store's Facebook objects (StorePanel's FbLogin with its login button, Invite_Friends
+        /// with the invite button) and the like-us button, where the store part did not make them.
+        /// </summary>
+        private static void SvcStoreFacebook()
+        {
+            StorePanel store = EngineLoop.AllObjects.Where(g => g).Select(g => g.GetComponent<StorePanel>()).FirstOrDefault(s => s != null);
+            if (store == null)
+            {
+                return;
+            }
+            GameObject parent = store.FbLogin != null && store.FbLogin.transform.parent != null ? store.FbLogin.transform.parent.gameObject : store.gameObject;
+            if (store.FbLoginbtn == null)
+            {
+                if (store.FbLogin == null)
+                {
+                    store.FbLogin = Kit.Obj("FbLogin", parent);
+                }
+                GameObject button = Kit.Obj("FbLoginButton", store.FbLogin);
+                button.AddComponent<BoxCollider>();
+                store.FbLoginbtn = button.AddComponent<StoreEventListener>();
+                store.FbLoginbtn.clickType = StoreEventType.FacebookLogin;
+                UILabel label = Kit.Label(button, "Label", "Login");
+                label.gameObject.AddComponent<Fix3dTextCS>().LabelID = "Login";
+            }
+            if (store.FbLogin == null)
+            {
+                store.FbLogin = store.FbLoginbtn.transform.parent.gameObject;
+            }
+            if (store.FacebookInvite == null)
+            {
+                if (store.Invite_Friends == null)
+                {
+                    store.Invite_Friends = Kit.Obj("Invite_Friends", parent);
+                }
+                GameObject button = Kit.Obj("FbInviteButton", store.Invite_Friends);
+                button.AddComponent<BoxCollider>();
+                store.FacebookInvite = button.AddComponent<StoreEventListener>();
+                store.FacebookInvite.clickType = StoreEventType.FacebookInvite;
+                Kit.Label(button, "Label", "Invite friends");
+            }
+            if (store.Invite_Friends == null)
+            {
+                store.Invite_Friends = store.FacebookInvite.gameObject;
+            }
+            if (Gui.facebookLikeUsButton == null)
+            {
+                GameObject like = Kit.Obj("FbLikeButton", parent);
+                like.AddComponent<BoxCollider>();
+                like.AddComponent<UISprite>().spriteName = "button_facebook";
+                like.AddComponent<StoreEventListener>().clickType = StoreEventType.FacebookLike;
+                Kit.Label(like, "Label", "Like us: 1000 coins");
+                Gui.facebookLikeUsButton = like;
+            }
+        }
+
+        /// <summary>The menu's buttons into these services, where the menu part did not make them.</summary>
+        private static void SvcMenuButtons()
+        {
+            GameObject menu = SvcParent(Gui.mainMenuPanel);
+            if (!SvcHasButton(ClickType.Leaderboards))
+            {
+                SvcButton(menu, "LeaderboardButton", ClickType.Leaderboards, "Leaderboard");
+            }
+            if (!SvcHasButton(ClickType.WeeklyChallengeFacebookPopup))
+            {
+                SvcButton(menu, "WeeklyChallengeButton", ClickType.WeeklyChallengeFacebookPopup, "Weekly Challenge");
+            }
+            if (!SvcHasButton(ClickType.FreeCoins))
+            {
+                SvcButton(menu, "FreeCoinsButton", ClickType.FreeCoins, "Free coins");
+            }
+            if (!SvcHasButton(ClickType.GPGSPanelOpen))
+            {
+                SvcButton(SvcParent(Gui.settingsPanel), "GPGSButton", ClickType.GPGSPanelOpen, "Google Play Games");
+            }
+            // Facebook log in / log out.
+            if (!SvcHasButton(ClickType.FacebookLogin))
+            {
+                SvcButton(SvcParent(Gui.settingsPanel), "SettingsFacebook", ClickType.FacebookLogin, "Facebook");
+            }
+        }
+    }
+}
