@@ -65,7 +65,7 @@ namespace Play
                     if (words.Length == 2) Swipe(words[1]); else Usage();
                     break;
                 case "hit":
-                    WithTarget(words, 2, go => Hit(go));
+                    WithTarget(words, 2, go => Hit(Ahead(words[1]) ?? go));
                     break;
                 case "wait":
                     if (words.Length == 2) EngineLoop.Run(Seconds(words[1])); else Usage();
@@ -196,6 +196,16 @@ namespace Play
         }
 
         /// <summary>The player runs into GO: both get OnTriggerEnter with the other's collider.</summary>
+        /// <summary>Of the active objects named NAME, the nearest one not behind the player.</summary>
+        private static GameObject Ahead(string name)
+        {
+            GameObject player = Scenes.Player();
+            if (player == null) return null;
+            float z = player.transform.position.z;
+            return EngineLoop.AllObjects.Where(g => g && g.activeInHierarchy && g.name == name && g.transform.position.z >= z - 1f)
+                .OrderBy(g => g.transform.position.z).FirstOrDefault();
+        }
+
         public void Hit(GameObject go)
         {
             GameObject player = Scenes.Player();

@@ -81,6 +81,9 @@ namespace UnityEngine
             QuitRequested = false;
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Time.Reset();
+            // UNITY_RANDOM_SEED makes the random sequence repeat from start to start.
+            string seed = Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED");
+            if (!string.IsNullOrEmpty(seed)) Random.InitState(int.Parse(seed));
             PlayerPrefs.DropCache();
             Application.ResetState();
         }

@@ -23,6 +23,7 @@ namespace Game.Tests
         {
             PrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".json");
             Set("PLAYERPREFS_PATH", PrefsPath);
+            Set("UNITY_RANDOM_SEED", "7");
             if (settings != null)
                 foreach (var pair in settings) Set(pair.Key, pair.Value);
         }
