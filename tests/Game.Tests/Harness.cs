@@ -14,6 +14,9 @@ namespace Game.Tests
     /// </summary>
     public sealed class Harness : IDisposable
     {
+        /// <summary>Stored values of a player past the first screens: storage granted, an adult, agreement accepted.</summary>
+        public const string Settled = "\"RGPlugins.PermissionGranted.android.permission.WRITE_EXTERNAL_STORAGE\":1,\"ExternalGranted\":1,\"Age_Gate_User_Age\":20.0,\"EULA\":1";
+
         private readonly StringWriter log = new StringWriter();
         private readonly List<string> env = new List<string>();
         public readonly string PrefsPath;
@@ -57,6 +60,13 @@ namespace Game.Tests
         }
 
         public string Screen() => Session.ScreenText();
+
+        /// <summary>Quits (which saves PlayerPrefs) and returns the stored file's text.</summary>
+        public string Stored()
+        {
+            Do("quit");
+            return File.ReadAllText(PrefsPath);
+        }
 
         public string Log => log.ToString();
 

@@ -11,12 +11,10 @@ namespace Game.Tests
     /// </summary>
     public class MenuTests
     {
-        // A player past the first screens: storage granted, age and agreement stored.
-        const string Settled = "\"RGPlugins.PermissionGranted.android.permission.WRITE_EXTERNAL_STORAGE\":1,\"ExternalGranted\":1,\"Age_Gate_User_Age\":20.0,\"EULA\":1";
 
         static Harness Settle(string extra = "", Dictionary<string, string> device = null)
         {
-            return new Harness(device).Prefs("{" + Settled + extra + "}").Start();
+            return new Harness(device).Prefs("{" + Harness.Settled + extra + "}").Start();
         }
 
         [Fact]

@@ -13,12 +13,11 @@ namespace Game.Tests
         private const string Obstacle = "Barrier|LowBar|Cart";
         private const string TimedPowerUp = "CoinMagnet|Invincibility|SpeedIncrease|CoinDoubler";
 
-        private const string Settled = "\"RGPlugins.PermissionGranted.android.permission.WRITE_EXTERNAL_STORAGE\":1,\"ExternalGranted\":1,\"Age_Gate_User_Age\":20.0,\"EULA\":1";
 
         /// <summary>A returning player (storage granted, adult, agreement accepted) on the main menu.</summary>
         private static Harness Begin(string prefs = "")
         {
-            var h = new Harness().Prefs("{" + Settled + (prefs.Length > 0 ? "," + prefs : "") + "}").Start();
+            var h = new Harness().Prefs("{" + Harness.Settled + (prefs.Length > 0 ? "," + prefs : "") + "}").Start();
             for (int i = 0; i < 10 && !h.Screen().Contains("button PlaceholderTutorial"); i++) h.Do("wait 0.5");
             return h;
         }

@@ -20,12 +20,6 @@ namespace Game.Tests
             return h;
         }
 
-        static string Prefs(Harness h)
-        {
-            h.Do("quit");
-            return File.ReadAllText(h.PrefsPath);
-        }
-
         // ------------------------------------------------------------------ job 25: Facebook
 
         [Fact]
@@ -41,7 +35,7 @@ namespace Game.Tests
             Assert.Contains("Store/Coins: label \"1100\"", screen);
             Assert.Contains("Store/Tokens: label \"2\"", screen);
             Assert.DoesNotContain("FacebookGift", screen);
-            string prefs = Prefs(h);
+            string prefs = h.Stored();
             Assert.Contains("\"FbClaim\": 1", prefs);
             Assert.Contains("\"HeadStartCount\": 1", prefs);
 
@@ -53,7 +47,7 @@ namespace Game.Tests
             again.Do("tap BackFromStore", "tap WeeklyChallengeButton");
             Assert.Contains("Facebook: logged in", again.Do("tap FbGiftLoginButton", "wait 1"));
             Assert.Contains("WeeklyChallengePanel/Title", again.Screen());
-            Assert.Contains("\"TotalCoins\": 1100", Prefs(again));
+            Assert.Contains("\"TotalCoins\": 1100", again.Stored());
         }
 
         [Fact]
@@ -80,7 +74,7 @@ namespace Game.Tests
             Assert.Contains("InviteFriends/FacebookInvite", minor.Screen());
             minor.Do("tap BackFromStore", "tap Leaderboards");
             Assert.DoesNotContain("FaceBookLogingGift", minor.Screen());
-            Assert.Contains("\"Age_Gate_Legal_Age\": 13", Prefs(minor));
+            Assert.Contains("\"Age_Gate_Legal_Age\": 13", minor.Stored());
         }
 
         [Fact]
@@ -106,7 +100,7 @@ namespace Game.Tests
             printed = h.Do("tap ShareButton");
             Assert.Contains("Facebook: logged in", printed);
             Assert.Contains("Facebook: shared link https://play.example/runner \"#GetGaming\"", printed);
-            string prefs = Prefs(h);
+            string prefs = h.Stored();
             Assert.Contains("\"TotalCoins\": 1000,", prefs);
             Assert.Contains("\"FirstFbLoginDone\": 1", prefs);
         }
@@ -169,7 +163,7 @@ namespace Game.Tests
             Assert.Contains("QuitPopup", h.Screen());
             h.Do("tap QuitNo", "net off");
             Assert.DoesNotContain("added", h.Do("tap FreeCoins", "wait 1"));
-            Assert.Contains("\"TotalCoins\": 0,", Prefs(h));
+            Assert.Contains("\"TotalCoins\": 0,", h.Stored());
         }
 
         // ------------------------------------------------------------------ job 28: remote settings and prices
@@ -243,7 +237,7 @@ namespace Game.Tests
         {
             using var h = Player(0);
             Assert.Contains("GOW: experiment revive_cost started", h.Log);
-            Assert.Contains("\"GOW_EXPERIMENT\": \"{\\\"ReviveCost\\\":[1,2,4,8]}\"", Prefs(h));
+            Assert.Contains("\"GOW_EXPERIMENT\": \"{\\\"ReviveCost\\\":[1,2,4,8]}\"", h.Stored());
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -9,20 +8,12 @@ namespace Game.Tests
     /// </summary>
     public class StoreTests
     {
-        // A player past the first screens: storage granted, age and agreement stored.
-        const string Settled = "\"RGPlugins.PermissionGranted.android.permission.WRITE_EXTERNAL_STORAGE\":1,\"ExternalGranted\":1,\"Age_Gate_User_Age\":20.0,\"EULA\":1";
 
         static Harness Player(int coins, int tokens = 0, string extra = "")
         {
-            var h = new Harness().Prefs("{" + Settled + ",\"TotalCoins\":" + coins + ",\"ReviveCount\":" + tokens + extra + "}").Start();
+            var h = new Harness().Prefs("{" + Harness.Settled + ",\"TotalCoins\":" + coins + ",\"ReviveCount\":" + tokens + extra + "}").Start();
             h.Do("wait 1");
             return h;
-        }
-
-        static string Prefs(Harness h)
-        {
-            h.Do("quit");
-            return File.ReadAllText(h.PrefsPath);
         }
 
         // ------------------------------------------------------------------ job 15: coin store
@@ -39,7 +30,7 @@ namespace Game.Tests
             string screen = h.Screen();
             Assert.Contains("Store/Coins: label \"3000\"", screen);
             Assert.Contains("HeadStartRow/Owned/Count: label \"1\"", screen);
-            Assert.Contains("\"HeadStartCount\": 1", Prefs(h));
+            Assert.Contains("\"HeadStartCount\": 1", h.Stored());
         }
 
         [Fact]
@@ -130,7 +121,7 @@ namespace Game.Tests
             printed = h.Do("tap MegaSaleBuy", "wait 1");
             Assert.Contains("allcontent not paid", printed);
             Assert.Contains("MegaSalePopUp", h.Screen());
-            string prefs = Prefs(h);
+            string prefs = h.Stored();
             Assert.DoesNotContain("StarterPackPurchased\": 1", prefs);
             Assert.DoesNotContain("MegaSalePurchased\": 1", prefs);
         }
@@ -177,7 +168,7 @@ namespace Game.Tests
             Assert.Contains("ScoreBoosterRow/Owned/Count: label \"10\"", screen);
             Assert.Contains("RunnerPackOffer/BuyRunnerPack", screen);
             Assert.DoesNotContain("StarterPackOffer", screen);
-            Assert.Contains("\"ReviveCount\": 20", Prefs(h));
+            Assert.Contains("\"ReviveCount\": 20", h.Stored());
         }
 
         // ------------------------------------------------------------------ job 17: the "Me" panel
@@ -250,7 +241,7 @@ namespace Game.Tests
             Assert.DoesNotContain("CharactersPanel/Select/", h.Screen());
             h.Do("tap Character_MAKKHI");
             Assert.DoesNotContain("CharactersPanel/Select/", h.Screen());
-            string prefs = Prefs(h);
+            string prefs = h.Stored();
             Assert.Contains("\"Character_ARMY_0_Unlocked\": 1", prefs);
             Assert.Contains("\"Character_NAVY_0_Unlocked\": 1", prefs);
             Assert.DoesNotContain("Character_AIRFORCE_0_Unlocked", prefs);
@@ -272,7 +263,7 @@ namespace Game.Tests
 
             h.Do("tap BuyNowInsideShop", "wait 1");
             Assert.DoesNotContain("PriceTag", h.Screen());
-            string prefs = Prefs(h);
+            string prefs = h.Stored();
             Assert.Contains("\"ShirtBought_2\": 1", prefs);
             Assert.Contains("\"TotalCoins\": 750", prefs);
 
@@ -295,7 +286,7 @@ namespace Game.Tests
             Assert.Contains("MainMenu/", h.Screen());
             h.Do("tap Store", "tap StoreClothes", "wait 1");
             Assert.Contains("outfit shirt 0, pant 0, shoes shoes_0", h.Screen());
-            Assert.DoesNotContain("ShirtBought_5", Prefs(h));
+            Assert.DoesNotContain("ShirtBought_5", h.Stored());
         }
     }
 }
