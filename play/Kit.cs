@@ -26,6 +26,16 @@ namespace Play
             return go.GetComponent<T>() ?? go.AddComponent<T>();
         }
 
+        /// <summary>A button: a collider to tap and the click handler with its click type.</summary>
+        public static GUIClickEventReceiver Click(GameObject parent, string name, ClickType type, bool active = true)
+        {
+            GameObject go = Obj(name, parent, active);
+            go.AddComponent<BoxCollider>();
+            var receiver = go.AddComponent<GUIClickEventReceiver>();
+            receiver.clickType = type;
+            return receiver;
+        }
+
         public static UILabel Label(GameObject parent, string name, string text = "")
         {
             var label = Obj(name, parent).AddComponent<UILabel>();

@@ -149,10 +149,8 @@ namespace Play
         /// <summary>A button: its receiver with the click type, a sprite and a localized caption.</summary>
         static GUIClickEventReceiver MenuButton(GameObject parent, string name, ClickType type, string labelId = null, bool active = true)
         {
-            GameObject go = Kit.Obj(name, parent, active);
-            go.AddComponent<BoxCollider>();
-            var receiver = go.AddComponent<GUIClickEventReceiver>();
-            receiver.clickType = type;
+            var receiver = Kit.Click(parent, name, type, active);
+            GameObject go = receiver.gameObject;
             Kit.Sprite(go, "Icon", "btn_" + name.ToLowerInvariant());
             if (labelId != null) MenuText(go, "Label", labelId);
             return receiver;

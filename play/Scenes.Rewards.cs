@@ -65,11 +65,8 @@ namespace Play
 
         private static GUIClickEventReceiver RewardButton(GameObject parent, string name, ClickType type, string caption = null)
         {
-            GameObject go = Kit.Obj(name, parent);
-            go.AddComponent<BoxCollider>();
-            GUIClickEventReceiver button = go.AddComponent<GUIClickEventReceiver>();
-            button.clickType = type;
-            if (caption != null) RewardText(go, "Label", caption);
+            GUIClickEventReceiver button = Kit.Click(parent, name, type);
+            if (caption != null) RewardText(button.gameObject, "Label", caption);
             return button;
         }
 

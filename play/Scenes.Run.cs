@@ -268,11 +268,8 @@ namespace Play
 
         private static GUIClickEventReceiver RunButton(GameObject parent, string name, ClickType clickType, string sprite = null, bool active = true)
         {
-            GameObject go = Kit.Obj(name, parent, active);
-            go.AddComponent<BoxCollider>();
-            if (sprite != null) go.AddComponent<UISprite>().spriteName = sprite;
-            var button = go.AddComponent<GUIClickEventReceiver>();
-            button.clickType = clickType;
+            var button = Kit.Click(parent, name, clickType, active);
+            if (sprite != null) button.gameObject.AddComponent<UISprite>().spriteName = sprite;
             return button;
         }
 

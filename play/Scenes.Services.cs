@@ -30,11 +30,8 @@ namespace Play
         /// <summary>A button as GUIManager's screens have them: a click receiver with a label.</summary>
         private static GUIClickEventReceiver SvcButton(GameObject parent, string name, ClickType type, string text)
         {
-            GameObject go = Kit.Obj(name, parent);
-            go.AddComponent<BoxCollider>();
-            GUIClickEventReceiver button = go.AddComponent<GUIClickEventReceiver>();
-            button.clickType = type;
-            Kit.Label(go, "Label", text);
+            GUIClickEventReceiver button = Kit.Click(parent, name, type);
+            Kit.Label(button.gameObject, "Label", text);
             return button;
         }
 

@@ -29,11 +29,8 @@ namespace Play
 
         private static GUIClickEventReceiver StClick(GameObject parent, string name, ClickType type, string caption = null, bool active = true)
         {
-            GameObject go = Kit.Obj(name, parent, active);
-            go.AddComponent<BoxCollider>();
-            GUIClickEventReceiver button = go.AddComponent<GUIClickEventReceiver>();
-            button.clickType = type;
-            if (caption != null) StCaption(go, caption);
+            GUIClickEventReceiver button = Kit.Click(parent, name, type, active);
+            if (caption != null) StCaption(button.gameObject, caption);
             return button;
         }
 
