@@ -64,7 +64,7 @@ namespace Play
 
         /// <summary>
         /// The Facebook popup (FaceBookLogingGift: the one-time login gift's amounts, log in or
-        /// close), the share error popup and the badge share error popup.
+        /// close) and the badge panel's share button; the share error popups are the menu part's.
         /// </summary>
         private static void SvcFacebookPopups()
         {
@@ -79,24 +79,6 @@ namespace Play
                 gift.Cancel_btn = SvcButton(popup, "FbGiftLoginButton", ClickType.ShowLeaderboard, "Login");
                 gift.Close_btn = SvcButton(popup, "FbGiftCloseButton", ClickType.FreeFaceBookRewardClose_btn, "Close");
                 Gui.facebookPopup = popup;
-            }
-            if (Gui.shareErrorPopup == null)
-            {
-                GameObject popup = Kit.Obj("ErrorPopUpShare", UIRoot, false);
-                Kit.Label(popup, "Desc", "Sharing failed. Try again?");
-                ErrorPopUpShare share = popup.AddComponent<ErrorPopUpShare>();
-                share.Yes_btn = SvcButton(popup, "ShareRetryYes", ClickType.facebook, "Yes");
-                share.No_btn = SvcButton(popup, "ShareRetryNo", ClickType.DisablePopup, "No");
-                Gui.shareErrorPopup = popup;
-            }
-            if (Gui.badgeShareErrorPopup == null)
-            {
-                GameObject popup = Kit.Obj("ErrorBadgeSharePopUp", UIRoot, false);
-                Kit.Label(popup, "Desc", "No internet connection. Try sharing your badge again?");
-                ErrorBadgeSharePopUp share = popup.AddComponent<ErrorBadgeSharePopUp>();
-                share.Yes_btn = SvcButton(popup, "BadgeShareRetryYes", ClickType.badgeShare, "Yes");
-                share.No_btn = SvcButton(popup, "BadgeShareRetryNo", ClickType.DisablePopup, "No");
-                Gui.badgeShareErrorPopup = popup;
             }
             // The badge panel's share button.
             if (Gui.badgeUnlockPanel != null && !SvcHasButton(ClickType.badgeShare))
@@ -131,8 +113,7 @@ namespace Play
         }
 
         /// <summary>
-        /// The store's Facebook objects (StorePanel's FbLogin with its login button, Invite_Friends
-        /// with the invite button) and the like-us button, where the store part did not make them.
+        /// The like-us button beside the store's Facebook login, where the store part did not make it.
         /// </summary>
         private static void SvcStoreFacebook()
         {
@@ -141,40 +122,7 @@ namespace Play
             {
                 return;
             }
-            GameObject parent = store.FbLogin != null && store.FbLogin.transform.parent != null ? store.FbLogin.transform.parent.gameObject : store.gameObject;
-            if (store.FbLoginbtn == null)
-            {
-                if (store.FbLogin == null)
-                {
-                    store.FbLogin = Kit.Obj("FbLogin", parent);
-                }
-                GameObject button = Kit.Obj("FbLoginButton", store.FbLogin);
-                button.AddComponent<BoxCollider>();
-                store.FbLoginbtn = button.AddComponent<StoreEventListener>();
-                store.FbLoginbtn.clickType = StoreEventType.FacebookLogin;
-                UILabel label = Kit.Label(button, "Label", "Login");
-                label.gameObject.AddComponent<Fix3dTextCS>().LabelID = "Login";
-            }
-            if (store.FbLogin == null)
-            {
-                store.FbLogin = store.FbLoginbtn.transform.parent.gameObject;
-            }
-            if (store.FacebookInvite == null)
-            {
-                if (store.Invite_Friends == null)
-                {
-                    store.Invite_Friends = Kit.Obj("Invite_Friends", parent);
-                }
-                GameObject button = Kit.Obj("FbInviteButton", store.Invite_Friends);
-                button.AddComponent<BoxCollider>();
-                store.FacebookInvite = button.AddComponent<StoreEventListener>();
-                store.FacebookInvite.clickType = StoreEventType.FacebookInvite;
-                Kit.Label(button, "Label", "Invite friends");
-            }
-            if (store.Invite_Friends == null)
-            {
-                store.Invite_Friends = store.FacebookInvite.gameObject;
-            }
+            GameObject parent = store.FbLogin.transform.parent.gameObject;
             if (Gui.facebookLikeUsButton == null)
             {
                 GameObject like = Kit.Obj("FbLikeButton", parent);
