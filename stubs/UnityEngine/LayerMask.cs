@@ -18,12 +18,6 @@ namespace UnityEngine
             s_LayerNames[5] = "UI";
             s_LayerNames[8] = "Player";
             s_LayerNames[9] = "AI";
-            s_LayerNames[10] = "Platform";
-            s_LayerNames[11] = "Obstacle";
-            s_LayerNames[12] = "Coin";
-            s_LayerNames[13] = "PowerUp";
-            s_LayerNames[14] = "Floor";
-            s_LayerNames[15] = "Wall";
         }
 
         private int m_Mask;
