@@ -653,6 +653,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                 {
                     GUIManager.PopupObject.transform.ActiveRecursively(false);
                 }
+                GUIManager.ispopupOn = false;
                 GUIManager.instance.showFacebookLoginScreen();
                 break;
 

@@ -175,8 +175,8 @@ public class GameManager : MonoBehaviour
 	public bool ShareButtonTapped;
 	[HideInInspector]
 	public bool killInitiated;
-	[HideInInspector]
-	public bool responseStatus;
+	/// <summary>Whether the feedback can reach its server: the device's network.</summary>
+	public bool responseStatus { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
 	[HideInInspector]
 	public bool showTutorial;
 	[HideInInspector]

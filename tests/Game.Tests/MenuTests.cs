@@ -131,12 +131,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FeedbackWithoutAServerAnswerSaysSoAndClosesBackToSettings()
+        public void FeedbackThanksOnlineSaysOfflineWhenNotAndClosesBackToSettings()
         {
             using var h = Settle();
             h.Do("tap Settings", "tap FeedbackButton");
             Assert.Contains("FeedbackPopup/Title", h.Screen());
             h.Do("tap FeedbackSend");
+            Assert.Contains("FeedbackConfirmation/Message: label \"Thank you for your feedback!\"", h.Screen());
+            h.Do("tap FeedbackDoneOk", "net off", "tap FeedbackButton", "tap FeedbackSend");
             Assert.Contains("FeedbackConfirmation/Message: label \"Unable to connect to network\"", h.Screen());
             h.Do("tap FeedbackDoneOk");
             Assert.DoesNotContain("FeedbackConfirmation", h.Screen());

@@ -51,6 +51,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LoginFromTheLeaderboardPopupShowsTheLeaderboardAndTheMenuGoesOn()
+        {
+            using var h = Player(100);
+            Assert.Contains("Facebook: logged in", h.Do("tap Leaderboards", "tap FbGiftLoginButton", "wait 1"));
+            Assert.Contains("LeaderboardPanel/Title", h.Screen());
+            h.Do("tap LeaderboardBack", "tap Play", "wait 5");
+            Assert.Contains("run: distance", h.Screen());
+        }
+
+        [Fact]
         public void OfflineLoginFailsAndAMinorNeverSeesTheLoginButton()
         {
             using (var h = Player(100))
