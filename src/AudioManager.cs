@@ -284,8 +284,8 @@ public class AudioManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same as the overload above, but also sets the volume, using fadeVol while a fade is in
-	/// progress.
+	/// Same as the overload above, with the volume before the clip, and using fadeVol while a
+	/// fade is in progress.
 	/// </summary>
 	public void playBackgroundMusic(bool play, float volume = 0.3f, AudioClip clip = null)
 	{

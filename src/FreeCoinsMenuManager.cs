@@ -31,13 +31,13 @@ public class FreeCoinsMenuManager : MonoBehaviour {
         if (data != null) {
             FreeCoinsData = new FreeCoinsMenuData ();
             JsonUtility.FromJsonOverwrite (data, FreeCoinsData);
+        }
         Debug.LogWarning("------------ FREE COINS MENU DATA --------------------");
         foreach (FreeCoinsMenuReward data1 in FreeCoinsData.FreeCoinsMenuDataList)
         {
             Debug.LogWarning("Reward Type : " + data1.Reward);
             Debug.LogWarning("Quantity : " + data1.Quantity);
             Debug.LogWarning("Weightage : " + data1.weightage);
-        }
         }
        
     }

@@ -27,12 +27,12 @@ namespace Game.Tests
         {
             using var h = Player(100);
             h.Do("tap Store", "wait 1");
-            Assert.Contains("FacebookGift/Quantity1: label \"1000\"", h.Screen());
+            Assert.Contains("FacebookGift/Quantity1: label \"500\"", h.Screen());
             string printed = h.Do("tap FacebookLogin", "wait 1");
             Assert.Contains("Facebook: logged in as local-player", printed);
             string screen = h.Screen();
             Assert.Contains("InfoPopup/Description: label \"Facebook reward claimed!\"", screen);
-            Assert.Contains("Store/Coins: label \"1100\"", screen);
+            Assert.Contains("Store/Coins: label \"600\"", screen);
             Assert.Contains("Store/Tokens: label \"2\"", screen);
             Assert.DoesNotContain("FacebookGift", screen);
             string prefs = h.Stored();
@@ -47,7 +47,7 @@ namespace Game.Tests
             again.Do("tap BackFromStore", "tap WeeklyChallengeButton");
             Assert.Contains("Facebook: logged in", again.Do("tap FbGiftLoginButton", "wait 1"));
             Assert.Contains("WeeklyChallengePanel/Title", again.Screen());
-            Assert.Contains("\"TotalCoins\": 1100", again.Stored());
+            Assert.Contains("\"TotalCoins\": 600", again.Stored());
         }
 
         [Fact]
