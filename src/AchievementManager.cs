@@ -59,10 +59,7 @@ public class AchievementManager : MonoBehaviour
 			Transform grid = achievementsGrid.transform.GetChild(i);
 			grid.Find("ICON").gameObject.GetComponent<UISprite>().spriteName = achievements[i].GetIcon();
 
-			if (!achievements[i].IsCompleted())
-			{
-				InfiniteRunnerStarterPackUtility.ActiveRecursively(grid.Find("Tick").gameObject.transform, false);
-			}
+			InfiniteRunnerStarterPackUtility.ActiveRecursively(grid.Find("Tick").gameObject.transform, achievements[i].IsCompleted());
 		}
 	}
 

@@ -45,7 +45,7 @@ public class EndGamePanel : MonoBehaviour
     {
         if (scoreLabel != null)
         {
-            scoreLabel.text = DataManager.instance.getScore(false).ToString();
+            scoreLabel.text = DataManager.instance.getScore(true).ToString();
         }
         if (distanceLabel != null && InfiniteObjectGenerator.instance != null)
         {

@@ -1018,7 +1018,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                 }
 
                 #region ANALYTICS_MISSION_UPDATE
-                MissionManager.instance.UpdateMissionProgressionList();
+                MissionManager.instance.GetNextMissions();
                 #endregion
 
 

@@ -56,10 +56,8 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	[HideInInspector]
 	public bool shouldPlayerRun;
-	[HideInInspector]
-	public int maktiCollected;
-	[HideInInspector]
-	public int modakCollected;
+	private int maktiCount;
+	private int modakCount;
 	[HideInInspector]
 	public bool hasHoverBoard;
 	[HideInInspector]
@@ -83,6 +81,30 @@ public class GameManager : MonoBehaviour
 	public int coins
 	{
 		get { return DataManager.instance.getLevelCoins(); }
+	}
+
+	/// <summary>
+	/// The run's festival pickups; like BrandingManager.brandingItemCollected, each change animates
+	/// the top-left meter.
+	/// </summary>
+	public int maktiCollected
+	{
+		get { return maktiCount; }
+		set
+		{
+			maktiCount = value;
+			TopLeftPanel.instance.AnimateFillLevel();
+		}
+	}
+
+	public int modakCollected
+	{
+		get { return modakCount; }
+		set
+		{
+			modakCount = value;
+			TopLeftPanel.instance.AnimateFillLevel();
+		}
 	}
 
 	public event Action<bool> onPauseGame;
@@ -263,6 +285,7 @@ public class GameManager : MonoBehaviour
 			postPauseBlocker.SetActive(false);
 		}
 		UpdateBossFightColor();
+		UpdateActiveCharacter();
 		// The menu opens with its music when the stored setting has music on.
 		if (DataManager.instance.getMusicState())
 		{
@@ -347,8 +370,8 @@ public class GameManager : MonoBehaviour
 		isBossFightActive = false;
 		CurrBossFight = 0;
 		bossFightEntryDistance = 0f;
-		maktiCollected = 0;
-		modakCollected = 0;
+		maktiCount = 0;
+		modakCount = 0;
 		hasHoverBoard = false;
 		revivesUsed = 0;
 		Retry_count = retriesPerRun;

@@ -36,6 +36,7 @@ public class PortalObject : ObstacleObject
                         if (DataManager.instance.getMusicState()) AudioManager.instance.playBackgroundMusic(true, AudioManager.instance.bossFightBG);
                         if (DataManager.instance.getSFXState()) AudioManager.instance.playSoundEffect(SoundEffects.PortalEntrySfx);
                         GameManager.instance.enemy.BattleModeOn();
+                        GameManager.instance.shambala.resetFight();
                         GameManager.instance.enemy.SetAIAVatar(AIAvatar.Special);
                         GameManager.instance.bossFightCount++;
                         GameManager.instance.bossFightEntryDistance = InfiniteObjectGenerator.instance.CurrentMovingDistance;

@@ -172,6 +172,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALevelUpCollectedFromTheMissionsScreenListsTheNewLevelsMissions()
+        {
+            using var h = Settle(",\"TotalCoins\":3500");
+            h.Do("tap Missions", "tap BuyMission1", "tap BuyMission2", "tap BuyMission3", "tap LevelUpPopup", "tap CollectButton");
+            string screen = h.Screen();
+            Assert.Contains("MissionCompletePanel/Level: label \"2\"", screen);
+            Assert.Contains("MissionCompletePanel/Mission1/SkipButton: button BuyMission1", screen);
+            Assert.DoesNotContain("Run 300m in one run", screen);
+        }
+
+        [Fact]
         public void OfflineTheInfoAndErrorPopupsOpenAndCloseFromTheirButtons()
         {
             using var h = Settle();

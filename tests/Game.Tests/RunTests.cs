@@ -198,21 +198,25 @@ namespace Game.Tests
             using var h = Begin("\"MegaHeadStartCount\":1");
             Play(h);
             h.Do("tap MegaHeadStartButton");
-            for (int i = 0; i < 60 && !h.Screen().Contains("boss fight"); i++) h.Do("wait 1");
-            Assert.Contains("boss: health 5/5", h.Screen());
-            Assert.Contains("Firebase: boss_fight_start", h.Log);
-            Assert.Contains("audio Main Camera: BossFight_bg", h.Screen());
-
-            // A green ball thrown back hurts the boss; each hit fills the bar until it is beaten.
-            for (int i = 0; i < 200 && h.Screen().Contains("boss fight"); i++)
+            // Each fight of the run is fought afresh and pays more than the one before.
+            for (int fight = 0; fight < 2; fight++)
             {
-                if (h.Screen().Contains("track: ProjectileGreen(Clone)")) h.Do("hit ProjectileGreen(Clone)");
-                h.Do("wait 0.5");
+                for (int i = 0; i < 200 && !h.Screen().Contains("boss fight"); i++) h.Do("wait 1");
+                Assert.Contains("boss: health 5/5", h.Screen());
+                Assert.Contains("Firebase: boss_fight_start", h.Log);
+                Assert.Contains("audio Main Camera: BossFight_bg", h.Screen());
+
+                // A green ball thrown back hurts the boss; each hit fills the bar until it is beaten.
+                for (int i = 0; i < 200 && h.Screen().Contains("boss fight"); i++)
+                {
+                    if (h.Screen().Contains("track: ProjectileGreen(Clone)")) h.Do("hit ProjectileGreen(Clone)");
+                    h.Do("wait 0.5");
+                }
+                Assert.DoesNotContain("boss fight", h.Screen());
+                Assert.Contains("Firebase: boss_fight_end Success", h.Log);
+                Assert.Contains("TopLeftPanel/Reward/RewardLabel: label \"+" + (500 + 250 * fight) + "\"", h.Screen());
             }
-            Assert.DoesNotContain("boss fight", h.Screen());
-            Assert.Contains("Firebase: boss_fight_end Success", h.Log);
-            Assert.Contains("TopLeftPanel/Reward/RewardLabel: label \"+500\"", h.Screen());
-            Assert.True(Stat(h, "coins") >= 500);
+            Assert.True(Stat(h, "coins") >= 1250);
         }
 
         [Fact]
@@ -397,7 +401,7 @@ namespace Game.Tests
         [Fact]
         public void TheResultsAddTheCoinsAndAVideoDoublesThemOnce()
         {
-            using var h = Begin("\"TotalCoins\":100");
+            using var h = Begin("\"TotalCoins\":100,\"ProgressionLevel\":4");
             Play(h);
             h.Do("hit " + Ahead(h, "Coin"), "hit " + Ahead(h, "Coin"), "hit " + Ahead(h, "Coin"));
             int coins = Stat(h, "coins");
@@ -407,6 +411,7 @@ namespace Game.Tests
             Assert.Contains("EndGamePanel/Coins: label \"" + coins + "\"", results);
             Assert.Contains("EndGamePanel/TotalCoins: label \"" + (100 + coins) + "\"", results);
             Assert.Matches("EndGamePanel/Distance: label \"[1-9]\\d*\"", results);
+            Assert.Contains("EndGamePanel/Score: label \"" + PlayerPrefs.GetInt("HighScore") + "\"", results);
 
             h.Do("tap DoubleCoinsButton", "wait 1");
             Assert.Contains("EndGamePanel/FreeCoins: label \"+" + coins + "\"", h.Screen());
@@ -442,6 +447,8 @@ namespace Game.Tests
         public void AnAchievementReachedInARunIsMarkedInTheList()
         {
             using var h = Begin("\"TotalCoins\":9998");
+            // Seen before the run too: the list is filled afresh on each visit.
+            h.Do("tap MenuDrawer", "tap Achievements", "wait 1", "tap AchievementsBack");
             Play(h);
             h.Do("hit " + Ahead(h, "Coin"), "hit " + Ahead(h, "Coin"));
             Crash(h);

@@ -229,6 +229,10 @@ namespace Game.Tests
                 using var h = Player(0);
                 h.Do("tap Play", "wait 3");
                 Assert.Contains("IndependenceDayMeter/MeterCount: label \"0/7\"", h.Screen());
+                // Each modak picked up fills the meter a step.
+                for (int i = 0; i < 60 && !h.Screen().Contains("track: Modak(Clone)"); i++) h.Do("wait 1");
+                h.Do("hit Modak(Clone)", "wait 2");
+                Assert.Contains("IndependenceDayMeter/MeterCount: label \"1/7\"", h.Screen());
             });
         }
 
