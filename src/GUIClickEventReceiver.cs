@@ -1019,7 +1019,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                 }
 
                 #region ANALYTICS_MISSION_UPDATE
-                MissionManager.instance.UpdateMissionProgressionList();
+                MissionManager.instance.GetNextMissions();
                 #endregion
 
 
