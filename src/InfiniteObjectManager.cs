@@ -257,13 +257,13 @@ public class InfiniteObjectManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The selected character's linked power-up comes more often: its chance is multiplied by
-	/// frequency (1 leaves it as it is).
+	/// The selected character's linked power-up comes more often: its chance grows by the
+	/// fraction frequency (0.25: a quarter more; 0 leaves it as it is).
 	/// </summary>
 	public void SetPowerupFrequency(PowerUpTypes powerUpType, float frequency)
 	{
 		powerUpFrequency.Clear();
-		powerUpFrequency[powerUpType] = frequency;
+		powerUpFrequency[powerUpType] = 1f + frequency;
 	}
 
 	public float getPowerUpFrequency(PowerUpTypes powerUpType)

@@ -204,8 +204,8 @@ namespace Game.Tests
             using var h = Player(0, 0, ",\"Character_ARMY_0_Unlocked\":1,\"SelectedCharacterType\":1");
             h.Do("tap Me", "wait 1");
             Assert.Contains("Character_ARMY/InUse: sprite tick", h.Screen());
-            // The coin magnet linked to the army character comes at its frequency, as when picked.
-            Assert.Equal(0.25f, InfiniteObjectManager.instance.getPowerUpFrequency(PowerUpTypes.CoinMagnet));
+            // The coin magnet linked to the army character comes a quarter more often, as when picked.
+            Assert.Equal(1.25f, InfiniteObjectManager.instance.getPowerUpFrequency(PowerUpTypes.CoinMagnet));
         }
 
         [Fact]
