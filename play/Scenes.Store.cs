@@ -163,7 +163,7 @@ namespace Play
             // The balance header: the coin label is also the store data's coin label.
             sp.CurrentCoins = Kit.Label(Store, "Coins", "0");
             data.currentCoins = sp.CurrentCoins;
-            sp.CurrentPremiumCoins = Kit.Label(Store, "Tokens", Managers.GetComponent<DataManager>().GetReviveCount().ToString());
+            sp.CurrentPremiumCoins = Kit.Label(Store, "Tokens", "0");
 
             // One scroll list holds the three sections; each tab springs it to its section.
             GameObject scroll = Kit.Obj("ScrollView", Store);
@@ -227,6 +227,7 @@ namespace Play
             // The free stuff beside the upgrades: free tokens by video, the Facebook gift and invite.
             GameObject free = Kit.Obj("FreeStuff", section);
             sp.WatchVideo_Btn = StBuy(free, "FreeTokensVideo", StoreEventType.VideoAd, "Free Tokens").gameObject;
+            sp.WatchVideo_Btn.AddComponent<UIButton>().onClick.Add(new EventDelegate(sp.WatchAd));
             sp.freeTokensLabel = Kit.Label(sp.WatchVideo_Btn, "Amount");
             sp.FbLogin = Kit.Obj("FacebookGift", free);
             sp.FbLoginbtn = StBuy(sp.FbLogin, "FacebookLogin", StoreEventType.FacebookLogin);
@@ -344,8 +345,8 @@ namespace Play
             panel.textDefault = Color.white;
 
             StClick(MePanel, "BackFromSpecialPowerUpPanel", ClickType.BackFromSpecialPowerUpPanel, "Back");
-            panel.CurrentCoins = Kit.Label(MePanel, "Coins", PlayerPrefs.GetInt("TotalCoins", 0).ToString());
-            panel.CurrentPremiumCoins = Kit.Label(MePanel, "Tokens", Managers.GetComponent<DataManager>().GetReviveCount().ToString());
+            panel.CurrentCoins = Kit.Label(MePanel, "Coins", "0");
+            panel.CurrentPremiumCoins = Kit.Label(MePanel, "Tokens", "0");
             panel.dummyTick = Kit.Sprite(MePanel, "DummyTick", "tick").gameObject;
             panel.buttonBGElements = Kit.Obj("ButtonBG", MePanel);
 

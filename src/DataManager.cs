@@ -663,10 +663,14 @@ public class DataManager : MonoBehaviour
 
 	#region Daily challenge
 
-	/// <summary>Letters of today's daily-challenge word picked up so far, in order.</summary>
+	/// <summary>
+	/// Letters of today's daily-challenge word picked up so far, in order; letters picked up for
+	/// another day's word count as none.
+	/// </summary>
 	public string GetActiveDailyChallengePickedUpWord()
 	{
-		return PlayerPrefs.GetString(DAILY_CHALLENGE_WORD, string.Empty);
+		string picked = PlayerPrefs.GetString(DAILY_CHALLENGE_WORD, string.Empty);
+		return GameManager.instance.GetDailyChallengeWord().StartsWith(picked, StringComparison.Ordinal) ? picked : string.Empty;
 	}
 
 	public void SetActiveDailyChallengePickedUpWord(string word)

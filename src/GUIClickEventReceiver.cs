@@ -1587,6 +1587,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 
                     PlayerPrefs.SetInt("ShoesBought_" + shoes, 1);
                     StoreViewCustomCharacter.instance.SetCurrentShoes(shoes);
+                    StoreViewCustomCharacter.instance.KeepCurrentCostume();
 
                     StoreViewCustomCharacter.instance.UpdateGlowOnSelected();
                     StoreViewCustomCharacter.instance.DisplayOrHidePriceAndBuyButton();

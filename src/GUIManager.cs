@@ -240,6 +240,17 @@ public class GUIManager : MonoBehaviour
         }
 
         ShowOnly(shown);
+        // The store and the "Me" panel show the stored balances each time they open.
+        if (state == GUIState.Store)
+        {
+            StoreData.instance.UpdateDate();
+            StorePanel.instance.TokenUpdate();
+        }
+        else if (state == GUIState.SpecialPowerUp)
+        {
+            SpecialPowerUpPanel.instance.CoinUpdate();
+            SpecialPowerUpPanel.instance.TokenUpdate();
+        }
     }
 
     private void HideAllScreens()

@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour
 	public float freePowerUpDuration = 10f;
 	public int bossFightBaseReward = 500;
 	public int bossFightRewardStep = 250;
-	public int freeTokens = 2;
+	public int freeTokens { get { return GetPricingToolItem("FREE_TOKENS").Price1; } }
 	public int mysteryboxSpeedUpTime = 30 * 60;
 	public List<int> defaultReviveCosts = new List<int> { 1, 2, 4, 8 };
 	public int retriesPerRun = 1;
@@ -1187,7 +1187,7 @@ public class GameManager : MonoBehaviour
 				MysteryBox.instance.DoubleIt();
 			}
 		}
-		else if (placement == RGAdSupportManager.SPEED_UP_MYSTERYBOX)
+		else if (placement == RGAdSupportManager.SPEED_UP_MYSTERYBOX && Speed_Up_MysteryBox_count > 0)
 		{
 			Speed_Up_MysteryBox_count--;
 			if (MysteryBoxTimer.instance != null)

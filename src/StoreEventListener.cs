@@ -349,6 +349,7 @@ public class StoreEventListener : MonoBehaviour
 					GUIManager.instance.facebookLikeUsButton.transform.GetChild (0).gameObject.SetActive (false);
 					Application.OpenURL ("https://www.facebook.com/galrilor");
 					DataManager.instance.adjustTotalCoins (1000);
+					StorePanel.instance.CoinUpdate ();
 				}
 			}
 			return;
@@ -539,6 +540,7 @@ public class StoreEventListener : MonoBehaviour
 				// from. The chest source is set after ShowMysteryBoxPanel, so anything that reads
 				// it during the show still sees the old value.
 				MysteryBox.m_transitionfrom = GUIState.Store;
+				MysteryBoxTimer.m_mysteryboxSource = MysteryBoxTimer.MysteryBoxSource.NONE;
 				DataManager.instance.SetNumOfMysteryBoxCollected (DataManager.instance.GetNumOfMysteryBoxCollected () + 1);
                 GUIManager.instance.ShowMysteryBoxPanel();
 				MysteryBox.m_ChestSource = MysteryBox.eChestSource.SHOP_BOX;

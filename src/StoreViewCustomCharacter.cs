@@ -90,18 +90,9 @@ public class StoreViewCustomCharacter : MonoBehaviour
             StartCoroutine(playOnce(anim_ShopIdle));
         }
 
-        // Snapshot of the saved outfit, taken on every enable. SetOriginalCostume restores exactly
-        // these values, so shop changes can be reverted until the next enable.
-        currentAppliedPant = GetCurrentAppliedPant();
-        originalPant = PlayerPrefs.GetInt("PantNum", 0);
-        originalPantMatNum = PlayerPrefs.GetInt("PantMatNum", 0);
-
-        currentAppliedShirt = GetCurrentAppliedShirt();
-        originalShirtMatNum = PlayerPrefs.GetInt("ShirtMatNum", 0);
-        originalShirt = PlayerPrefs.GetInt("ShirtNum", 0);
-
-        currentAppliedShoe = GetCurrentAppliedShoes();
-        originalShoeMatNum = PlayerPrefs.GetInt("ShoeMatNum", 0);
+        // Snapshot of the saved outfit, taken on every enable and after each purchase.
+        // SetOriginalCostume restores exactly these values, so shop changes can be reverted until then.
+        KeepCurrentCostume();
 
         ResetConstimeCosts();
 
@@ -130,6 +121,23 @@ public class StoreViewCustomCharacter : MonoBehaviour
         SetCharacterShirt(PlayerPrefs.GetInt("ShirtNum", 0));
         // The shoe is restored from its material index, since shoes only swap a texture.
         SetCharacterShoe(PlayerPrefs.GetInt("ShoeMatNum", 0));
+    }
+
+    /// <summary>
+    /// Makes the saved outfit the one SetOriginalCostume returns to.
+    /// </summary>
+    public void KeepCurrentCostume()
+    {
+        currentAppliedPant = GetCurrentAppliedPant();
+        originalPant = PlayerPrefs.GetInt("PantNum", 0);
+        originalPantMatNum = PlayerPrefs.GetInt("PantMatNum", 0);
+
+        currentAppliedShirt = GetCurrentAppliedShirt();
+        originalShirtMatNum = PlayerPrefs.GetInt("ShirtMatNum", 0);
+        originalShirt = PlayerPrefs.GetInt("ShirtNum", 0);
+
+        currentAppliedShoe = GetCurrentAppliedShoes();
+        originalShoeMatNum = PlayerPrefs.GetInt("ShoeMatNum", 0);
     }
 
     /// <summary>

@@ -120,6 +120,16 @@ namespace Game.Tests
             Assert.DoesNotContain("SpeedUpVideo", screen);
         }
 
+        [Fact]
+        public void MysteryBox_BoughtInTheStoreAfterTheFreeBox_ReturnsToTheStore()
+        {
+            using var h = Open("{" + Player + ",\"TotalCoins\":500}");
+            h.Do("tap OnClickTimerMysteryBox", "tap OnClickMysteryBox_btn", "wait 3", "tap OnClickMysteryBox_btn", "wait 1");
+            h.Do("tap Store", "wait 1", "tap BuyMysteryBox", "tap OnClickMysteryBox_btn", "wait 3", "tap OnClickMysteryBox_btn", "wait 1");
+            Assert.Contains("Store/BackFromStore", h.Screen());
+            Assert.DoesNotContain("MainMenu/", h.Screen());
+        }
+
         // ---------------------------------------------------------------- job 20: free box timer
 
         [Fact]
@@ -141,6 +151,10 @@ namespace Game.Tests
             Expect(h.Screen(), "MysteryBoxTimerPopup/Timer: label \"3:29:5\\d\"");
             DateTime end = DateTime.FromBinary(long.Parse(UnityEngine.PlayerPrefs.GetString("unbiasedTimerGacha")));
             Assert.InRange((end - DateTime.Now).TotalMinutes, 209, 210);
+
+            // Three speed-ups in all: later videos take nothing more off.
+            h.Do("tap SpeedUpVideo", "tap SpeedUpVideo", "tap SpeedUpVideo", "tap SpeedUpVideo", "wait 1");
+            Expect(h.Screen(), "MysteryBoxTimerPopup/Timer: label \"2:29:5\\d\"");
         }
 
         [Fact]
@@ -336,6 +350,16 @@ namespace Game.Tests
             string screen = h.Screen();
             Assert.Contains("DailyChallengePanel/Progress: label \"2/" + word.Length + "\"", screen);
             Assert.DoesNotContain("DailyChallengePanel/Claim", screen);
+        }
+
+        [Fact]
+        public void DailyChallenge_AnotherDaysWordGivesTodaysNoProgress()
+        {
+            string word = TodaysWord(), other = word == "CHASE" ? "TOKEN" : "CHASE";
+            using var h = Open("{" + Player + ",\"ActiveDailyChallengePickedUpWord\":\"" + other + "\"}");
+            h.Do("tap DailyChallengeClick");
+            Assert.Contains("DailyChallengePanel/Progress: label \"0/" + word.Length + "\"", h.Screen());
+            Assert.DoesNotContain("DailyChallengePanel/Claim", h.Screen());
         }
     }
 }

@@ -84,6 +84,8 @@ namespace Game.Tests
             h.Do("tap Store", "wait 1");
             Assert.Contains("Facebook: invite sent", h.Do("tap FacebookInvite"));
             Assert.Contains("facebook.com", h.Do("tap FbLikeButton"));
+            h.Do("wait 2");
+            Assert.Contains("Store/Coins: label \"1000\"", h.Screen());
             Assert.DoesNotContain("facebook.com", h.Do("tap FbLikeButton"));
 
             // The badge panel's share: offline the retry popup, online the badge's message.

@@ -82,6 +82,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFreeTokensVideoGivesThePricingFilesCount()
+        {
+            using var h = Player(0);
+            h.Do("tap Store", "wait 1");
+            // The pricing file's FREE_TOKENS gives one token a video.
+            Assert.Contains("FreeTokensVideo/Amount: label \"x1\"", h.Screen());
+            Assert.Contains("rewarded video Free_Tokens_Store watched to the end", h.Do("tap FreeTokensVideo", "wait 1"));
+            Assert.Contains("Store/Tokens: label \"1\"", h.Screen());
+        }
+
+        [Fact]
+        public void TheStoreAndTheMePanelShowTheBalancesAsTheyOpen()
+        {
+            using var h = Player(16000, 35);
+            h.Do("tap Me", "wait 1", "tap Character_NAVY", "tap Select", "tap BackFromSpecialPowerUpPanel", "tap Store", "wait 1");
+            Assert.Contains("Store/Tokens: label \"5\"", h.Screen());
+            h.Do("tap BuyHeadStart", "tap BackFromStore", "tap Me", "wait 2");
+            Assert.Contains("MePanel/Coins: label \"14000\"", h.Screen());
+        }
+
+        [Fact]
         public void UpgradesRiseUntilFullyUpgraded()
         {
             using var h = Player(20000);
@@ -263,6 +284,9 @@ namespace Game.Tests
 
             h.Do("tap BuyNowInsideShop", "wait 1");
             Assert.DoesNotContain("PriceTag", h.Screen());
+            // Back keeps what was bought.
+            h.Do("tap RemoveAndExit", "tap Store", "tap StoreClothes", "wait 1");
+            Assert.Contains("PreviewCharacter: outfit shirt 2, pant 1, shoes shoes_3", h.Screen());
             string prefs = h.Stored();
             Assert.Contains("\"ShirtBought_2\": 1", prefs);
             Assert.Contains("\"TotalCoins\": 750", prefs);
