@@ -548,6 +548,8 @@ namespace Play
             timerPopup.Ok_btn = MenuButton(MysteryBoxTimerPopup, "TimerOk", ClickType.NONE, "OK");
             timerPopup.Video_btn = Kit.Obj("SpeedUpVideo", MysteryBoxTimerPopup);
             Kit.Sprite(timerPopup.Video_btn, "Icon", "btn_video");
+            timerPopup.Video_btn.AddComponent<BoxCollider>();
+            timerPopup.Video_btn.AddComponent<UIButton>().onClick.Add(new EventDelegate(timerPopup.WatchAd));
 
             GameObject subscription = MenuPopup("SubscriptionPopup");
             Gui.subscriptionPopup = subscription;

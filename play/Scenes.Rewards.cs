@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 
 namespace Play
@@ -16,18 +15,15 @@ namespace Play
             Kit.Add<FreeCoinsMenuManager>(Managers);
 
             // The currency header over the main menu.
-            GameObject menu = RewardMenu();
+            GameObject menu = Gui.mainMenuPanel;
             MainMenuPanel mainMenu = menu.GetComponent<MainMenuPanel>();
-            if (mainMenu != null && mainMenu.hudPanel == null)
-            {
-                GameObject hud = Kit.Obj("HUD", menu);
-                mainMenu.hudPanel = hud.AddComponent<HUDPanel>();
-                mainMenu.hudPanel.coinsLabel = Kit.Label(hud, "Coins");
-                mainMenu.hudPanel.tokensLabel = Kit.Label(hud, "Tokens");
-            }
-            // The menu's reward buttons (the free box and the spin button get their state below).
-            if (FindRewardButton(ClickType.FreeCoins) == null) RewardButton(menu, "FreeCoins", ClickType.FreeCoins, "Free_Coins");
-            if (FindRewardButton(ClickType.DailyChallengeClick) == null) RewardButton(menu, "DailyChallenge", ClickType.DailyChallengeClick, "Daily_Challenge");
+            GameObject hud = Kit.Obj("HUD", menu);
+            mainMenu.hudPanel = hud.AddComponent<HUDPanel>();
+            mainMenu.hudPanel.coinsLabel = Kit.Label(hud, "Coins");
+            mainMenu.hudPanel.tokensLabel = Kit.Label(hud, "Tokens");
+            // The menu's reward buttons (the free box and the spin button are made below).
+            RewardButton(menu, "FreeCoins", ClickType.FreeCoins, "Free_Coins");
+            RewardButton(menu, "DailyChallenge", ClickType.DailyChallengeClick, "Daily_Challenge");
 
             BuildMysteryBox();
             BuildMysteryBoxContents();
@@ -35,12 +31,6 @@ namespace Play
             BuildFreeSpin();
             BuildWelcomeBack();
             BuildDailyChallenge();
-        }
-
-        /// <summary>The main menu screen, where the reward buttons sit.</summary>
-        private static GameObject RewardMenu()
-        {
-            return Gui.mainMenuPanel != null ? Gui.mainMenuPanel : UIRoot;
         }
 
         /// <summary>
@@ -79,14 +69,6 @@ namespace Play
             button.onClick.Add(new EventDelegate(callback));
             RewardText(go, "Label", caption);
             return go;
-        }
-
-        /// <summary>The first button in the scene with that click type (the menu's), or null.</summary>
-        private static GUIClickEventReceiver FindRewardButton(ClickType type)
-        {
-            return EngineLoop.AllObjects.Where(g => g != null)
-                .Select(g => g.GetComponent<GUIClickEventReceiver>())
-                .FirstOrDefault(b => b != null && b.clickType == type);
         }
 
         // ------------------------------------------------------------------ mystery box (job 19)
@@ -159,52 +141,21 @@ namespace Play
 
         private static void BuildBoxTimer()
         {
-            // The menu's free box button carries the timer (the click handler reads it from itself).
-            GUIClickEventReceiver boxButton = FindRewardButton(ClickType.OnClickTimerMysteryBox);
-            if (boxButton == null)
-            {
-                boxButton = RewardButton(RewardMenu(), "FreeBox", ClickType.OnClickTimerMysteryBox);
-            }
-            if (boxButton.GetComponent<MysteryBoxTimer>() == null)
-            {
-                GameObject go = boxButton.gameObject;
-                MysteryBoxTimer timer = go.AddComponent<MysteryBoxTimer>();
-                timer.safeBoxMesh = Kit.Obj("SafeBox", go);
-                timer.box = timer.safeBoxMesh.AddComponent<TweenScale>();
-                Kit.Sprite(timer.safeBoxMesh, "Icon", "Silver_misteryBox");
-                timer.boxVFX = Kit.Obj("BoxVFX", go);
-                timer.boxVFX.AddComponent<ParticleSystem>();
-                timer._LockBG = Kit.Sprite(go, "LockBG", "lock_bg");
-                timer._label = Kit.Label(go, "LockLabel", "Next box");
-                timer._Timer = Kit.Label(go, "Timer");
-                timer._LockBG.enabled = false;
-                timer._label.enabled = false;
-                timer._Timer.enabled = false;
-            }
-
-            // The popup the click handler opens while the box is locked.
-            GameObject popup = Gui.mysteryBoxTimerPopup;
-            if (popup == null)
-            {
-                popup = Kit.Obj("MysteryBoxTimerPopup", UIRoot, false);
-                Gui.mysteryBoxTimerPopup = popup;
-            }
-            PopUpMysteryBoxTimer existing = popup.GetComponent<PopUpMysteryBoxTimer>();
-            if (existing != null && existing.Video_btn != null && existing.Video_btn.GetComponent<UIButton>() == null)
-            {
-                // The popup's video button speeds the timer up.
-                existing.Video_btn.AddComponent<BoxCollider>();
-                existing.Video_btn.AddComponent<UIButton>().onClick.Add(new EventDelegate(existing.WatchAd));
-            }
-            if (existing == null)
-            {
-                PopUpMysteryBoxTimer timerPopup = popup.AddComponent<PopUpMysteryBoxTimer>();
-                timerPopup.m_desc = Kit.Label(popup, "Desc", "Your next free box opens in");
-                timerPopup.timerText = Kit.Label(popup, "Timer");
-                timerPopup.timerReductionText = Kit.Label(popup, "SpeedUpBy");
-                timerPopup.Ok_btn = RewardButton(popup, "Ok", ClickType.mysteryBoxTimerPopupDisable, "OK");
-                timerPopup.Video_btn = RewardDelegateButton(popup, "SpeedUpVideo", "Watch_Video", timerPopup.WatchAd);
-            }
+            // The menu's free box button carries the timer (the click handler reads it from itself);
+            // the popup it opens while the box is locked is the menu part's.
+            GameObject go = RewardButton(Gui.mainMenuPanel, "FreeBox", ClickType.OnClickTimerMysteryBox).gameObject;
+            MysteryBoxTimer timer = go.AddComponent<MysteryBoxTimer>();
+            timer.safeBoxMesh = Kit.Obj("SafeBox", go);
+            timer.box = timer.safeBoxMesh.AddComponent<TweenScale>();
+            Kit.Sprite(timer.safeBoxMesh, "Icon", "Silver_misteryBox");
+            timer.boxVFX = Kit.Obj("BoxVFX", go);
+            timer.boxVFX.AddComponent<ParticleSystem>();
+            timer._LockBG = Kit.Sprite(go, "LockBG", "lock_bg");
+            timer._label = Kit.Label(go, "LockLabel", "Next box");
+            timer._Timer = Kit.Label(go, "Timer");
+            timer._LockBG.enabled = false;
+            timer._label.enabled = false;
+            timer._Timer.enabled = false;
         }
 
         // ------------------------------------------------------------------ spin wheel (job 21)
@@ -243,19 +194,11 @@ namespace Play
             panel.rewardContinueButton = RewardButton(panel.rewardPanel, "Continue", ClickType.OnClickSpinPanelReward, "OK");
 
             // The menu's spin button shows "tap to spin" while a free spin waits.
-            GUIClickEventReceiver spinMenuButton = FindRewardButton(ClickType.OnClickFreeSpin);
-            if (spinMenuButton == null)
-            {
-                spinMenuButton = RewardButton(RewardMenu(), "FreeSpin", ClickType.OnClickFreeSpin);
-            }
-            if (spinMenuButton.GetComponent<FreeSpinBtnStateManager>() == null)
-            {
-                GameObject go = spinMenuButton.gameObject;
-                FreeSpinBtnStateManager state = go.AddComponent<FreeSpinBtnStateManager>();
-                state.FreeLable = RewardText(go, "SpinLater", "Spin_Wheel");
-                state.TapToSpinLabel = Kit.Label(go, "TapToSpin", "Tap to spin!");
-                state.TapToSpinBg = Kit.Sprite(go, "TapToSpinBg", "spin_bg");
-            }
+            GameObject go = RewardButton(Gui.mainMenuPanel, "FreeSpin", ClickType.OnClickFreeSpin).gameObject;
+            FreeSpinBtnStateManager state = go.AddComponent<FreeSpinBtnStateManager>();
+            state.FreeLable = RewardText(go, "SpinLater", "Spin_Wheel");
+            state.TapToSpinLabel = Kit.Label(go, "TapToSpin", "Tap to spin!");
+            state.TapToSpinBg = Kit.Sprite(go, "TapToSpinBg", "spin_bg");
         }
 
         // ------------------------------------------------------------------ welcome back (job 22)

@@ -347,27 +347,15 @@ namespace Play
             gm.fruitSplashEffect = Kit.Obj("FruitSplash", RunHud, false);
             gm.jets = new[] { Kit.Obj("JetTrails", RunTrack) };
 
-            // Notifications over the run, unless another part of the scene made them.
-            if (Gui.missionNotification == null)
-            {
-                Gui.missionNotification = Kit.Obj("MissionNotification", RunHud, false);
-                Gui.missionNotificationText = Kit.Label(Gui.missionNotification, "Text");
-            }
-            if (Gui.dailyChallengeNotification == null)
-            {
-                Gui.dailyChallengeNotification = Kit.Obj("LetterNotification", RunHud, false);
-                Kit.Label(Gui.dailyChallengeNotification, "Text", "Letter collected!");
-            }
-            if (Gui.DailyChallengeComplete_text == null)
-            {
-                Gui.DailyChallengeComplete_text = Kit.Label(Kit.Obj("DailyChallengeComplete", RunHud), "Text", "Word complete!");
-                Gui.DailyChallengeComplete_text.gameObject.SetActive(false);
-            }
-            if (Gui.DailyChallenge_CalenderIcon == null)
-            {
-                Gui.DailyChallenge_CalenderIcon = Kit.Sprite(RunHud, "CalendarIcon", "icon-calendar").gameObject;
-                Gui.DailyChallenge_CalenderIcon.SetActive(false);
-            }
+            // Notifications over the run.
+            Gui.missionNotification = Kit.Obj("MissionNotification", RunHud, false);
+            Gui.missionNotificationText = Kit.Label(Gui.missionNotification, "Text");
+            Gui.dailyChallengeNotification = Kit.Obj("LetterNotification", RunHud, false);
+            Kit.Label(Gui.dailyChallengeNotification, "Text", "Letter collected!");
+            Gui.DailyChallengeComplete_text = Kit.Label(Kit.Obj("DailyChallengeComplete", RunHud), "Text", "Word complete!");
+            Gui.DailyChallengeComplete_text.gameObject.SetActive(false);
+            Gui.DailyChallenge_CalenderIcon = Kit.Sprite(RunHud, "CalendarIcon", "icon-calendar").gameObject;
+            Gui.DailyChallenge_CalenderIcon.SetActive(false);
         }
 
         private static void BuildRunPanels()
@@ -447,16 +435,6 @@ namespace Play
             RunButton(levelUp, "CollectButton", ClickType.LevelUpCollect, "btn-collect");
             GameObject nextLevel = Kit.Obj("NextLevel", levelUp);
             nextLevel.AddComponent<NextLevelPanel>().NextLevel = RunButton(nextLevel, "NextLevelButton", ClickType.LevelNextNext, "btn-next");
-            if (Gui.levelUpPopup == null)
-            {
-                GameObject popup = Kit.Obj("LevelUpPopup", UIRoot, false);
-                Gui.levelUpPopup = popup;
-                popup.AddComponent<BoxCollider>();
-                var levelUpPopup = popup.AddComponent<LevelUpPopup>();
-                levelUpPopup.CurrentLevel = Kit.Label(popup, "Level");
-                levelUpPopup.ScoreMultiplier = Kit.Label(popup, "Multiplier");
-                levelUpPopup.RewardAmount = Kit.Label(popup, "Reward");
-            }
 
             // A badge won with the level.
             GameObject badge = Kit.Obj("BadgeUnlockPanel", UIRoot, false);

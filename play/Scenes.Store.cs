@@ -22,7 +22,8 @@ namespace Play
             BuildMePanel();
             BuildClothShop();
             BuildCharacterSelection();
-            StoreEntryButtons();
+            // The main menu's way into the "Me" panel (its Store button is the menu part's).
+            StClick(Gui.mainMenuPanel, "Me", ClickType.OnClickSpecialPowerUpPanel, "Me");
         }
 
         // ------------------------------------------------------------------ helpers
@@ -224,7 +225,7 @@ namespace Play
             sp.Upgrade5 = buttons[4];
             sp.UpgradeData5 = buttons[4].transform.parent.gameObject;
 
-            // The free stuff beside the upgrades: free tokens by video, the Facebook gift and invite.
+            // The free stuff beside the upgrades: free tokens by video, the Facebook gift, invite and like.
             GameObject free = Kit.Obj("FreeStuff", section);
             sp.WatchVideo_Btn = StBuy(free, "FreeTokensVideo", StoreEventType.VideoAd, "Free Tokens").gameObject;
             sp.freeTokensLabel = Kit.Label(sp.WatchVideo_Btn, "Amount");
@@ -233,6 +234,9 @@ namespace Play
             StFixedLabel(sp.FbLoginbtn.gameObject, "Label");
             sp.Invite_Friends = Kit.Obj("InviteFriends", free);
             sp.FacebookInvite = StBuy(sp.Invite_Friends, "FacebookInvite", StoreEventType.FacebookInvite, "Invite");
+            GameObject like = StBuy(free, "FbLikeButton", StoreEventType.FacebookLike, "Like us: 1000 coins").gameObject;
+            like.AddComponent<UISprite>().spriteName = "button_facebook";
+            Gui.facebookLikeUsButton = like;
             sp.VideoAd = sp.WatchVideo_Btn.GetComponent<StoreEventListener>();
         }
 
@@ -602,18 +606,6 @@ namespace Play
             // The purchase button's click type follows the character shown (set on enable).
             panel.purchaseButton = StClick(CharacterSelect, "Purchase", ClickType.NONE, "Buy");
             panel.backButton = StClick(CharacterSelect, "BackFromCharacterSelection", ClickType.BackFromCharacterSelection, "Back");
-        }
-
-        /// <summary>
-        /// The main menu's ways into the shops (the menu part makes the menu): the store and the "Me"
-        /// panel, where the menu has no such button yet.
-        /// </summary>
-        private static void StoreEntryButtons()
-        {
-            if (Gui.mainMenuPanel == null) return;
-            var types = Gui.mainMenuPanel.GetComponentsInChildren<GUIClickEventReceiver>(true).Select(b => b.clickType).ToList();
-            if (!types.Contains(ClickType.Store)) StClick(Gui.mainMenuPanel, "Store", ClickType.Store, "Store");
-            if (!types.Contains(ClickType.OnClickSpecialPowerUpPanel)) StClick(Gui.mainMenuPanel, "Me", ClickType.OnClickSpecialPowerUpPanel, "Me");
         }
 
         /// <summary>The costume on the shop's preview character, or the material on a "Me" panel model.</summary>

@@ -149,8 +149,6 @@ namespace Play
             if (!go || !go.activeInHierarchy) return;
             var button = go.GetComponent<UnityEngine.UI.Button>();
             if (button != null) button.onClick.Invoke();
-            foreach (var handler in go.GetComponents<MonoBehaviour>().OfType<IPointerClickHandler>().ToList())
-                handler.OnPointerClick(new PointerEventData(null));
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame();
         }
