@@ -18,7 +18,6 @@ public class CollidableObject : InfiniteObject
 		if (thisTransform == null)
 		{
 			thisTransform = transform;
-			thisGameObject = gameObject;
 		}
 	}
 

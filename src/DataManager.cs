@@ -204,11 +204,6 @@ public class DataManager : MonoBehaviour
 		AddToInt(COINS_SPENT_ON_SHOPPING, amount);
 	}
 
-	public int GetCoinsSpentOnShopping()
-	{
-		return PlayerPrefs.GetInt(COINS_SPENT_ON_SHOPPING, 0);
-	}
-
 	#endregion
 
 	#region Boosters and power-ups held
@@ -297,11 +292,6 @@ public class DataManager : MonoBehaviour
 	public void SetCoinDoublerActive()
 	{
 		PlayerPrefs.SetInt(COIN_DOUBLER_ACTIVE, 1);
-	}
-
-	public bool GetCoinDoublerActive()
-	{
-		return PlayerPrefs.GetInt(COIN_DOUBLER_ACTIVE, 0) == 1;
 	}
 
 	/// <summary>
@@ -460,22 +450,12 @@ public class DataManager : MonoBehaviour
 	}
 
 	/// <summary>Stars earned from missions; a level-up spends them.</summary>
-	public int GetStarCount()
-	{
-		return PlayerPrefs.GetInt(STAR_COUNT, 0);
-	}
-
 	public void UpdateStarCount(int amount)
 	{
 		AddToInt(STAR_COUNT, amount);
 	}
 
 	/// <summary>Missions completed towards the next level-up.</summary>
-	public int GetCurrentMissionsCompleted()
-	{
-		return PlayerPrefs.GetInt(CURRENT_MISSIONS_COMPLETED, 0);
-	}
-
 	public void IncrementCurrentMissionsCompleted(int amount)
 	{
 		AddToInt(CURRENT_MISSIONS_COMPLETED, amount);
@@ -597,11 +577,6 @@ public class DataManager : MonoBehaviour
 	}
 
 	/// <summary>Distance run since the last power-up was picked up.</summary>
-	public float GetCumulativeDistanceMovedForMission_NoPowerUps()
-	{
-		return PlayerPrefs.GetFloat(DISTANCE_NO_POWERUPS_MISSION, 0f);
-	}
-
 	public void SetCumulativeDistanceMovedForMission_NoPowerUps(float distance)
 	{
 		PlayerPrefs.SetFloat(DISTANCE_NO_POWERUPS_MISSION, distance);

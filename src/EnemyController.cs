@@ -26,8 +26,6 @@ public class EnemyController : MonoBehaviour
 	public EnemyVFXManager vfx;
 
 	[HideInInspector]
-	public AIAvatar avatar = AIAvatar.Normal;
-	[HideInInspector]
 	public bool battleMode;
 	[HideInInspector]
 	public int lane = 1;
@@ -131,7 +129,6 @@ public class EnemyController : MonoBehaviour
 	/// </summary>
 	public void SetAIAVatar(AIAvatar newAvatar)
 	{
-		avatar = newAvatar;
 		if (normalAvatar != null)
 		{
 			normalAvatar.SetActive(newAvatar == AIAvatar.Normal);

@@ -21,7 +21,6 @@ public class FreeSpinPanel : MonoBehaviour
 
     /// <summary>The reward of the last spin.</summary>
     public PowerUpDataManager.eRewardType CurrentReward = PowerUpDataManager.eRewardType.NONE;
-    public int CurrentRewardQuantity;
 
     void Awake()
     {
@@ -118,7 +117,6 @@ public class FreeSpinPanel : MonoBehaviour
         }
         SlotData slot = spinWheelData.Data[index];
         CurrentReward = slot.RewardType;
-        CurrentRewardQuantity = slot.Quantity;
         GiveReward(slot.RewardType, slot.Quantity);
 
         if (rewardLabel != null)

@@ -12,7 +12,6 @@ public class InfiniteObject : MonoBehaviour
 
 	[HideInInspector]
 	public Transform thisTransform;
-	protected GameObject thisGameObject;
 
 	/// <summary>
 	/// The index of the prototype this object was copied from, in its kind's prototype list.
@@ -47,7 +46,6 @@ public class InfiniteObject : MonoBehaviour
 	public virtual void Awake()
 	{
 		thisTransform = transform;
-		thisGameObject = gameObject;
 	}
 
 	/// <summary>
@@ -56,7 +54,6 @@ public class InfiniteObject : MonoBehaviour
 	public virtual void init()
 	{
 		thisTransform = transform;
-		thisGameObject = gameObject;
 	}
 
 	/// <summary>

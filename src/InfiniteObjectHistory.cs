@@ -21,22 +21,17 @@ public class InfiniteObjectHistory
 
 	private Dictionary<ObjectType, int> lastLocalIndex = new Dictionary<ObjectType, int>();
 	private Dictionary<long, float> lastSpawnDistance = new Dictionary<long, float>();
-	private Dictionary<ObjectType, int> spawnCount = new Dictionary<ObjectType, int>();
 
 	public void reset()
 	{
 		lastLocalIndex.Clear();
 		lastSpawnDistance.Clear();
-		spawnCount.Clear();
 	}
 
 	public void objectSpawned(ObjectType objectType, int localIndex, float distance)
 	{
 		lastLocalIndex[objectType] = localIndex;
 		lastSpawnDistance[key(objectType, localIndex)] = distance;
-		int count;
-		spawnCount.TryGetValue(objectType, out count);
-		spawnCount[objectType] = count + 1;
 	}
 
 	/// <summary>
@@ -63,13 +58,6 @@ public class InfiniteObjectHistory
 			return distance;
 		}
 		return float.NegativeInfinity;
-	}
-
-	public int getSpawnCount(ObjectType objectType)
-	{
-		int count;
-		spawnCount.TryGetValue(objectType, out count);
-		return count;
 	}
 
 	private static long key(ObjectType objectType, int localIndex)

@@ -52,11 +52,6 @@ public class PlayerAnimation : MonoBehaviour
 		trigger("Crash");
 	}
 
-	public void Idle()
-	{
-		trigger("Idle");
-	}
-
 	public void Pause(bool paused)
 	{
 		if (animator != null)

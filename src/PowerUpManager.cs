@@ -18,7 +18,6 @@ public class PowerUpManager : MonoBehaviour
 	public float defaultMegaHeadStartDistance = 1500f;
 
 	private Dictionary<PowerUpTypes, float> remainingTime = new Dictionary<PowerUpTypes, float>();
-	private Dictionary<PowerUpTypes, float> totalTime = new Dictionary<PowerUpTypes, float>();
 	private float specialPowerUpEndDistance;
 
 	void Awake()
@@ -56,13 +55,11 @@ public class PowerUpManager : MonoBehaviour
 	public void startPowerUp(PowerUpTypes powerUpType, float duration)
 	{
 		remainingTime[powerUpType] = duration;
-		totalTime[powerUpType] = duration;
 	}
 
 	public void endPowerUp(PowerUpTypes powerUpType)
 	{
 		remainingTime.Remove(powerUpType);
-		totalTime.Remove(powerUpType);
 	}
 
 	public bool isPowerUpActive(PowerUpTypes powerUpType)
@@ -134,7 +131,6 @@ public class PowerUpManager : MonoBehaviour
 			GameManager.instance.activatePowerUp(running[i], false);
 		}
 		remainingTime.Clear();
-		totalTime.Clear();
 	}
 
 	public void StopSpecialPowerUps()
@@ -148,7 +144,6 @@ public class PowerUpManager : MonoBehaviour
 	public void resetAll()
 	{
 		remainingTime.Clear();
-		totalTime.Clear();
 		activeSpecialPowerUp = SpecialPowerUpTypes.None;
 	}
 }

@@ -80,10 +80,6 @@ public class StoreData : MonoBehaviour
 
 		for (int i = 0; i < counts.Length; i++)
 		{
-			if (i < powerUpData.Length && powerUpData[i] != null)
-			{
-				powerUpData[i].setCurrentStatus(counts[i]);
-			}
 			if (powerUpDisplay != null && i < powerUpDisplay.Length)
 			{
 				powerUpDisplay[i].Status.text = counts[i].ToString();
