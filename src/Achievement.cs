@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// One achievement as read from GD_Achievements: id, description, goal and icon (its name is not
-/// kept). Whether it is completed is kept in PlayerPrefs under its id, so it lasts between runs.
+/// One achievement as read from GD_Achievements: id, name, description, goal and icon. Whether it is
+/// completed is kept in PlayerPrefs under its id, so it lasts between runs.
 /// </summary>
 public class Achievement
 {
     private string id = string.Empty;
+    private string name = string.Empty;
     private string description = string.Empty;
     private int goal;
     private string icon = string.Empty;
@@ -21,7 +22,10 @@ public class Achievement
         id = value;
     }
 
-    public void SetName(string value) { }
+    public void SetName(string value)
+    {
+        name = value;
+    }
 
     public string GetAchievementDescription()
     {

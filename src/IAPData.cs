@@ -1,13 +1,17 @@
 /// <summary>
-/// One real-money pack as read from GD_RealMoney: name, price text, coins given and the Google
-/// Play product id; the reader's other fields (id, description, Apple and Amazon ids) are not kept.
+/// One real-money pack as read from GD_RealMoney: name, description, price text, coins given and
+/// the product id on each store.
 /// </summary>
 public class IAPData
 {
 	string productName;
+	string productID;
+	string productDescription;
 	string price;
 	int coins;
+	string appleProductID;
 	string googleProductID;
+	string amazonProductID;
 
 	public void setProductName(string name)
 	{
@@ -19,9 +23,15 @@ public class IAPData
 		return productName;
 	}
 
-	public void setProductID(string id) { }
+	public void setProductID(string id)
+	{
+		productID = id;
+	}
 
-	public void setProductDescription(string description) { }
+	public void setProductDescription(string description)
+	{
+		productDescription = description;
+	}
 
 	public void setPrice(string cost)
 	{
@@ -43,7 +53,10 @@ public class IAPData
 		return coins;
 	}
 
-	public void setAppleProductID(string id) { }
+	public void setAppleProductID(string id)
+	{
+		appleProductID = id;
+	}
 
 	public void setGoogleProductID(string id)
 	{
@@ -55,5 +68,8 @@ public class IAPData
 		return googleProductID;
 	}
 
-	public void setAmazonProductID(string id) { }
+	public void setAmazonProductID(string id)
+	{
+		amazonProductID = id;
+	}
 }

@@ -1,17 +1,31 @@
 /// <summary>
-/// One single-use booster of the coin store as read from GD_PowerUp: its coin cost and goal
-/// distance; the reader's other fields (name, id, description, drop rate, count owned) are not kept.
+/// One single-use booster of the coin store as read from GD_PowerUp: name, coin cost, drop rate,
+/// goal distance and the count the player owns.
 /// </summary>
 public class PowerUpData
 {
+	string productName;
+	string productID;
+	string productDescription;
 	int cost;
+	float drop;
 	int goal;
+	int currentStatus;
 
-	public void setProductName(string name) { }
+	public void setProductName(string name)
+	{
+		productName = name;
+	}
 
-	public void setProductID(string id) { }
+	public void setProductID(string id)
+	{
+		productID = id;
+	}
 
-	public void setProductDescription(string description) { }
+	public void setProductDescription(string description)
+	{
+		productDescription = description;
+	}
 
 	public void setCost(int value)
 	{
@@ -23,7 +37,10 @@ public class PowerUpData
 		return cost;
 	}
 
-	public void setDrop(float value) { }
+	public void setDrop(float value)
+	{
+		drop = value;
+	}
 
 	public void setGoal(int value)
 	{
@@ -35,5 +52,9 @@ public class PowerUpData
 		return goal;
 	}
 
-	public void setCurrentStatus(int count) { }
+	/// <summary>The count owned.</summary>
+	public void setCurrentStatus(int count)
+	{
+		currentStatus = count;
+	}
 }
