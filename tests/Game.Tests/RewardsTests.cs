@@ -281,6 +281,8 @@ namespace Game.Tests
 
             var table = UnityEngine.JsonUtility.FromJson<FreeCoinsTable>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "FreeCoinsMenuData.txt")));
             Assert.Contains(table.FreeCoinsMenuDataList, r => r.Reward.ToString() == type && r.Quantity == amount);
+            // Offline no video is shown and nothing is given.
+            Assert.DoesNotContain("added", h.Do("net off", "tap FreeCoins", "wait 1"));
         }
 
         [Serializable]

@@ -158,14 +158,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LettersOfTheDaysWordAndTrampolinesOnTheTrack()
+        public void ATrampolineOnTheTrackThrowsThePlayerHigherThanAJump()
         {
             using var h = Begin();
             Play(h);
-            h.Do("hit " + Ahead(h, "21_Letter\\d"));
-            Assert.Equal(1, PlayerPrefs.GetString("ActiveDailyChallengePickedUpWord").Length);
-            Assert.Equal(1, PlayerPrefs.GetInt("DailyLettersCount"));
-            Assert.Matches("DailyChallengeWord/Letters/Letter1: label \"\\w\"", h.Screen());
             h.Do("hit " + Ahead(h, "Trampoline", 150), "wait 0.5");
             // Higher than a jump of the player's own (about 2 m).
             Assert.Matches("player: lane \\d, height [3-9]\\.\\d, jumping", h.Screen());

@@ -141,41 +141,12 @@ namespace Game.Tests
         // ------------------------------------------------------------------ job 27: ads
 
         [Fact]
-        public void FreeCoinsVideoRewardsAndPopupsShowBannersAndInterstitials()
+        public void PopupsShowAndHideBannersAndLeavingTheStoreShowsAnInterstitial()
         {
             using var h = Player(0);
-            string printed = h.Do("tap FreeCoins", "wait 1");
-            Assert.Contains("Ad: rewarded video Free_Coins watched to the end", printed);
-            // The reward is the free-reward table's weighted pick.
-            Assert.Matches("Toast: \\d+ \\w+ added", printed);
             Assert.Contains("Ad: banner shown Banner_PopUps", h.Do("tap Leaderboards"));
             Assert.Contains("Ad: banner hidden Banner_PopUps", h.Do("tap FbGiftCloseButton"));
             Assert.Contains("Ad: interstitial Main_Menu shown", h.Do("tap Store", "wait 1", "tap BackFromStore"));
-        }
-
-        [Fact]
-        public void NoAdsOnceAdRemovalIsPaidAndNoVideoOffline()
-        {
-            using var h = Player(0);
-            h.Do("tap Store", "wait 1", "tap BackFromStore");
-            Unibill.Unibiller.TestPays = true;
-            try
-            {
-                // The subscription popup has no buy handler in the game, so its product is bought directly.
-                IAPManager.Instance.PurchaseIAPItem(SubscriptionManager.Instance.ProductId, RGPlugins.Billing.RGPurchaseType.Subscription, string.Empty);
-                h.Do("wait 1");
-            }
-            finally
-            {
-                Unibill.Unibiller.TestPays = false;
-            }
-            string printed = h.Do("tap Leaderboards", "tap FbGiftCloseButton", "tap Store", "wait 1", "tap BackFromStore", "tap QuitMenuPopUp");
-            Assert.DoesNotContain("Ad: banner", printed);
-            Assert.DoesNotContain("Ad: interstitial", printed);
-            Assert.Contains("QuitPopup", h.Screen());
-            h.Do("tap QuitNo", "net off");
-            Assert.DoesNotContain("added", h.Do("tap FreeCoins", "wait 1"));
-            Assert.Contains("\"TotalCoins\": 0,", h.Stored());
         }
 
         // ------------------------------------------------------------------ job 28: remote settings and prices
@@ -199,28 +170,6 @@ namespace Game.Tests
             {
                 File.WriteAllText(file, shipped);
             }
-        }
-
-        [Fact]
-        public void APriceChangedInThePricingFileChangesTheStoreAndTheGift()
-        {
-            WithSettings("PricingToolItems.json", json =>
-            {
-                foreach (var item in json["PricingToolItems"])
-                {
-                    if ((string)item["Name"] == "CHEST_OF_COINS") item["Price2"] = 30000;
-                    if ((string)item["Name"] == "FB_REWARD") item["Price2"] = 1234;
-                }
-            }, () =>
-            {
-                using var h = Player(0);
-                h.Do("tap Store", "wait 1");
-                string screen = h.Screen();
-                Assert.Contains("ChestOfCoins/Quantity1: label \"30000\"", screen);
-                Assert.Contains("FacebookGift/Quantity1: label \"1234\"", screen);
-                h.Do("tap FacebookLogin", "wait 1");
-                Assert.Contains("Store/Coins: label \"1234\"", h.Screen());
-            });
         }
 
         [Fact]

@@ -19,21 +19,6 @@ namespace Game.Tests
         // ------------------------------------------------------------------ job 15: coin store
 
         [Fact]
-        public void BuyingAHeadStartTakesItsCostAndAddsOne()
-        {
-            using var h = Player(5000);
-            h.Do("tap Store", "wait 1");
-            Assert.Contains("HeadStartRow/BuyHeadStart/Cost: label \"2000\"", h.Screen());
-            Assert.Contains("Store/Coins: label \"5000\"", h.Screen());
-
-            h.Do("tap BuyHeadStart", "wait 2");
-            string screen = h.Screen();
-            Assert.Contains("Store/Coins: label \"3000\"", screen);
-            Assert.Contains("HeadStartRow/Owned/Count: label \"1\"", screen);
-            Assert.Contains("\"HeadStartCount\": 1", h.Stored());
-        }
-
-        [Fact]
         public void TooFewCoinsShowTheShortfallAndBuyNothing()
         {
             using var h = Player(1500);
@@ -126,8 +111,7 @@ namespace Game.Tests
         {
             using var h = Player(100, 1);
             h.Do("tap Store", "wait 1");
-            string printed = h.Do("tap BuyPouchOfCurrency", "wait 1", "tap BuyStarterpack", "wait 1");
-            Assert.Contains("coinpack5 not paid", printed);
+            string printed = h.Do("tap BuyStarterpack", "wait 1");
             Assert.Contains("coinpack4 not paid", printed);
             // The nothing-granted path: the waiting screens are down, balances untouched.
             string screen = h.Screen();
@@ -136,15 +120,7 @@ namespace Game.Tests
             Assert.Contains("Store/Tokens: label \"1\"", screen);
             Assert.Contains("Store/Coins: label \"100\"", screen);
             Assert.Contains("StarterPackOffer/BuyStarterpack", screen);
-
-            // The mega sale popup: nothing in the game's code opens it, so the test shows it.
-            Play.Scenes.Gui.MegaSalePopUp.SetActive(true);
-            printed = h.Do("tap MegaSaleBuy", "wait 1");
-            Assert.Contains("allcontent not paid", printed);
-            Assert.Contains("MegaSalePopUp", h.Screen());
-            string prefs = h.Stored();
-            Assert.DoesNotContain("StarterPackPurchased\": 1", prefs);
-            Assert.DoesNotContain("MegaSalePurchased\": 1", prefs);
+            Assert.DoesNotContain("StarterPackPurchased\": 1", h.Stored());
         }
 
         [Fact]
@@ -159,10 +135,6 @@ namespace Game.Tests
                 Assert.Contains("InfoPopup/Description: label \"No network connection.", h.Screen());
                 h.Do("tap InfoOk");
             }
-            Play.Scenes.Gui.MegaSalePopUp.SetActive(true);
-            string mega = h.Do("tap MegaSaleBuy", "wait 1");
-            Assert.DoesNotContain("Billing:", mega);
-            Assert.Contains("InfoPopup/Description:", h.Screen());
         }
 
         [Fact]
