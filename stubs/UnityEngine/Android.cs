@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): AndroidJavaObject and AndroidJavaClass, which print each Java call and return the type's default (there is no Java here).
+// Stand-in for Unity's engine (UnityEngine): AndroidJavaObject, which prints each Java object made (there is no Java here).
 using System;
 
 namespace UnityEngine
@@ -13,34 +13,6 @@ namespace UnityEngine
             Print("new " + className, args);
         }
 
-        public void Call(string methodName, params object[] args)
-        {
-            Print(className + "." + methodName, args);
-        }
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Print(className + "." + methodName, args);
-            return default(T);
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Print(className + "." + methodName, args);
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            Print(className + "." + methodName, args);
-            return default(T);
-        }
-
-        public T GetStatic<T>(string fieldName)
-        {
-            Print(className + "." + fieldName, null);
-            return default(T);
-        }
-
         protected static void Print(string what, object[] args)
         {
             string text = "Java: " + what;
@@ -51,13 +23,6 @@ namespace UnityEngine
                 text += "(" + string.Join(", ", parts) + ")";
             }
             Console.WriteLine(text);
-        }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className) : base(className)
-        {
         }
     }
 }

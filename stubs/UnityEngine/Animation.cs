@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class AnimationClip : Object
     {
-        public float length;
     }
 
     /// <summary>
@@ -29,17 +28,7 @@ namespace UnityEngine
             triggerHistory.Add(name);
         }
 
-        public void ResetTrigger(string name)
-        {
-            parameters[name] = false;
-        }
-
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 
         public void Play(string stateName)
         {
@@ -55,8 +44,6 @@ namespace UnityEngine
         [NonSerialized] public int playCount;
         [NonSerialized] private bool m_Playing;
 
-        public bool isPlaying { get { return m_Playing && isActiveAndEnabled; } }
-
         /// <summary>Plays the default clip; false when there is none.</summary>
         public bool Play()
         {
@@ -64,11 +51,6 @@ namespace UnityEngine
             m_Playing = true;
             playCount++;
             return true;
-        }
-
-        public void Stop()
-        {
-            m_Playing = false;
         }
     }
 

@@ -16,10 +16,6 @@ namespace UnityEngine
         {
             this.time = time; this.value = value; inTangent = 0f; outTangent = 0f;
         }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-        }
     }
 
     /// <summary>
@@ -54,19 +50,10 @@ namespace UnityEngine
 
         public int length { get { return m_Keys.Count; } }
 
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
         /// <summary>Adds a key with smooth tangents; returns its index, or -1 if a key already has that time.</summary>
         public int AddKey(float time, float value)
         {
             int index = Insert(new Keyframe(time, value), true);
-            RecalculateAutoTangents();
-            return index;
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = Insert(key, false);
             RecalculateAutoTangents();
             return index;
         }

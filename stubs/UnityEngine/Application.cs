@@ -1,6 +1,5 @@
-// Stand-in for Unity's engine (UnityEngine): Application (platform, reachability, URLs, quitting, levels, paths).
+// Stand-in for Unity's engine (UnityEngine): Application (platform, reachability, URLs, quitting, levels).
 using System;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -10,12 +9,10 @@ namespace UnityEngine
         LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
 
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
-        public static bool isPlaying { get { return true; } }
-
         /// <summary>From the environment variable UNITY_PLATFORM (a RuntimePlatform name), Android by default.</summary>
         public static RuntimePlatform platform
         {
@@ -30,22 +27,10 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
-        public static string dataPath { get { return Folder("Data"); } }
-        public static string persistentDataPath { get { return Folder("PersistentData"); } }
-        public static string temporaryCachePath { get { return Folder("Cache"); } }
-
-        static string Folder(string name)
-        {
-            string path = Path.Combine(Directory.GetCurrentDirectory(), name);
-            Directory.CreateDirectory(path);
-            return path;
-        }
-
         public static string loadedLevelName { get; private set; } = "";
         public static int loadedLevel { get; private set; }
 
         public static void LoadLevel(string name) { EngineLoop.LoadScene(name); }
-        public static void LoadLevel(int index) { EngineLoop.LoadScene(index); }
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 

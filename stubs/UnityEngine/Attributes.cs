@@ -3,10 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     public sealed class HideInInspector : Attribute
     {
     }

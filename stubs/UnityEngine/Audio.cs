@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine, UnityEngine.Audio): audio sources, clips and mixers, kept as plain state (nothing is heard).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -38,11 +37,6 @@ namespace UnityEngine
         public bool mute;
         public bool loop;
 
-        /// <summary>How many one-shots were played, and the last one (what the start prints).</summary>
-        [NonSerialized] public int oneShotCount;
-        [NonSerialized] public AudioClip lastOneShot;
-        [NonSerialized] public float lastOneShotVolume;
-
         private static float Clock { get { return Time.realtimeSinceStartup; } }
 
         public bool isPlaying
@@ -53,24 +47,6 @@ namespace UnityEngine
                 if (!isActiveAndEnabled) return false;
                 if (loop) return true;
                 return Elapsed() < clip.length;
-            }
-        }
-
-        /// <summary>Playback position in the clip, in seconds.</summary>
-        public float time
-        {
-            get
-            {
-                if (clip == null) return 0f;
-                float pos = m_Playing && !m_Paused ? Elapsed() : m_StartPosition;
-                if (clip.length <= 0f) return 0f;
-                if (loop) return pos % clip.length;
-                return Mathf.Min(pos, clip.length);
-            }
-            set
-            {
-                m_StartPosition = value;
-                m_StartClock = Clock;
             }
         }
 
@@ -108,38 +84,13 @@ namespace UnityEngine
             m_Paused = false;
             m_StartClock = Clock;
         }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (!isActiveAndEnabled || clip == null) return;
-            oneShotCount++;
-            lastOneShot = clip;
-            lastOneShotVolume = volume * volumeScale;
-        }
     }
 }
 
 namespace UnityEngine.Audio
 {
-    /// <summary>Exposed mixer parameters, stored by name.</summary>
+    /// <summary>A mixer asset (the game only names it).</summary>
     public class AudioMixer : Object
     {
-        private readonly Dictionary<string, float> m_Parameters = new Dictionary<string, float>();
-
-        public bool SetFloat(string name, float value)
-        {
-            m_Parameters[name] = value;
-            return true;
-        }
-
-        public bool GetFloat(string name, out float value)
-        {
-            return m_Parameters.TryGetValue(name, out value);
-        }
     }
 }

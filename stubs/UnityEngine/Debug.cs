@@ -16,14 +16,8 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Print("", message); }
-        public static void Log(object message, Object context) { Print("", message); }
-        public static void LogFormat(string format, params object[] args) { Print("", string.Format(format, args)); }
         public static void LogWarning(object message) { Print("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Print("Warning: ", message); }
         public static void LogError(object message) { Print("Error: ", message); }
-        public static void LogError(object message, Object context) { Print("Error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Print("Error: ", string.Format(format, args)); }
-        public static void LogException(Exception exception) { Messages.Report(exception); }
 
         static void Print(string prefix, object message)
         {

@@ -120,14 +120,7 @@ namespace UnityEngine
 
         internal static bool loading;
 
-        public static void LoadScene(int index)
-        {
-            if (index >= 0 && index < scenes.Count) LoadScene(scenes[index].Key);
-            else Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been registered");
-        }
-
         public static void BroadcastApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
-        public static void BroadcastApplicationFocus(bool focused) { Broadcast("OnApplicationFocus", focused); }
 
         internal static void Broadcast(string message, object value)
         {
@@ -203,11 +196,6 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
         /// <summary>Due invokes run while their object is active (they wait while it is off); a repeating one is moved on by its rate.</summary>

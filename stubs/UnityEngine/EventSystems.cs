@@ -45,11 +45,9 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    /// <summary>Where the pointer is, in screen pixels.</summary>
+    /// <summary>A pointer event (the handlers take it; nothing is read from it).</summary>
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
         }

@@ -26,10 +26,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, typeof(Transform)) { }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         /// <summary>An unregistered object is an asset (a loaded prefab): never active in the scene, only copied.</summary>
         internal GameObject(string name, bool register, Type transformType)
         {
@@ -180,66 +176,22 @@ namespace UnityEngine
             return default(T);
         }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(components.OfType<T>()); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return Subtree(includeInactive).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
         }
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            return Subtree(includeInactive).SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return Subtree(includeInactive).SelectMany(go => go.components).OfType<T>().ToArray();
-        }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return Subtree(includeInactive).SelectMany(go => go.components).Where(type.IsInstanceOfType).ToArray();
-        }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
-        IEnumerable<GameObject> Ancestry(bool includeInactive)
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) yield return t.gameObject;
-        }
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            return Ancestry(includeInactive).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
-        }
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            return Ancestry(includeInactive).SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return Ancestry(includeInactive).SelectMany(go => go.components).OfType<T>().ToArray();
         }
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { Deliver(new[] { this }, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Deliver(new[] { this }, methodName, value, true, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { Deliver(new[] { this }, methodName, null, false, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Deliver(new[] { this }, methodName, value, true, options); }
-        public void BroadcastMessage(string methodName) { Deliver(Subtree(false), methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { Deliver(Subtree(false), methodName, parameter, true, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { Deliver(Subtree(false), methodName, null, false, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Deliver(Subtree(false), methodName, parameter, true, options); }
-        public void SendMessageUpwards(string methodName) { Deliver(Ancestry(true), methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { Deliver(Ancestry(true), methodName, value, true, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { Deliver(Ancestry(true), methodName, null, false, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Deliver(Ancestry(true), methodName, value, true, options); }
 
         void Deliver(IEnumerable<GameObject> targets, string methodName, object value, bool hasValue, SendMessageOptions options)
         {
@@ -249,31 +201,6 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb && !mb.destroyed && Messages.Send(mb, methodName, value, hasValue)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        // ---- finding ----
-        public static GameObject Find(string name)
-        {
-            string[] path = name.Trim('/').Split('/');
-            foreach (GameObject go in EngineLoop.AllObjects)
-            {
-                if (!go.activeInHierarchy || go.name != path[path.Length - 1]) continue;
-                Transform t = go.transform;
-                bool match = true;
-                for (int i = path.Length - 2; i >= 0 && match; i--)
-                {
-                    t = t.parent;
-                    match = t != null && t.name == path[i];
-                }
-                if (match && (!name.StartsWith("/") || t.parent == null)) return go;
-            }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.AllObjects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
         }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         Began = 0,
         Moved = 1,
-        Stationary = 2,
         Ended = 3,
         Canceled = 4
     }
@@ -18,7 +17,6 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public static class Input
@@ -29,10 +27,5 @@ namespace UnityEngine
         public static int touchCount { get { return SimulatedTouches.Count; } }
 
         public static Touch[] touches { get { return SimulatedTouches.ToArray(); } }
-
-        public static Touch GetTouch(int index)
-        {
-            return SimulatedTouches[index];
-        }
     }
 }

@@ -20,18 +20,6 @@ namespace UnityEngine
             s_LayerNames[9] = "AI";
         }
 
-        private int m_Mask;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask mask = default(LayerMask);
-            mask.m_Mask = intVal;
-            return mask;
-        }
-
         /// <summary>The layer's index, or -1 for a name that is not in the table.</summary>
         public static int NameToLayer(string layerName)
         {
@@ -40,23 +28,6 @@ namespace UnityEngine
                 if (s_LayerNames[i] != null && s_LayerNames[i] == layerName) return i;
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= s_LayerNames.Length) return "";
-            return s_LayerNames[layer] ?? "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
         }
     }
 }

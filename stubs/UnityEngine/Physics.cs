@@ -4,19 +4,13 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
-        public Vector3 size = Vector3.one;
     }
 
     public class Rigidbody : Component
     {
-        public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity = Vector3.zero;
     }
 }

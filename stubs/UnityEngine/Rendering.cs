@@ -5,39 +5,20 @@ namespace UnityEngine
 {
     public enum FilterMode
     {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
+        Bilinear = 1
     }
 
     public enum RenderTextureFormat
     {
         ARGB32 = 0,
-        Depth = 1,
         ARGBHalf = 2,
-        RGB565 = 4,
-        ARGB4444 = 5,
-        ARGB1555 = 6,
-        Default = 7,
-        DefaultHDR = 9,
-        ARGBFloat = 11,
-        RGFloat = 12,
-        RGHalf = 13,
-        RFloat = 14,
-        RHalf = 15,
-        R8 = 16
+        Default = 7
     }
 
     public class Camera : Behaviour
     {
         private static readonly List<Camera> s_Cameras = new List<Camera>();
 
-        public float fieldOfView = 60f;
-        public float orthographicSize = 5f;
-        public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.192156866f, 0.3019608f, 0.4745098f, 0f);
-        public RenderTexture targetTexture;
         public bool hdr;
 
         public Camera()
@@ -78,12 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
-
         /// <summary>
         /// As in Unity, reading it gives this renderer its own copy of the shared material (made once),
         /// so changing it does not touch other renderers.
@@ -97,17 +72,6 @@ namespace UnityEngine
                 return m_Materials[0];
             }
             set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                if (m_Materials.Length == 0) m_Materials = new Material[] { null };
-                for (int i = 0; i < m_Materials.Length; i++) m_Materials[i] = OwnInstance(m_Materials[i]);
-                return (Material[])m_Materials.Clone();
-            }
-            set { sharedMaterials = value; }
         }
 
         private Material OwnInstance(Material shared)
@@ -126,7 +90,6 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh;
     }
 
     public class Material : Object
@@ -165,12 +128,9 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
         public Color GetColor(string name) { Color v; return m_Colors.TryGetValue(name, out v) ? v : Color.white; }
         public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
-        public Vector4 GetVector(string name) { Vector4 v; return m_Vectors.TryGetValue(name, out v) ? v : Vector4.zero; }
         public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
         public Texture GetTexture(string name) { Texture v; return m_Textures.TryGetValue(name, out v) ? v : null; }
     }
@@ -182,7 +142,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> s_GlobalFloats = new Dictionary<string, float>();
 
         public static int globalMaximumLOD = int.MaxValue;
-        public int maximumLOD = int.MaxValue;
 
         // Blank shader (a placeholder made by Resources.Load).
         internal Shader() : this("")
@@ -208,10 +167,8 @@ namespace UnityEngine
 
         public static void EnableKeyword(string keyword) { s_Keywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { s_Keywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return s_Keywords.Contains(keyword); }
 
         public static void SetGlobalFloat(string name, float value) { s_GlobalFloats[name] = value; }
-        public static float GetGlobalFloat(string name) { float v; return s_GlobalFloats.TryGetValue(name, out v) ? v : 0f; }
     }
 
     public class Texture : Object
@@ -250,10 +207,6 @@ namespace UnityEngine
             this.height = height;
             this.depth = depth;
             this.format = format;
-        }
-
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default)
-        {
         }
 
         /// <summary>A texture from the pool of released temporaries with the same size and format, else a new one.</summary>

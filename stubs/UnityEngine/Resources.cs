@@ -16,7 +16,6 @@ namespace UnityEngine
 
         /// <summary>The file's text (UTF-8, without a byte-order mark).</summary>
         public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return data; } }
         public override string ToString() { return text; }
     }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public Vector3 position
         {
@@ -29,15 +28,6 @@ namespace UnityEngine
             set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-        public Vector3 lossyScale
-        {
-            get
-            {
-                Vector3 p = parentTransform == null ? Vector3.one : parentTransform.lossyScale;
-                return new Vector3(p.x * localScl.x, p.y * localScl.y, p.z * localScl.z);
-            }
-        }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -53,7 +43,6 @@ namespace UnityEngine
         }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (ReferenceEquals(newParent, parentTransform)) return;
@@ -95,38 +84,8 @@ namespace UnityEngine
             for (Transform t = this; t != null; t = t.parentTransform) if (ReferenceEquals(t, other)) return true;
             return false;
         }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
 
-        public int GetSiblingIndex()
-        {
-            if (parentTransform != null) return parentTransform.children.IndexOf(this);
-            return EngineLoop.AllObjects.Where(go => go.transform.parent == null).ToList().IndexOf(gameObject);
-        }
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform == null) return;
-            List<Transform> list = parentTransform.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        // ---- movement ----
-        public void Translate(Vector3 translation) { position = position + rotation * translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 dir = worldPosition - position;
-            if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir);
-        }
-        public Vector3 TransformPoint(Vector3 p) { return position + p; }
-        public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        /// <summary>Matches InverseTransformPoint: the world position taken off.</summary>
+        /// <summary>The world position taken off (rotation and scale are left out).</summary>
         public Matrix4x4 worldToLocalMatrix { get { return Matrix4x4.TRS(-position, Quaternion.identity, Vector3.one); } }
 
         internal void CopyLocal(Transform from)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine, UnityEngine.UI): RectTransform, legacy GUIText/GUIStyle and the UI text and button components, kept as plain state (nothing is drawn).
+// Stand-in for Unity's engine (UnityEngine, UnityEngine.UI): RectTransform, legacy GUIText and the UI text and button components, kept as plain state (nothing is drawn).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -6,13 +6,6 @@ namespace UnityEngine
     /// <summary>The transform of a UI element.</summary>
     public class RectTransform : Transform
     {
-    }
-
-    /// <summary>Legacy immediate-mode GUI style (a named look).</summary>
-    [System.Serializable]
-    public class GUIStyle
-    {
-        public string name = "";
     }
 
     /// <summary>Legacy on-screen text.</summary>
