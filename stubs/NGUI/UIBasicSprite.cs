@@ -6,9 +6,6 @@ public class UIBasicSprite : UIWidget
 	public enum Flip
 	{
 		Nothing,
-		Horizontally,
-		Vertically,
-		Both,
 	}
 
 	public Flip flip = Flip.Nothing;

@@ -7,25 +7,20 @@ public class UICamera : MonoBehaviour
 	{
 		Mouse,
 		Touch,
-		Controller,
 	}
 
-	/// <summary>One pointer: where it is, how far it moved this frame and since the press, what it is over.</summary>
+	/// <summary>One pointer: where it is, how far it moved this frame, what it is over.</summary>
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 lastPos;
 		public Vector2 delta;
-		public Vector2 totalDelta;
 		public GameObject current;
-		public GameObject pressed;
 	}
 
 	/// <summary>Where the last raycast into the UI hit.</summary>
 	public struct Hit
 	{
 		public Vector3 point;
-		public GameObject gameObject;
 	}
 
 	/// <summary>The touch whose events are being sent; the start sets it before a press or click.</summary>

@@ -8,8 +8,6 @@ public class UILabel : UIWidget
 	{
 		None,
 		Shadow,
-		Outline,
-		Outline8,
 	}
 
 	public string text = "";
