@@ -88,9 +88,8 @@ namespace Unibill
 
     /// <summary>
     /// The inventory is Resources/unibillInventory.json: {"purchasableItems": [ {"id", "purchaseType"
-    /// (Consumable, NonConsumable or Subscription), "name", "description", "localizedPrice" or
-    /// "priceString" (as shown, e.g. "$0.99"), optional "price" (a number) and "currency" (ISO
-    /// code)} ]}; "@id" and "@purchaseType" are read too. The id is the one the game buys.
+    /// (Consumable, NonConsumable or Subscription), "name", "description", "localizedPrice" (as
+    /// shown, e.g. "₹20.00")} ]}. The id is the one the game buys.
     /// </summary>
     public static class Unibiller
     {
@@ -119,15 +118,9 @@ namespace Unibill
             items.Clear();
             UnibillState state = UnibillState.SUCCESS;
             TextAsset inventory = Resources.Load<TextAsset>("unibillInventory.json");
-            if (inventory == null || string.IsNullOrEmpty(inventory.text))
-            {
-                inventory = Resources.Load<TextAsset>("unibillInventory");
-            }
             try
             {
-                JToken root = JToken.Parse(inventory.text);
-                JToken list = root.Type == JTokenType.Array ? root : root["purchasableItems"];
-                foreach (JToken entry in list)
+                foreach (JToken entry in JToken.Parse(inventory.text)["purchasableItems"])
                 {
                     items.Add(ReadItem(entry));
                 }
@@ -136,25 +129,6 @@ namespace Unibill
             {
                 Debug.LogError("Unibill: inventory unreadable: " + e.Message);
                 state = UnibillState.CRITICAL_ERROR;
-            }
-            if (definitions != null && state != UnibillState.CRITICAL_ERROR)
-            {
-                foreach (ProductDefinition definition in definitions)
-                {
-                    if (GetPurchasableItemById(definition.Id) == null)
-                    {
-                        // A product the code asks for that the inventory does not describe.
-                        PurchasableItem item = new PurchasableItem();
-                        item.Id = definition.Id;
-                        item.PurchaseType = definition.Type;
-                        item.localizedTitle = definition.Id;
-                        item.description = item.localizedDescription = string.Empty;
-                        item.localizedPriceString = string.Empty;
-                        item.isoCurrencySymbol = string.Empty;
-                        items.Add(item);
-                        state = UnibillState.SUCCESS_WITH_ERRORS;
-                    }
-                }
             }
             Initialised = state != UnibillState.CRITICAL_ERROR;
             Debug.Log("Unibill: ready (" + state + ", " + items.Count + " products)");
@@ -167,27 +141,14 @@ namespace Unibill
         static PurchasableItem ReadItem(JToken entry)
         {
             PurchasableItem item = new PurchasableItem();
-            item.Id = (string)(entry["id"] ?? entry["@id"]);
-            string type = (string)(entry["purchaseType"] ?? entry["@purchaseType"]);
-            item.PurchaseType = string.IsNullOrEmpty(type) ? PurchaseType.Consumable : (PurchaseType)Enum.Parse(typeof(PurchaseType), type, true);
-            item.localizedTitle = (string)entry["name"] ?? item.Id;
-            item.description = item.localizedDescription = (string)entry["description"] ?? string.Empty;
-            item.localizedPriceString = (string)(entry["priceString"] ?? entry["localizedPrice"]);
-            JToken price = entry["price"];
-            if (price != null)
-            {
-                item.priceInLocalCurrency = decimal.Parse(price.ToString(), CultureInfo.InvariantCulture);
-            }
-            else if (item.localizedPriceString != null)
-            {
-                // The amount inside the shown price, e.g. 20.00 in "₹20.00".
-                decimal.TryParse(Regex.Match(item.localizedPriceString, @"[0-9]+(\.[0-9]+)?").Value, NumberStyles.Number, CultureInfo.InvariantCulture, out item.priceInLocalCurrency);
-            }
-            if (item.localizedPriceString == null)
-            {
-                item.localizedPriceString = item.priceInLocalCurrency.ToString(CultureInfo.InvariantCulture);
-            }
-            item.isoCurrencySymbol = (string)entry["currency"] ?? string.Empty;
+            item.Id = (string)entry["id"];
+            item.PurchaseType = (PurchaseType)Enum.Parse(typeof(PurchaseType), (string)entry["purchaseType"], true);
+            item.localizedTitle = (string)entry["name"];
+            item.description = item.localizedDescription = (string)entry["description"];
+            item.localizedPriceString = (string)entry["localizedPrice"];
+            // The amount inside the shown price, e.g. 20.00 in "₹20.00".
+            decimal.TryParse(Regex.Match(item.localizedPriceString, @"[0-9]+(\.[0-9]+)?").Value, NumberStyles.Number, CultureInfo.InvariantCulture, out item.priceInLocalCurrency);
+            item.isoCurrencySymbol = string.Empty;
             return item;
         }
 
