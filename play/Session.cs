@@ -193,7 +193,6 @@ namespace Play
             Input.SimulatedTouches.Clear();
         }
 
-        /// <summary>The player runs into GO: both get OnTriggerEnter with the other's collider.</summary>
         /// <summary>Of the active objects named NAME, the nearest one not behind the player.</summary>
         private static GameObject Ahead(string name)
         {
@@ -204,6 +203,7 @@ namespace Play
                 .OrderBy(g => g.transform.position.z).FirstOrDefault();
         }
 
+        /// <summary>The player runs into GO: both get OnTriggerEnter with the other's collider.</summary>
         public void Hit(GameObject go)
         {
             GameObject player = Scenes.Player();

@@ -114,7 +114,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.methodName == methodName); }
 
         // ---- Invoke ----
-        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
     }
 
     /// <summary>Finds and calls message methods by reflection (private ones too), and reports their exceptions as Unity does.</summary>

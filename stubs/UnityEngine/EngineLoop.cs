@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float at, repeat;
+            public float at;
         }
 
         public static float FrameStep = 1f / 30f;
@@ -188,9 +188,9 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+            invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay });
         }
 
         internal static void CancelInvokes(MonoBehaviour owner, string method)
@@ -198,7 +198,7 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        /// <summary>Due invokes run while their object is active (they wait while it is off); a repeating one is moved on by its rate.</summary>
+        /// <summary>Due invokes run once while their object is active (they wait while it is off).</summary>
         static void RunInvokes()
         {
             foreach (Invocation inv in invokes.Where(i => i.at <= Time.time).ToArray())
@@ -206,8 +206,7 @@ namespace UnityEngine
                 if (!invokes.Contains(inv)) continue;
                 if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
                 if (!inv.owner.gameObject.activeInHierarchy) continue;
-                if (inv.repeat >= 0f) inv.at += inv.repeat;
-                else invokes.Remove(inv);
+                invokes.Remove(inv);
                 if (!Messages.Call(inv.owner, inv.method))
                     Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
             }

@@ -25,11 +25,6 @@ namespace UnityEngine.EventSystems
         void OnPointerExit(PointerEventData eventData);
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
     /// <summary>The scene's event system (the start passes none; pointer events come from it).</summary>
     public class EventSystem : UIBehaviour
     {

@@ -87,10 +87,10 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 
         // ---- instantiation ----
-        public static Object Instantiate(Object original) { return CloneObject(original, null, false, null); }
+        public static Object Instantiate(Object original) { return CloneObject(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        static Object CloneObject(Object original, Transform parent, bool worldSpace, Tuple<Vector3, Quaternion> placement)
+        static Object CloneObject(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -107,9 +107,7 @@ namespace UnityEngine
                 if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
             root.name = source.name + "(Clone)";
             Transform rt = root.transform, st = source.transform;
-            if (parent != null) rt.AttachTo(parent);
-            if (placement != null) { rt.position = placement.Item1; rt.rotation = placement.Item2; }
-            else if (parent == null || worldSpace) { rt.position = st.position; rt.rotation = st.rotation; }
+            rt.position = st.position; rt.rotation = st.rotation;
             root.ActivateIfNeeded();
             return (Object)map[original];
         }
