@@ -250,6 +250,19 @@ namespace Game.Tests
             Assert.DoesNotContain("Character_AIRFORCE_0_Unlocked", prefs);
         }
 
+        [Fact]
+        public void TheCharacterSelectionBuysTheCharacterShown()
+        {
+            using var h = Player(40000);
+            Play.Scenes.Gui.showGUI(GUIState.CharacterSelection);
+            // The third character (30000) is bought; the fourth (50000) is then 40000 short.
+            h.Do("tap RightArrow", "tap RightArrow", "tap Purchase", "tap RightArrow", "tap Purchase");
+            Assert.Contains("InsufficientBy: label \"40000 more coins needed\"", h.Screen());
+            string prefs = h.Stored();
+            Assert.Contains("\"CharacterPurchased_2\": 1", prefs);
+            Assert.DoesNotContain("CharacterPurchased_3", prefs);
+        }
+
         // ------------------------------------------------------------------ job 18: costume shop
 
         [Fact]
