@@ -1879,7 +1879,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                     else
                     {
 					GUIManager.instance.ShowFullyUpgradePopup(true);
-					GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("No_Network_Connection");
+					GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("NoVideoAvail");
                     }
                 }
                 else
