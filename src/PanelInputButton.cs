@@ -32,6 +32,6 @@ public class PanelInputButton : MonoBehaviour {
 		if (inputTarget == null)
 			inputTarget = gameObject;
         inputTarget.SendMessage(inputFunction, buttonId, SendMessageOptions.DontRequireReceiver);
-        AudioManager.instance.playSoundEffect(SoundEffects.ButtonBack);
+        AudioManager.instance.playSoundEffect(inputSFXSource);
 	}
 }
