@@ -84,6 +84,7 @@ public class PanelInputScrollMulti : MonoBehaviour {
         {
           mScroll = scrollViewVertical;
           scrollViewHorizontal.Press(false);
+          mDragHorizontal = false;
         }
       }
     }
