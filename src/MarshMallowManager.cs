@@ -59,8 +59,8 @@ public class MarshMallowManager : MBSingleton<MarshMallowManager>
     public void AskMarshmallowPermission()
     {
         Debug.Log("### Debug MarshmallowPermission");
-        // The handler is added on every call and never removed, so asking more than once makes
-        // each result run the handler several times.
+        // Removed first, so asking more than once still runs the handler once a result.
+        AndroidPermissionUtil.OnPermissionRequestCallback -= OnPermissionStatus;
         AndroidPermissionUtil.OnPermissionRequestCallback += OnPermissionStatus;
         AndroidPermissionUtil.RequestPermissionForAndroid(AndroidPermissionUtil.PERMISSION_WRITE_EXTERNAL_STORAGE, "Enable Storage permission to allow the app to read the game data from storage in order to save game progress. Without access to the device's storage game can not be played", "Next", "", "");
 
