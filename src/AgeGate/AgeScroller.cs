@@ -256,7 +256,7 @@ namespace AgeGate
                 int nextIndex = cells[i].TargetIndex + dir;
                 if (nextIndex < 0)
                 {
-                    cells[i].TargetIndex = targets.Count - 1;
+                    cells[i].TargetIndex = cells.Count - 1;
                     // A cell leaving one end jumps five years, the number of visible cells, so the
                     // sequence stays continuous; this assumes five cells.
                     cells[i].YearValue = GetNextYearValue(-1 * 5, i);
