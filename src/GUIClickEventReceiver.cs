@@ -1919,7 +1919,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                         else
                         {
 					GUIManager.instance.ShowFullyUpgradePopup(true);
-					GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("No_Network_Connection");
+					GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.text = Globals.GetText("NoVideoAvail");
                         }
 				RGAnalyticsManager.SendEvent_LittleSingham("Revive_Popup","Watch_Video");
                 }
