@@ -28,8 +28,8 @@ public class FreeCoinsMenuManager : MonoBehaviour {
     {
         string data = PluginsManager.GetFileData ("FreeCoinsMenuData.txt");
         Debug.LogWarning ("FreeCoinsMenuData JSON :" + data);
+        FreeCoinsData = new FreeCoinsMenuData ();
         if (data != null) {
-            FreeCoinsData = new FreeCoinsMenuData ();
             JsonUtility.FromJsonOverwrite (data, FreeCoinsData);
         }
         Debug.LogWarning("------------ FREE COINS MENU DATA --------------------");
@@ -78,7 +78,7 @@ public class FreeCoinsMenuManager : MonoBehaviour {
             }
         }
         // Reached when the eligible weights sum to zero; the first entry is returned whatever its
-        // type.
-        return FreeCoinsData.FreeCoinsMenuDataList[0];
+        // type, or null when there is no entry.
+        return FreeCoinsData.FreeCoinsMenuDataList.Count > 0 ? FreeCoinsData.FreeCoinsMenuDataList[0] : null;
     }
 }

@@ -1174,8 +1174,9 @@ public class GameManager : MonoBehaviour
 		else if (placement == RGAdSupportManager.FREE_COINS)
 		{
 			// The next reward of the free-reward table (FreeCoinsMenuData), by its weights; a
-			// character token goes to the character the pick chose.
+			// character token goes to the character the pick chose. An empty table gives nothing.
 			FreeCoinsMenuReward reward = FreeCoinsMenuManager.instance.GetNextReward();
+			if (reward == null) return;
 			FreeCoinsMenuManager.instance.CurrentReward = reward;
 			GameRewards rewards = GameRewards.Instance;
 			switch (reward.Reward)

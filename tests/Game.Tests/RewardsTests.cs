@@ -285,6 +285,23 @@ namespace Game.Tests
             Assert.DoesNotContain("added", h.Do("net off", "tap FreeCoins", "wait 1"));
         }
 
+        [Fact]
+        public void FreeCoinsVideo_WithoutItsTableGivesNothingAndThrowsNothing()
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "FreeCoinsMenuData.txt"), away = Path.Combine(AppContext.BaseDirectory, "FreeCoinsMenuData.away");
+            File.Move(file, away);
+            Harness h;
+            try { h = Open(FirstLaunch); }
+            finally { File.Move(away, file); }
+            using (h)
+            {
+                string printed = h.Do("tap FreeCoins", "wait 1");
+                Assert.Contains("Ad: rewarded video Free_Coins watched to the end", printed);
+                Assert.DoesNotContain("added", printed);
+                Assert.DoesNotContain("Exception", h.Log);
+            }
+        }
+
         [Serializable]
         public class FreeCoinsTable
         {
