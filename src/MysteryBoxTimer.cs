@@ -117,7 +117,7 @@ public class MysteryBoxTimer : MonoBehaviour {
             if (_Timer != null)
                 _Timer.enabled = true;
             if (_Timer != null)
-                _Timer.text = Globals.GetText("Free");
+                _Timer.text = TotalTimeRemaining;
         }
         else
         {

@@ -144,6 +144,7 @@ namespace Game.Tests
             h.Do("tap OnClickTimerMysteryBox");
             string screen = h.Screen();
             Expect(screen, "MysteryBoxTimerPopup/Timer: label \"3:59:5\\d\"");
+            Expect(screen, "MainMenu/FreeBox/Timer: label \"3:59:5\\d\"");
             Assert.DoesNotContain("MysteryBoxPanel", screen);
             Assert.Equal(0, Held("BOXES"));
 
@@ -173,6 +174,13 @@ namespace Game.Tests
                 h.Do("tap OnClickTimerMysteryBox");
                 Assert.Contains("MysteryBoxPanel/TapLabel", h.Screen());
                 Assert.DoesNotContain("MysteryBoxTimerPopup", h.Screen());
+            }
+            // A speed-up past the end frees the box (its button has a collider).
+            using (var h = Open(Stored(TimeSpan.FromMinutes(20))))
+            {
+                h.Do("tap OnClickTimerMysteryBox", "tap SpeedUpVideo", "wait 1");
+                Assert.True(MysteryBoxTimer.instance.IsFreeMysteryBoxAvailable);
+                Assert.DoesNotContain("FreeBox/Timer", h.Screen());
             }
         }
 
