@@ -92,9 +92,8 @@ public class StoreXMLReader
             string temp = item.SelectSingleNode("Cost").InnerText;
             StoreData.instance.powerUpData[counter].setCost(int.Parse(temp));
             string temp1 = item.SelectSingleNode("Drop").InnerText;
-            // float.Parse follows the device's current culture, so which decimal separator is
-            // accepted depends on its locale.
-            StoreData.instance.powerUpData[counter].setDrop(float.Parse(temp1));
+            // The file's decimal point is read the same on every device, whatever its locale.
+            StoreData.instance.powerUpData[counter].setDrop(float.Parse(temp1, System.Globalization.CultureInfo.InvariantCulture));
             string temp2 = item.SelectSingleNode("Goal").InnerText;
             StoreData.instance.powerUpData[counter].setGoal(int.Parse(temp2));
             counter++;

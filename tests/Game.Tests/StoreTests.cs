@@ -47,6 +47,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BoostersAreReadOnADeviceWhoseLocaleHasADecimalComma()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                using var h = Player(10000);
+                h.Do("tap Store", "wait 1", "tap BuyScoreBooster", "wait 1");
+                Assert.Contains("ScoreBoosterRow/Owned/Count: label \"1\"", h.Screen());
+                Assert.Contains("Store/Coins: label \"9000\"", h.Screen());
+                Assert.DoesNotContain("Exception", h.Log);
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void TokenBundlesTradeTokensForCoinsOrShowTheTokenShortfall()
         {
             using var h = Player(0, 7);
