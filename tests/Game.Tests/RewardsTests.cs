@@ -294,6 +294,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FreeCoinsVideo_ATokenAddsToTheCharactersTokens()
+        {
+            using var h = Open("{" + Player + ",\"Character_ARMY_Tokens\":12}");
+            string printed = "";
+            for (int i = 0; i < 60 && !printed.Contains("1 CAP added"); i++) printed = h.Do("tap FreeCoins", "wait 1");
+            Assert.Contains("1 CAP added", printed);
+            Assert.Equal(13, UnityEngine.PlayerPrefs.GetInt("Character_ARMY_Tokens", 0));
+        }
+
+        [Fact]
         public void FreeCoinsVideo_WithoutItsTableGivesNothingAndThrowsNothing()
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", "FreeCoinsMenuData.txt"), away = Path.Combine(AppContext.BaseDirectory, "FreeCoinsMenuData.away");
