@@ -25,6 +25,7 @@ public class BackendConfig : ScriptableObject
         string filePath = Path.Combine(Application.dataPath, projectFilePath);
         StreamReader reader = new StreamReader(filePath);
         string jsonString = reader.ReadToEnd();
+        reader.Close();
         // The whole data field is replaced with what the file holds.
         data = JsonUtility.FromJson<BackendData>(jsonString);
         Debug.LogError(jsonString);

@@ -58,9 +58,9 @@ public class LoadingBar : MonoBehaviour
     private int LastTipsIndex = -1;
 
     /// <summary>
-    /// Starts this instance.
+    /// Starts the tips each time this instance is enabled.
     /// </summary>
-    void Start()
+    void OnEnable()
     {
         // This needs a UILabel on the same GameObject; without one, Loading fails when it sets the
         // font.

@@ -418,8 +418,8 @@ public class StorePanel : MonoBehaviour
                 // Once FbClaim is saved, OnEnable destroys the login object, and UpdateFbButton
                 // hides it.
                 PlayerPrefsX.SetBool("FbClaim", true);
-                RGAnalyticsManager.SendEvent_LittleSingham("Shop", "FacebookClaim", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", "500", DataManager.instance.GetTotalCoins().ToString());
-                RGAnalyticsManager.SendEvent_LittleSingham("Shop", "FacebookClaim", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "3", "2", DataManager.instance.GetReviveCount().ToString());
+                RGAnalyticsManager.SendEvent_LittleSingham("Shop", "FacebookClaim", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", IAPItems[9].item.Price2.ToString(), DataManager.instance.GetTotalCoins().ToString());
+                RGAnalyticsManager.SendEvent_LittleSingham("Shop", "FacebookClaim", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "3", IAPItems[9].item.Price1.ToString(), DataManager.instance.GetReviveCount().ToString());
             }
 		}
 		else
