@@ -144,6 +144,7 @@ namespace Game.Tests
             h.Do("tap OnClickTimerMysteryBox");
             string screen = h.Screen();
             Expect(screen, "MysteryBoxTimerPopup/Timer: label \"3:59:5\\d\"");
+            Expect(screen, "MainMenu/FreeBox/Timer: label \"3:59:5\\d\"");
             Assert.DoesNotContain("MysteryBoxPanel", screen);
             Assert.Equal(0, Held("BOXES"));
 
@@ -173,6 +174,13 @@ namespace Game.Tests
                 h.Do("tap OnClickTimerMysteryBox");
                 Assert.Contains("MysteryBoxPanel/TapLabel", h.Screen());
                 Assert.DoesNotContain("MysteryBoxTimerPopup", h.Screen());
+            }
+            // A speed-up past the end frees the box (its button has a collider).
+            using (var h = Open(Stored(TimeSpan.FromMinutes(20))))
+            {
+                h.Do("tap OnClickTimerMysteryBox", "tap SpeedUpVideo", "wait 1");
+                Assert.True(MysteryBoxTimer.instance.IsFreeMysteryBoxAvailable);
+                Assert.DoesNotContain("FreeBox/Timer", h.Screen());
             }
         }
 
@@ -283,6 +291,33 @@ namespace Game.Tests
             Assert.Contains(table.FreeCoinsMenuDataList, r => r.Reward.ToString() == type && r.Quantity == amount);
             // Offline no video is shown and nothing is given.
             Assert.DoesNotContain("added", h.Do("net off", "tap FreeCoins", "wait 1"));
+        }
+
+        [Fact]
+        public void FreeCoinsVideo_ATokenAddsToTheCharactersTokens()
+        {
+            using var h = Open("{" + Player + ",\"Character_ARMY_Tokens\":12}");
+            string printed = "";
+            for (int i = 0; i < 60 && !printed.Contains("1 CAP added"); i++) printed = h.Do("tap FreeCoins", "wait 1");
+            Assert.Contains("1 CAP added", printed);
+            Assert.Equal(13, UnityEngine.PlayerPrefs.GetInt("Character_ARMY_Tokens", 0));
+        }
+
+        [Fact]
+        public void FreeCoinsVideo_WithoutItsTableGivesNothingAndThrowsNothing()
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "FreeCoinsMenuData.txt"), away = Path.Combine(AppContext.BaseDirectory, "FreeCoinsMenuData.away");
+            File.Move(file, away);
+            Harness h;
+            try { h = Open(FirstLaunch); }
+            finally { File.Move(away, file); }
+            using (h)
+            {
+                string printed = h.Do("tap FreeCoins", "wait 1");
+                Assert.Contains("Ad: rewarded video Free_Coins watched to the end", printed);
+                Assert.DoesNotContain("added", printed);
+                Assert.DoesNotContain("Exception", h.Log);
+            }
         }
 
         [Serializable]
