@@ -198,6 +198,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFullFestivalMeterPaysWhenItsFillDurationEnds()
+        {
+            // Two modaks to a reward, each filling over 3 s.
+            WithSettings("FestivalConfig.json", json =>
+            {
+                json["festival"] = 4;
+                json["modakData"]["collectionTarget"] = 2;
+                json["modakData"]["fillDuration"] = 3;
+            }, () =>
+            {
+                using var h = Player(0);
+                h.Do("tap Play", "wait 3");
+                for (int n = 0; n < 2; n++)
+                {
+                    for (int i = 0; i < 60 && !h.Screen().Contains("track: Modak(Clone)"); i++) h.Do("wait 1");
+                    h.Do("hit Modak(Clone)", n == 0 ? "wait 3.5" : "wait 0.5");
+                }
+                Assert.Contains("IndependenceDayMeter/MeterCount: label \"2/2\"", h.Screen());
+                h.Do("wait 3");
+                Assert.Contains("IndependenceDayMeter/MeterCount: label \"0/2\"", h.Screen());
+                Assert.Contains("coins 200", h.Screen());
+            });
+        }
+
+        [Fact]
         public void TheShippedExperimentStartsAndItsPayloadIsStored()
         {
             using var h = Player(0);
