@@ -22,6 +22,7 @@ public class GruntController : MonoBehaviour {
     private void OnEnable()
     {
         // Re-arms the cast each time the object is enabled, pooled reuse included.
+        moving = false;
         attacked = false;
         GameManager.instance.onPauseGame += this.onPauseGame;
     }

@@ -243,6 +243,18 @@ namespace Game.Tests
             }
             Assert.True(popped, "no pop-out played");
             Assert.True(cast, "the grunt never cast");
+
+            // A grunt armed (in range, not yet casting) when the run restarts comes back from the
+            // pool and still casts in the next run.
+            const string armed = "Grunt\\(Clone\\) lane \\d ahead (2\\d|3[0-5])\n";
+            for (int i = 0; i < 240 && !Regex.IsMatch(h.Screen(), armed); i++) h.Do("wait 0.1");
+            Assert.Matches(armed, h.Screen());
+            h.Do("tap Pause", "tap RestartButton", "wait 4");
+            for (int i = 0; i < 120; i++)
+            {
+                Assert.DoesNotMatch("Grunt\\(Clone\\) lane \\d ahead ([0-9]|1[0-2])\n", h.Screen());
+                h.Do("wait 0.25");
+            }
         }
 
         // ==================== Job 11: boosts ==================== //
