@@ -11,8 +11,8 @@ public class ResolutionManager
 
 	static int HighResolutionWidth;
 	static int HighResolutionHeight;
-	static private float xScaleFactor = 0.8f;
-	static private float yScaleFactor = 0.8f;
+	static private float xScaleFactor = 0.7f;
+	static private float yScaleFactor = 0.7f;
 	
 	static private float xScaleFactorIpad3 = 0.7f;
 	static private float yScaleFactorIpad3 = 0.7f;
@@ -39,16 +39,17 @@ public class ResolutionManager
 			bInit = true;
 		}
 		
-		// Both branches use 0.7, so 1920x1080 becomes 1344x756. The int cast truncates.
+		// Both branches use the stored scale (0.7 until SetScaleFactor or Init(x, y) stores
+		// another), so 1920x1080 becomes 1344x756. The int cast truncates.
 		if(QualityLevel.m_iQualityLevel<2)
 		{
-			LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactorAndroidNoPP);
-			LowResolutionHeight = (int)(HighResolutionHeight*xScaleFactorAndroidNoPP);
+			LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactor);
+			LowResolutionHeight = (int)(HighResolutionHeight*yScaleFactor);
 		}
 		else
 		{
-			LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactorAndroid);
-			LowResolutionHeight = (int)(HighResolutionHeight*xScaleFactorAndroid);
+			LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactor);
+			LowResolutionHeight = (int)(HighResolutionHeight*yScaleFactor);
 		}
 	}
 	
@@ -68,8 +69,8 @@ public class ResolutionManager
 			xScaleFactor = xScale;
 			yScaleFactor = yScale;
 		}
-		LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactorAndroid);
-		LowResolutionHeight = (int)(HighResolutionHeight*yScaleFactorAndroid);
+		LowResolutionWidth = (int)(HighResolutionWidth*xScaleFactor);
+		LowResolutionHeight = (int)(HighResolutionHeight*yScaleFactor);
 	}
 	
 	public static void SetScaleFactor(float xScale, float yScale)
