@@ -748,6 +748,7 @@ public class AudioManager : MonoBehaviour
 	{
 		if (fader != null)
 			StopCoroutine(fader);
+		fading = false;
 	}
 
 	public void StartFadeIn(AudioSource _audioSource, float targetVolume = 1f, float _fade = 1f)

@@ -80,6 +80,13 @@ public class PostProcessingScriptable : MonoBehaviour
 		return m_bMatCreated;
 	}
 	
+	void OnDestroy ()
+	{
+		// The DontSave material is not freed with the scene, so it goes with its component.
+		if (m_PPMat != null)
+			DestroyImmediate (m_PPMat);
+	}
+	
 	
 
 

@@ -37,9 +37,13 @@ public class SwipeControl : MonoBehaviour
                 {
                     case TouchPhase.Began:
                         {
-                            isSwipe = true;
-                            fingerStartTime = Time.time;
-                            fingerStartPos = touch.position;
+                            // A finger that comes down beside another keeps the first one's start.
+                            if (Input.touchCount == 1)
+                            {
+                                isSwipe = true;
+                                fingerStartTime = Time.time;
+                                fingerStartPos = touch.position;
+                            }
                             // mPress lets the release below send at most one OnClick per press.
                             mPress = true;
                             UICamera.Notify(go, "OnPress", true);
