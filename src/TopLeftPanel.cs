@@ -384,7 +384,7 @@ public class TopLeftPanel : MonoBehaviour
 		}
 		// A festTimer at 0 or at the end means no fill is in progress, so the bar snaps. Otherwise
 		// the fill is resumed.
-		if(festTimer == 0 || festTimer == fillDuration){
+		if(festTimer == 0 || festTimer == 1f){
 			ResetToTarget();
 		}else{
 			StartCoroutine("FestLevelUpdate");
