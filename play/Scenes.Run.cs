@@ -535,6 +535,8 @@ namespace Play
             if (grunt != null && RunFlag(grunt, "attacked") && !RunFlag(grunt, "moving")) return ", casting";
             var projectile = o as ShambalaProjectile;
             if (projectile != null && (projectile.state == ShambalaProjectile.ShambalaProjectileStates.revert || projectile.state == ShambalaProjectile.ShambalaProjectileStates.hold)) return ", thrown back";
+            var letter = o.GetComponent<MeshFilter>();
+            if (o is DailyChallengeLetter && letter != null && letter.sharedMesh != null) return ", letter " + letter.sharedMesh.name.Substring(InfiniteObjectGenerator.LetterMeshPrefix.Length, 1);
             return "";
         }
     }

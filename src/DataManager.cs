@@ -639,13 +639,20 @@ public class DataManager : MonoBehaviour
 	#region Daily challenge
 
 	/// <summary>
-	/// Letters of today's daily-challenge word picked up so far, in order; letters picked up for
-	/// another day's word count as none.
+	/// Letters of today's daily-challenge word picked up so far, in the order they were picked up;
+	/// letters that today's word doesn't hold (another day's word) count as none.
 	/// </summary>
 	public string GetActiveDailyChallengePickedUpWord()
 	{
 		string picked = PlayerPrefs.GetString(DAILY_CHALLENGE_WORD, string.Empty);
-		return GameManager.instance.GetDailyChallengeWord().StartsWith(picked, StringComparison.Ordinal) ? picked : string.Empty;
+		string rest = GameManager.instance.GetDailyChallengeWord();
+		foreach (char letter in picked)
+		{
+			int at = rest.IndexOf(letter);
+			if (at < 0) return string.Empty;
+			rest = rest.Remove(at, 1);
+		}
+		return picked;
 	}
 
 	public void SetActiveDailyChallengePickedUpWord(string word)

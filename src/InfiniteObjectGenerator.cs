@@ -420,26 +420,23 @@ public class InfiniteObjectGenerator : MonoBehaviour
 	private void assignLetter(InfiniteObject letterObject)
 	{
 		string word = GameManager.instance.GetDailyChallengeWord();
-		int onTrack = 0;
+		// The letters already on the track, each of which stands for one missing letter.
+		List<char> onTrack = new List<char>();
 		List<InfiniteObject> active = InfiniteObjectManager.instance.getActiveObjects();
 		for (int i = 0; i < active.Count; i++)
 		{
 			if (active[i] != letterObject && active[i] is DailyChallengeLetter && active[i].inUse)
 			{
-				onTrack++;
+				onTrack.Add(active[i].GetComponent<MeshFilter>().mesh.name[LetterMeshPrefix.Length]);
 			}
 		}
 		int letterIndex = -1;
 		for (int i = 0; i < word.Length && i < isLetterBoxFilled.Length; i++)
 		{
-			if (!isLetterBoxFilled[i])
+			if (!isLetterBoxFilled[i] && !onTrack.Remove(word[i]))
 			{
-				if (onTrack == 0)
-				{
-					letterIndex = i;
-					break;
-				}
-				onTrack--;
+				letterIndex = i;
+				break;
 			}
 		}
 		if (letterIndex < 0)

@@ -358,6 +358,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DailyChallenge_LettersPickedOutOfOrderCompleteTheWord()
+        {
+            string word = TodaysWord();
+            using var h = Open("{" + Player + ",\"ActiveDailyChallengePickedUpWord\":\"" + word.Substring(0, word.Length - 2) + "\"}");
+            h.Do("tap Play");
+            MatchCollection letters = null;
+            for (int i = 0; i < 60 && (letters == null || letters.Count < 2); i++)
+            {
+                h.Do("wait 1");
+                letters = Regex.Matches(h.Screen(), @"track: (21_Letter\d\(Clone\)) lane \d ahead \d+, letter (\w)");
+            }
+            Assert.True(letters.Count == 2 && letters[0].Groups[1].Value != letters[1].Groups[1].Value, "no two letters on the track");
+
+            // The player passes by the nearer letter and takes the farther one first.
+            h.Do("hit " + letters[1].Groups[1].Value, "hit " + letters[0].Groups[1].Value, "wait 2");
+            Assert.Equal(word.Length, DataManager.instance.GetActiveDailyChallengePickedUpWord().Length);
+            Assert.Contains("Word complete!", h.Screen());
+        }
+
+        [Fact]
+        public void DailyChallenge_AMissedLetterComesBackAndNoneIsShownTwice()
+        {
+            string word = TodaysWord();
+            using var h = Open("{" + Player + ",\"ActiveDailyChallengePickedUpWord\":\"" + word.Substring(0, word.Length - 2) + "\"}");
+            h.Do("tap Play");
+            var seen = new System.Collections.Generic.HashSet<string>();
+            for (int i = 0; i < 150; i++)
+            {
+                h.Do("wait 1");
+                string[] shown = Regex.Matches(h.Screen(), @"track: 21_Letter\d\(Clone\) .*, letter (\w)").Select(m => m.Groups[1].Value).ToArray();
+                Assert.True(shown.Distinct().Count() == shown.Length, "a letter shown twice at " + i + " s: " + string.Join(" ", shown));
+                if (i >= 110) seen.UnionWith(shown);
+            }
+            // Neither missing letter is held back after the run's first letters have gone by.
+            Assert.Equal(new[] { word[word.Length - 2].ToString(), word[word.Length - 1].ToString() }.OrderBy(l => l), seen.OrderBy(l => l));
+        }
+
+        [Fact]
         public void DailyChallenge_CompletedWordGivesItsBoxOnceADay()
         {
             string word = TodaysWord();
