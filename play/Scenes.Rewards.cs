@@ -71,7 +71,7 @@ namespace Play
             return go;
         }
 
-        // ------------------------------------------------------------------ mystery box (job 19)
+        // ------------------------------------------------------------------ mystery box
 
         private static void BuildMysteryBox()
         {
@@ -137,7 +137,7 @@ namespace Play
             Kit.Label(panel, "Contents", "Coins, tokens, boosters, power-ups and character add-ons");
         }
 
-        // ------------------------------------------------------------------ free box timer (job 20)
+        // ------------------------------------------------------------------ free box timer
 
         private static void BuildBoxTimer()
         {
@@ -158,7 +158,7 @@ namespace Play
             timer._Timer.enabled = false;
         }
 
-        // ------------------------------------------------------------------ spin wheel (job 21)
+        // ------------------------------------------------------------------ spin wheel
 
         private static void BuildFreeSpin()
         {
@@ -201,7 +201,7 @@ namespace Play
             state.TapToSpinBg = Kit.Sprite(go, "TapToSpinBg", "spin_bg");
         }
 
-        // ------------------------------------------------------------------ welcome back (job 22)
+        // ------------------------------------------------------------------ welcome back
 
         private static void BuildWelcomeBack()
         {
@@ -237,7 +237,7 @@ namespace Play
             return reward;
         }
 
-        // ------------------------------------------------------------------ daily challenge (job 24)
+        // ------------------------------------------------------------------ daily challenge
 
         private static void BuildDailyChallenge()
         {

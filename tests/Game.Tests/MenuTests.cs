@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// First start (permission, age gate, legal agreement), the main menu and its popups, sound,
-    /// language and display: jobs 1 to 7, through the start's scene and commands.
+    /// language and display, through the start's scene and commands.
     /// </summary>
     public class MenuTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Jobs 19-24: the mystery box, the free box timer, the spin wheel, welcome back, the free reward
+    /// The mystery box, the free box timer, the spin wheel, welcome back, the free reward
     /// in the menu and the daily challenge, played from the main menu's buttons.
     /// </summary>
     public class RewardsTests
@@ -61,7 +61,7 @@ namespace Game.Tests
             return m;
         }
 
-        // ---------------------------------------------------------------- job 19: mystery box
+        // ---------------------------------------------------------------- mystery box
 
         [Fact]
         public void MysteryBox_OpensCreditsItsRewardDoublesItByVideoAndReturnsToTheMenu()
@@ -130,7 +130,7 @@ namespace Game.Tests
             Assert.DoesNotContain("MainMenu/", h.Screen());
         }
 
-        // ---------------------------------------------------------------- job 20: free box timer
+        // ---------------------------------------------------------------- free box timer
 
         [Fact]
         public void FreeBox_ThenCountsDownWithAReminder_AndAVideoShortensTheWait()
@@ -184,7 +184,7 @@ namespace Game.Tests
             }
         }
 
-        // ---------------------------------------------------------------- job 21: spin wheel
+        // ---------------------------------------------------------------- spin wheel
 
         [Fact]
         public void FreeSpin_GivesItsSlotsReward_AndTheNextIsTwelveHoursAway()
@@ -233,7 +233,7 @@ namespace Game.Tests
             }
         }
 
-        // ---------------------------------------------------------------- job 22: welcome back
+        // ---------------------------------------------------------------- welcome back
 
         [Fact]
         public void WelcomeBack_EachVideoGivesItsReward()
@@ -274,7 +274,7 @@ namespace Game.Tests
             Assert.DoesNotContain("WelcomeBackPanel", second.Screen());
         }
 
-        // ---------------------------------------------------------------- job 23: free reward
+        // ---------------------------------------------------------------- free reward
 
         [Fact]
         public void FreeCoinsVideo_GivesARewardFromTheTable()
@@ -326,7 +326,7 @@ namespace Game.Tests
             public System.Collections.Generic.List<FreeCoinsMenuReward> FreeCoinsMenuDataList;
         }
 
-        // ---------------------------------------------------------------- job 24: daily challenge
+        // ---------------------------------------------------------------- daily challenge
 
         static string TodaysWord()
         {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// A run (jobs 8-14), played through the start's scene: the track is random, so the tests look
+    /// A run, played through the start's scene: the track is random, so the tests look
     /// on the screen for an object of the kind they need and run into it.
     /// </summary>
     public class RunTests
@@ -53,7 +53,7 @@ namespace Game.Tests
             Assert.Contains("RevivePanel/Title", h.Screen());
         }
 
-        // ==================== Job 8: a run ==================== //
+        // ==================== A run ==================== //
 
         [Fact]
         public void PlayCountsDownThenRunsAndSwipesSteerJumpAndSlide()
@@ -112,7 +112,7 @@ namespace Game.Tests
             Assert.Contains("player: lane 0", h.Screen());
         }
 
-        // ==================== Job 9: pickups ==================== //
+        // ==================== Pickups ==================== //
 
         [Fact]
         public void CoinsTokensBoxesAndPowerUpsArePickedUp()
@@ -167,7 +167,7 @@ namespace Game.Tests
             Assert.Matches("player: lane \\d, height [3-9]\\.\\d, jumping", h.Screen());
         }
 
-        // ==================== Job 10: obstacles and enemies ==================== //
+        // ==================== Obstacles and enemies ==================== //
 
         [Fact]
         public void AShieldTakesOneCrashThenAnObstacleStopsTheRun()
@@ -257,7 +257,7 @@ namespace Game.Tests
             }
         }
 
-        // ==================== Job 11: boosts ==================== //
+        // ==================== Boosts ==================== //
 
         [Fact]
         public void AHeadStartBoughtInTheStoreIsSpentAtTheStartAndRunsThePlayerAhead()
@@ -312,7 +312,7 @@ namespace Game.Tests
             Assert.DoesNotContain("FreePowerUpAdShow", h.Screen());
         }
 
-        // ==================== Job 12: pause, resume, restart, quit ==================== //
+        // ==================== Pause, resume, restart, quit ==================== //
 
         [Fact]
         public void PauseStopsTheRunResumeCountsDownRestartAndQuitAskFirst()
@@ -345,7 +345,7 @@ namespace Game.Tests
             Assert.DoesNotContain("run: ", menu);
         }
 
-        // ==================== Job 13: revive ==================== //
+        // ==================== Revive ==================== //
 
         [Fact]
         public void ARevivePaidWithTokensGoesOnAndTheNextCostsMore()
@@ -404,7 +404,7 @@ namespace Game.Tests
             Assert.DoesNotContain("WatchVideoButton", h.Screen());
         }
 
-        // ==================== Job 14: the end of a run ==================== //
+        // ==================== The end of a run ==================== //
 
         [Fact]
         public void TheResultsAddTheCoinsAndAVideoDoublesThemOnce()

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Facebook, Google Play Games, ads, remote settings and prices: jobs 25 to 28, through the
+    /// Facebook, Google Play Games, ads, remote settings and prices, through the
     /// start's scene and commands.
     /// </summary>
     public class ServicesTests
@@ -20,7 +20,7 @@ namespace Game.Tests
             return h;
         }
 
-        // ------------------------------------------------------------------ job 25: Facebook
+        // ------------------------------------------------------------------ Facebook
 
         [Fact]
         public void StoreLoginGivesTheFacebookGiftOnceAndHidesItsButton()
@@ -117,7 +117,7 @@ namespace Game.Tests
             Assert.Contains("\"FirstFbLoginDone\": 1", prefs);
         }
 
-        // ------------------------------------------------------------------ job 26: Google Play Games
+        // ------------------------------------------------------------------ Google Play Games
 
         [Fact]
         public void GooglePlayGamesSignsInShowsItsScreensAndUnlocksAchievements()
@@ -138,7 +138,7 @@ namespace Game.Tests
             Assert.Contains("InfoPopup/Description", h.Screen());
         }
 
-        // ------------------------------------------------------------------ job 27: ads
+        // ------------------------------------------------------------------ ads
 
         [Fact]
         public void PopupsShowAndHideBannersAndLeavingTheStoreShowsAnInterstitial()
@@ -149,7 +149,7 @@ namespace Game.Tests
             Assert.Contains("Ad: interstitial Main_Menu shown", h.Do("tap Store", "wait 1", "tap BackFromStore"));
         }
 
-        // ------------------------------------------------------------------ job 28: remote settings and prices
+        // ------------------------------------------------------------------ remote settings and prices
 
         /// <summary>
         /// Runs the body with a changed copy of a settings file that the program reads (its copy

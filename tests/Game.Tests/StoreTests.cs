@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The coin store, real-money purchases, the "Me" panel and the costume shop: jobs 15 to 18,
+    /// The coin store, real-money purchases, the "Me" panel and the costume shop,
     /// through the start's scene and commands.
     /// </summary>
     public class StoreTests
@@ -16,7 +16,7 @@ namespace Game.Tests
             return h;
         }
 
-        // ------------------------------------------------------------------ job 15: coin store
+        // ------------------------------------------------------------------ coin store
 
         [Fact]
         public void TooFewCoinsShowTheShortfallAndBuyNothing()
@@ -120,7 +120,7 @@ namespace Game.Tests
             Assert.Contains("Store/Coins: label \"4500\"", screen);
         }
 
-        // ------------------------------------------------------------------ job 16: real money
+        // ------------------------------------------------------------------ real money
 
         [Fact]
         public void RealMoneyPurchasesGoToBillingAndEndUnpaid()
@@ -180,7 +180,7 @@ namespace Game.Tests
             Assert.Contains("\"ReviveCount\": 20", h.Stored());
         }
 
-        // ------------------------------------------------------------------ job 17: the "Me" panel
+        // ------------------------------------------------------------------ the "Me" panel
 
         [Fact]
         public void MePanelTabsListTheirItems()
@@ -279,7 +279,7 @@ namespace Game.Tests
             Assert.DoesNotContain("CharacterPurchased_3", prefs);
         }
 
-        // ------------------------------------------------------------------ job 18: costume shop
+        // ------------------------------------------------------------------ costume shop
 
         [Fact]
         public void CostumeShopPreviewsBuysAndKeepsTheOutfitAfterARestart()
