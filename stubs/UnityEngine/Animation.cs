@@ -9,39 +9,29 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Remembers the parameters the game sets (triggers stay set until ResetTrigger, as no state
-    /// machine consumes them), the state last played and the playback speed.
+    /// Remembers the parameters the game sets (triggers stay set, as no state machine consumes
+    /// them) and the playback speed.
     /// </summary>
     public class Animator : Behaviour
     {
         // Runtime state (NonSerialized): a copy made by Instantiate starts fresh, as in Unity.
-        /// <summary>Every parameter by name: bool for bools and triggers, int, float.</summary>
+        /// <summary>Every parameter by name: bool for bools and triggers.</summary>
         [NonSerialized] public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        /// <summary>Triggers in the order they were set (what the start prints).</summary>
-        [NonSerialized] public readonly List<string> triggerHistory = new List<string>();
-        [NonSerialized] public string currentState;
         public float speed = 1f;
 
         public void SetTrigger(string name)
         {
             parameters[name] = true;
-            triggerHistory.Add(name);
         }
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
-
-        public void Play(string stateName)
-        {
-            currentState = stateName;
-        }
     }
 
-    /// <summary>Legacy animation: plays its default clip; counts the plays.</summary>
+    /// <summary>Legacy animation: plays its default clip.</summary>
     public class Animation : Behaviour
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        [NonSerialized] public int playCount;
         [NonSerialized] private bool m_Playing;
 
         /// <summary>Plays the default clip; false when there is none.</summary>
@@ -49,7 +39,6 @@ namespace UnityEngine
         {
             if (clip == null) return false;
             m_Playing = true;
-            playCount++;
             return true;
         }
     }

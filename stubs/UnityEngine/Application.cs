@@ -25,10 +25,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get { return EngineLoop.Reachability; } }
 
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-
-        public static string loadedLevelName { get; private set; } = "";
-        public static int loadedLevel { get; private set; }
 
         public static void LoadLevel(string name) { EngineLoop.LoadScene(name); }
 
@@ -43,17 +39,9 @@ namespace UnityEngine
             EngineLoop.QuitRequested = true;
         }
 
-        internal static void SetLoadedLevel(string name, int index)
-        {
-            loadedLevelName = name;
-            loadedLevel = index;
-        }
-
         internal static void ResetState()
         {
-            SetLoadedLevel("", 0);
             targetFrameRate = -1;
-            runInBackground = false;
         }
     }
 }

@@ -106,8 +106,6 @@ namespace UnityEngine
             if (inFrame) { pendingScene = name; return; }
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyHierarchy(true);
-            Application.SetLoadedLevel(name, index);
-            Time.levelLoadTime = Time.time;
             // As in Unity, the scene's objects are all made and linked before any of them wakes:
             // Awake and OnEnable run afterwards, object by object in the order they were made.
             var before = new HashSet<GameObject>(objects);

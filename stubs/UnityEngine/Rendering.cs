@@ -198,8 +198,6 @@ namespace UnityEngine
 
         public int depth;
         public RenderTextureFormat format;
-        /// <summary>True after DiscardContents until something is drawn (blitted) into it.</summary>
-        public bool contentsDiscarded;
 
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
@@ -231,15 +229,11 @@ namespace UnityEngine
 
         public void DiscardContents()
         {
-            contentsDiscarded = true;
         }
     }
 
     public static class Graphics
     {
-        /// <summary>How many blits were made (nothing is drawn).</summary>
-        public static int BlitCount;
-
         public static void Blit(Texture source, RenderTexture dest)
         {
             Blit(source, dest, null, -1);
@@ -247,8 +241,6 @@ namespace UnityEngine
 
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
         {
-            BlitCount++;
-            if (dest != null) dest.contentsDiscarded = false;
         }
     }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; } = EngineLoop.FrameStep;
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
-        internal static float levelLoadTime;
 
         public static float timeScale
         {
@@ -39,7 +38,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scale = 1f;
-            time = unscaledTime = levelLoadTime = 0f;
+            time = unscaledTime = 0f;
             frameCount = 0;
             deltaTime = unscaledDeltaTime = EngineLoop.FrameStep;
         }
