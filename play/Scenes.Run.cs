@@ -41,15 +41,15 @@ namespace Play
         {
             var audio = MainCamera.GetComponent<AudioManager>();
             if (audio == null) return;
-            System.Func<string, float, AudioClip[]> set = (name, length) => new[] { new AudioClip(name + "_1", length), new AudioClip(name + "_2", length) };
-            if (audio.Kallu_Laugh == null) audio.Kallu_Laugh = set("Grunt_Laugh", 2f);
-            if (audio.Ballu_Laugh == null) audio.Ballu_Laugh = set("Grunt2_Laugh", 2f);
-            if (audio.Taunt == null) audio.Taunt = set("Taunt", 2f);
-            if (audio.shambalaAttackSfx == null) audio.shambalaAttackSfx = set("Boss_Attack", 1f);
-            if (audio.shambalaHitSfx == null) audio.shambalaHitSfx = set("Boss_Hit", 1f);
-            if (audio.shambalaReviveSfx == null) audio.shambalaReviveSfx = set("Boss_Revive", 1f);
-            if (audio.singhamDeflectSfx == null) audio.singhamDeflectSfx = set("Deflect", 0.5f);
-            if (audio.flyAwaySfx == null) audio.flyAwaySfx = set("Fly_Away", 1f);
+            System.Func<string, float, AudioClip[]> pair = (name, length) => new[] { new AudioClip(name + "_1", length), new AudioClip(name + "_2", length) };
+            if (audio.Kallu_Laugh == null) audio.Kallu_Laugh = pair("Grunt_Laugh", 2f);
+            if (audio.Ballu_Laugh == null) audio.Ballu_Laugh = pair("Grunt2_Laugh", 2f);
+            if (audio.Taunt == null) audio.Taunt = pair("Taunt", 2f);
+            if (audio.shambalaAttackSfx == null) audio.shambalaAttackSfx = pair("Boss_Attack", 1f);
+            if (audio.shambalaHitSfx == null) audio.shambalaHitSfx = pair("Boss_Hit", 1f);
+            if (audio.shambalaReviveSfx == null) audio.shambalaReviveSfx = pair("Boss_Revive", 1f);
+            if (audio.singhamDeflectSfx == null) audio.singhamDeflectSfx = pair("Deflect", 0.5f);
+            if (audio.flyAwaySfx == null) audio.flyAwaySfx = pair("Fly_Away", 1f);
             if (audio.projectileSfx == null) audio.projectileSfx = new AudioClip("Projectile", 0.5f);
             if (audio.shambalaLaughterSfx == null) audio.shambalaLaughterSfx = new AudioClip("Boss_Laugh", 2f);
             if (audio.portalEntrySfx == null) audio.portalEntrySfx = new AudioClip("Portal_Entry", 1f);

@@ -127,10 +127,10 @@ namespace UnityEngine
             foreach (Component c in components)
             {
                 if (c is Transform) continue;
-                Component cc = Create<Component>(c.GetType());
-                cc.go = copy;
-                copy.components.Add(cc);
-                map[c] = cc;
+                Component componentCopy = Create<Component>(c.GetType());
+                componentCopy.go = copy;
+                copy.components.Add(componentCopy);
+                map[c] = componentCopy;
             }
             foreach (Transform child in transform.children)
             {

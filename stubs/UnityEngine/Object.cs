@@ -106,8 +106,8 @@ namespace UnityEngine
             foreach (var pair in map.ToList())
                 if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
             root.name = source.name + "(Clone)";
-            Transform rt = root.transform, st = source.transform;
-            rt.position = st.position; rt.rotation = st.rotation;
+            Transform rootTransform = root.transform, sourceTransform = source.transform;
+            rootTransform.position = sourceTransform.position; rootTransform.rotation = sourceTransform.rotation;
             root.ActivateIfNeeded();
             return (Object)map[original];
         }

@@ -20,21 +20,21 @@ namespace Game.Tests
         /// <summary>How many of a reward (as the game names its type) the player holds.</summary>
         static int Held(string type)
         {
-            DataManager d = DataManager.instance;
+            DataManager data = DataManager.instance;
             switch (type)
             {
-                case "COINS": return d.GetTotalCoins();
-                case "PREMIUM_CURRENCY": return d.GetReviveCount();
-                case "HEADSTART": return d.GetHeadStartCount();
-                case "MEGAHEADSTART": return d.GetMegaHeadStartCount();
-                case "SCORE_BOOSTER": return d.GetScoreBoosterCount();
-                case "SHIELD": return d.GetShieldCount();
-                case "SPEEDBOOST": return d.GetSpeedBoostCount();
-                case "COIN_MAGNET": return d.GetMagnetCount();
-                case "COIN_DOUBLER": return d.GetCoinDoublerCount();
+                case "COINS": return data.GetTotalCoins();
+                case "PREMIUM_CURRENCY": return data.GetReviveCount();
+                case "HEADSTART": return data.GetHeadStartCount();
+                case "MEGAHEADSTART": return data.GetMegaHeadStartCount();
+                case "SCORE_BOOSTER": return data.GetScoreBoosterCount();
+                case "SHIELD": return data.GetShieldCount();
+                case "SPEEDBOOST": return data.GetSpeedBoostCount();
+                case "COIN_MAGNET": return data.GetMagnetCount();
+                case "COIN_DOUBLER": return data.GetCoinDoublerCount();
                 case "CAP": return Enum.GetValues(typeof(CharacterType)).Cast<CharacterType>().Where(t => t != CharacterType.NONE)
                         .Sum(t => UnityEngine.PlayerPrefs.GetInt("Character_" + t + "_Tokens", 0));
-                case "BOXES": return d.GetNumOfMysteryBoxCollected();
+                case "BOXES": return data.GetNumOfMysteryBoxCollected();
             }
             throw new ArgumentException(type);
         }
