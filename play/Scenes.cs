@@ -19,7 +19,7 @@ namespace Play
 
         public static void Register()
         {
-            EngineLoop.RegisterScene("MarshMallow", () => BuildPermissionScene());
+            EngineLoop.RegisterScene(First, () => BuildPermissionScene());
             EngineLoop.RegisterScene("Splash", BuildGame);
         }
 
