@@ -5,11 +5,8 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public readonly string className;
-
         public AndroidJavaObject(string className, params object[] args)
         {
-            this.className = className;
             Print("new " + className, args);
         }
 
