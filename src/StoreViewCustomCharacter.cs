@@ -98,7 +98,7 @@ public class StoreViewCustomCharacter : MonoBehaviour
 
         // Applies the saved outfit one frame after enabling. The price and button check below runs
         // first, from the saved ids alone.
-        StartCoroutine(Set12());
+        StartCoroutine(ApplySavedCostume());
         DisplayOrHidePriceAndBuyButton();
         GUIManager.instance.shouldGetBackToClothsStore = false;
 
@@ -110,7 +110,7 @@ public class StoreViewCustomCharacter : MonoBehaviour
     }
 
 
-    IEnumerator Set12()
+    IEnumerator ApplySavedCostume()
     {
         yield return null;
 
