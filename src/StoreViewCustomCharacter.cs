@@ -196,26 +196,26 @@ public class StoreViewCustomCharacter : MonoBehaviour
     /// <summary>
     /// Dress up Models
     /// </summary>
-    public void SetCharacterShirt(int j)
+    public void SetCharacterShirt(int shirtNum)
     {
         if (gameObject.activeSelf)
         {
             StartCoroutine(playOnce(anim_ShopShirt));
         }
 
-        // j is a mesh index into _Shirt_, or -1 for no shirt. Everything is hidden first so at
+        // shirtNum is a mesh index into _Shirt_, or -1 for no shirt. Everything is hidden first so at
         // most one shirt shows. The texture comes from ShirtMatNum, so set the material first.
         for (int a = 0; a < _Shirt_.Length; a++)
         {
             _Shirt_[a].SetActive(false);
         }
-        if (j != -1)
+        if (shirtNum != -1)
         {
-            PlayerPrefs.SetInt("ShirtNum", j);
-            _Shirt_[j].SetActive(true);
+            PlayerPrefs.SetInt("ShirtNum", shirtNum);
+            _Shirt_[shirtNum].SetActive(true);
             // Renderer.material gives this renderer its own material instance, so only this
             // object's texture changes.
-            _Shirt_[j].GetComponent<Renderer>().material.mainTexture = _Shirtmaterials[PlayerPrefs.GetInt("ShirtMatNum", 0)].mainTexture;
+            _Shirt_[shirtNum].GetComponent<Renderer>().material.mainTexture = _Shirtmaterials[PlayerPrefs.GetInt("ShirtMatNum", 0)].mainTexture;
         }
         instance.SetIsFullCostumeSelected(false);
     }
@@ -239,42 +239,42 @@ public class StoreViewCustomCharacter : MonoBehaviour
     /// <summary>
     /// Sets the shirt material.
     /// </summary>
-    public void SetShirtMaterial(int j)
+    public void SetShirtMaterial(int matNum)
     {
-        PlayerPrefs.SetInt("ShirtMatNum", j);
-        Mat_Shirt = _Shirtmaterials[j];
+        PlayerPrefs.SetInt("ShirtMatNum", matNum);
+        Mat_Shirt = _Shirtmaterials[matNum];
     }
     /// <summary>
     /// Sets the pant material.
     /// </summary>
-    public void SetPantMaterial(int j)
+    public void SetPantMaterial(int matNum)
     {
-        PlayerPrefs.SetInt("PantMatNum", j);
-        Mat_Pant = _Pantmaterials[j];
+        PlayerPrefs.SetInt("PantMatNum", matNum);
+        Mat_Pant = _Pantmaterials[matNum];
     }
 
     /// <summary>
     /// Sets the character pant.
     /// </summary>
-    public void SetCharacterPant(int j)
+    public void SetCharacterPant(int pantNum)
     {
         if (gameObject.activeSelf)
         {
             StartCoroutine(playOnce(anim_ShopPant));
         }
 
-        // _Pant_ must hold at least five entries. j is a mesh index below its length, or -1 for no
+        // _Pant_ must hold at least five entries. pantNum is a mesh index below its length, or -1 for no
         // trousers.
         for (int a = 0; a < 5; a++)
         {
             _Pant_[a].SetActive(false);
         }
 
-        if (j != -1)
+        if (pantNum != -1)
         {
-            PlayerPrefs.SetInt("PantNum", j);
-            _Pant_[j].SetActive(true);
-            _Pant_[j].GetComponent<Renderer>().material.mainTexture = _Pantmaterials[PlayerPrefs.GetInt("PantMatNum", 0)].mainTexture;
+            PlayerPrefs.SetInt("PantNum", pantNum);
+            _Pant_[pantNum].SetActive(true);
+            _Pant_[pantNum].GetComponent<Renderer>().material.mainTexture = _Pantmaterials[PlayerPrefs.GetInt("PantMatNum", 0)].mainTexture;
         }
 
         instance.SetIsFullCostumeSelected(false);
@@ -299,7 +299,7 @@ public class StoreViewCustomCharacter : MonoBehaviour
     /// <summary>
     /// Sets the character shoe.
     /// </summary>
-    public void SetCharacterShoe(int j)
+    public void SetCharacterShoe(int matNum)
     {
         if (gameObject.activeSelf)
         {
@@ -323,10 +323,10 @@ public class StoreViewCustomCharacter : MonoBehaviour
             }
         }
 
-        // j indexes _Shoematerials directly (0..3 with the default size); there is no hidden-shoe
+        // matNum indexes _Shoematerials directly (0..3 with the default size); there is no hidden-shoe
         // value like -1.
-        _shoe_.GetComponent<Renderer>().material.mainTexture = _Shoematerials[j].mainTexture;
-        PlayerPrefs.SetInt("ShoeMatNum", j);
+        _shoe_.GetComponent<Renderer>().material.mainTexture = _Shoematerials[matNum].mainTexture;
+        PlayerPrefs.SetInt("ShoeMatNum", matNum);
     }
 
     public void GetCharacterShoe()
