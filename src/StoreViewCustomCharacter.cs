@@ -303,17 +303,17 @@ public class StoreViewCustomCharacter : MonoBehaviour
     {
         if (gameObject.activeSelf)
         {
-            int randumerizePointer;
+            int roll;
             // Range with int arguments excludes the max, giving 1..99. Values 1-32 pick the first
             // animation (32 values), 33-65 the second (33) and 66-99 the third (34), roughly a
             // third each.
-            randumerizePointer = UnityEngine.Random.Range(1, 100);
+            roll = UnityEngine.Random.Range(1, 100);
 
-            if (randumerizePointer < 33)
+            if (roll < 33)
             {
                 StartCoroutine(playOnce(anim_ShopShoes1));
             }
-            else if (randumerizePointer < 66)
+            else if (roll < 66)
             {
                 StartCoroutine(playOnce(anim_ShopShoes2));
             }
