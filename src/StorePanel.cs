@@ -151,9 +151,9 @@ public class StorePanel : MonoBehaviour
 	private void ResizeUIButtons()
 	{
 		// Width works out to 640 * width / height, and the height stays fixed at 232. Example: on
-		// 1920x1080, f is 0.28125 and the width becomes 1137 after truncation.
-		float f = ( 720f * Screen.height ) / ( 1440f * Screen.width );
-		this.centerSprite.SetDimensions((int)(320 / f), 232);
+		// 1920x1080, scale is 0.28125 and the width becomes 1137 after truncation.
+		float scale = ( 720f * Screen.height ) / ( 1440f * Screen.width );
+		this.centerSprite.SetDimensions((int)(320 / scale), 232);
 	}
 	
 	private void Start()
