@@ -689,16 +689,15 @@ public class StorePanel : MonoBehaviour
 
 	public void ShowStarterPackJson()
 	{
-		ItemQuantities iQ = new ItemQuantities();
+		ItemQuantities itemQuantities = new ItemQuantities();
 		// The JSON array follows the order of the starter pack's quantity labels.
-		iQ.quantities = new string[IAPItems[0].quantityLabels.Length];
-		for (int i = 0; i < iQ.quantities.Length; i++)
+		itemQuantities.quantities = new string[IAPItems[0].quantityLabels.Length];
+		for (int i = 0; i < itemQuantities.quantities.Length; i++)
 		{
-            iQ.quantities[i] = IAPItems[0].quantityLabels[i].text;
+            itemQuantities.quantities[i] = IAPItems[0].quantityLabels[i].text;
 		}
 
-		string sQ = JsonUtility.ToJson(iQ);
-		Debug.Log(sQ);
+		Debug.Log(JsonUtility.ToJson(itemQuantities));
 	}
 
 	public void OnClickFreeSpin()
