@@ -1098,16 +1098,16 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 			// Under Hindi both the text and the font are switched to English.
 			if (DataManager.instance.getLanguage () == LanguageSelectionType.Hindi) 
 			{
-				string temp = Globals.GetEnglishText (labelId);
+				string powerupName = Globals.GetEnglishText (labelId);
 				charactersUI[i].powerupDesc.bitmapFont = GameManager.instance.English_Font ;
 				// The format argument closes the blue colour, inserts the power-up name in orange,
 				// then reopens blue so the rest of the text stays blue.
-				charactersUI[i].powerupDesc.text = string.Format("[424F7BFF]" +  Globals.GetEnglishText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]" + temp + "[-]" + " [424F7BFF]");
+				charactersUI[i].powerupDesc.text = string.Format("[424F7BFF]" +  Globals.GetEnglishText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]" + powerupName + "[-]" + " [424F7BFF]");
 			}
 			else
 			{
-				string temp = Globals.GetText (labelId);
-				charactersUI[i].powerupDesc.text =  string.Format("[424F7BFF]" +  Globals.GetText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]"  + temp + "[-]" +" [424F7BFF]") ;
+				string powerupName = Globals.GetText (labelId);
+				charactersUI[i].powerupDesc.text =  string.Format("[424F7BFF]" +  Globals.GetText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]"  + powerupName + "[-]" +" [424F7BFF]") ;
 			}	
 			charactersUI[i].powerupImage.spriteName = GetSpriteNameForPowerup(type);
 		}else
