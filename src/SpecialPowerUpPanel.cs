@@ -980,12 +980,12 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 				}		
 				// Three variant frames are assumed: the base plus two sub-characters, matching
 				// objLock and subCharacter[0..1].
-				for (int l = 0; l < 3;l++)
+				for (int variant = 0; variant < 3;variant++)
 				{
-					if (l == selectedSubCharacter) {
-						charactersUI[i].spriteFrame [l].spriteName = "Me_select";
+					if (variant == selectedSubCharacter) {
+						charactersUI[i].spriteFrame [variant].spriteName = "Me_select";
 					} else {
-						charactersUI[i].spriteFrame [l].spriteName = "Me_Deselect";
+						charactersUI[i].spriteFrame [variant].spriteName = "Me_Deselect";
 					}
 				}
 				if (chardata.bIsUnlocked)
