@@ -254,19 +254,19 @@ namespace RGPlugins.Billing
         }
         SKUDetails ConvertToIAPItem(PurchasableItem item, bool isNewPurchase)
         {
-            SKUDetails o = new SKUDetails();
-            o.productId = item.Id;
-            o.description = item.description;
-            o.title = item.localizedTitle;
-            o.description = item.localizedDescription;
+            SKUDetails details = new SKUDetails();
+            details.productId = item.Id;
+            details.description = item.description;
+            details.title = item.localizedTitle;
+            details.description = item.localizedDescription;
             // Convert.ToString on the numeric price uses the current culture, so the decimal
             // separator can vary by device.
-            o.price = Convert.ToString(item.priceInLocalCurrency);
-            o.priceWithLocalCurrencySymbol = item.localizedPriceString;
-            o.priceCurrencyCode = item.isoCurrencySymbol;
-            o.purchaseType = IAPController.GetRGPurchaseType(item.Id);
-            o.isNewPurchase = isNewPurchase;
-            return o;
+            details.price = Convert.ToString(item.priceInLocalCurrency);
+            details.priceWithLocalCurrencySymbol = item.localizedPriceString;
+            details.priceCurrencyCode = item.isoCurrencySymbol;
+            details.purchaseType = IAPController.GetRGPurchaseType(item.Id);
+            details.isNewPurchase = isNewPurchase;
+            return details;
         }
         /// <summary>
         /// Apple and Amazon pass the raw receipt through as the token. On Android the nested "json"
