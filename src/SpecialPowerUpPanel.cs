@@ -980,12 +980,12 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 				}		
 				// Three variant frames are assumed: the base plus two sub-characters, matching
 				// objLock and subCharacter[0..1].
-				for (int l = 0; l < 3;l++)
+				for (int variant = 0; variant < 3;variant++)
 				{
-					if (l == selectedSubCharacter) {
-						charactersUI[i].spriteFrame [l].spriteName = "Me_select";
+					if (variant == selectedSubCharacter) {
+						charactersUI[i].spriteFrame [variant].spriteName = "Me_select";
 					} else {
-						charactersUI[i].spriteFrame [l].spriteName = "Me_Deselect";
+						charactersUI[i].spriteFrame [variant].spriteName = "Me_Deselect";
 					}
 				}
 				if (chardata.bIsUnlocked)
@@ -1098,16 +1098,16 @@ public class SpecialPowerUpPanel : MonoBehaviour {
 			// Under Hindi both the text and the font are switched to English.
 			if (DataManager.instance.getLanguage () == LanguageSelectionType.Hindi) 
 			{
-				string temp = Globals.GetEnglishText (labelId);
+				string powerupName = Globals.GetEnglishText (labelId);
 				charactersUI[i].powerupDesc.bitmapFont = GameManager.instance.English_Font ;
 				// The format argument closes the blue colour, inserts the power-up name in orange,
 				// then reopens blue so the rest of the text stays blue.
-				charactersUI[i].powerupDesc.text = string.Format("[424F7BFF]" +  Globals.GetEnglishText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]" + temp + "[-]" + " [424F7BFF]");
+				charactersUI[i].powerupDesc.text = string.Format("[424F7BFF]" +  Globals.GetEnglishText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]" + powerupName + "[-]" + " [424F7BFF]");
 			}
 			else
 			{
-				string temp = Globals.GetText (labelId);
-				charactersUI[i].powerupDesc.text =  string.Format("[424F7BFF]" +  Globals.GetText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]"  + temp + "[-]" +" [424F7BFF]") ;
+				string powerupName = Globals.GetText (labelId);
+				charactersUI[i].powerupDesc.text =  string.Format("[424F7BFF]" +  Globals.GetText("powerup_desc") +  "[-]","[-] " + "[FE7400FF]"  + powerupName + "[-]" +" [424F7BFF]") ;
 			}	
 			charactersUI[i].powerupImage.spriteName = GetSpriteNameForPowerup(type);
 		}else

@@ -151,9 +151,9 @@ public class StorePanel : MonoBehaviour
 	private void ResizeUIButtons()
 	{
 		// Width works out to 640 * width / height, and the height stays fixed at 232. Example: on
-		// 1920x1080, f is 0.28125 and the width becomes 1137 after truncation.
-		float f = ( 720f * Screen.height ) / ( 1440f * Screen.width );
-		this.centerSprite.SetDimensions((int)(320 / f), 232);
+		// 1920x1080, scale is 0.28125 and the width becomes 1137 after truncation.
+		float scale = ( 720f * Screen.height ) / ( 1440f * Screen.width );
+		this.centerSprite.SetDimensions((int)(320 / scale), 232);
 	}
 	
 	private void Start()
@@ -680,25 +680,24 @@ public class StorePanel : MonoBehaviour
         }
 		FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.FREE_TOKENS_STORE);
         RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.FREE_TOKENS_STORE,
-            ( (AdRequestInfo OnAdRequestResult) =>
+            ( (AdRequestInfo info) =>
             {
                 // The reward is released only when the request succeeded and the result allows it.
-                GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_TOKENS_STORE, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+                GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_TOKENS_STORE, info.ShouldReleaseReward && info.IsRequestSuccessfull);
             }));
 	}
 
 	public void ShowStarterPackJson()
 	{
-		ItemQuantities iQ = new ItemQuantities();
+		ItemQuantities itemQuantities = new ItemQuantities();
 		// The JSON array follows the order of the starter pack's quantity labels.
-		iQ.quantities = new string[IAPItems[0].quantityLabels.Length];
-		for (int i = 0; i < iQ.quantities.Length; i++)
+		itemQuantities.quantities = new string[IAPItems[0].quantityLabels.Length];
+		for (int i = 0; i < itemQuantities.quantities.Length; i++)
 		{
-            iQ.quantities[i] = IAPItems[0].quantityLabels[i].text;
+            itemQuantities.quantities[i] = IAPItems[0].quantityLabels[i].text;
 		}
 
-		string sQ = JsonUtility.ToJson(iQ);
-		Debug.Log(sQ);
+		Debug.Log(JsonUtility.ToJson(itemQuantities));
 	}
 
 	public void OnClickFreeSpin()
