@@ -62,15 +62,15 @@ public class ABTestingManager
         // readers must check it.
         if (PlayerPrefs.HasKey(EXPERIMENT_KEY))
         {
-            var payload2 = PlayerPrefs.GetString(EXPERIMENT_KEY, string.Empty);
+            var payload = PlayerPrefs.GetString(EXPERIMENT_KEY, string.Empty);
 
-            Debug.LogError("GOW  SetExperimentPayload start payload  :: " + payload2);
+            Debug.LogError("GOW  SetExperimentPayload start payload  :: " + payload);
 
-            if (!string.IsNullOrEmpty(payload2))
+            if (!string.IsNullOrEmpty(payload))
             {
                 // JsonUtility matches JSON keys to the public field names of ABTestingData and
                 // PricingItem.
-                PayloadData = JsonUtility.FromJson<ABTestingData>(payload2);
+                PayloadData = JsonUtility.FromJson<ABTestingData>(payload);
             }
         }
     }

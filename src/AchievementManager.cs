@@ -56,10 +56,10 @@ public class AchievementManager : MonoBehaviour
 		// achievements array.
 		for (int i = 0; i < TOTAL_ACHIEVEMENTS; i++)
 		{
-			Transform grid = achievementsGrid.transform.GetChild(i);
-			grid.Find("ICON").gameObject.GetComponent<UISprite>().spriteName = achievements[i].GetIcon();
+			Transform entry = achievementsGrid.transform.GetChild(i);
+			entry.Find("ICON").gameObject.GetComponent<UISprite>().spriteName = achievements[i].GetIcon();
 
-			InfiniteRunnerStarterPackUtility.ActiveRecursively(grid.Find("Tick").gameObject.transform, achievements[i].IsCompleted());
+			InfiniteRunnerStarterPackUtility.ActiveRecursively(entry.Find("Tick").gameObject.transform, achievements[i].IsCompleted());
 		}
 	}
 

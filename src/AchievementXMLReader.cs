@@ -43,26 +43,26 @@ public class AchievementXMLReader
 		{
 			AchievementManager.instance.achievements[index] = new Achievement();
 
-			XmlNode node2 = data[index];
+			XmlNode achievementNode = data[index];
 
 			// Each child element is expected; a missing Name, UniqueId, Description, Goal or Icon
 			// throws a NullReferenceException on InnerText.
-			XmlNode xmlStackId = node2.SelectSingleNode("StackId");
+			XmlNode xmlStackId = achievementNode.SelectSingleNode("StackId");
 
-			XmlNode xmlName = node2.SelectSingleNode("Name");
+			XmlNode xmlName = achievementNode.SelectSingleNode("Name");
 			// Names are stored upper-cased.
 			AchievementManager.instance.achievements[index].SetName(xmlName.InnerText.ToUpper());
 
-			XmlNode xmlUniqueId = node2.SelectSingleNode("UniqueId");
+			XmlNode xmlUniqueId = achievementNode.SelectSingleNode("UniqueId");
 			AchievementManager.instance.achievements[index].SetId(xmlUniqueId.InnerText);
 
-			XmlNode xmlDetails = node2.SelectSingleNode("Description");
+			XmlNode xmlDetails = achievementNode.SelectSingleNode("Description");
 			AchievementManager.instance.achievements[index].SetAchievemtnDescription(xmlDetails.InnerText);
 
-			XmlNode xmlGoal = node2.SelectSingleNode("Goal");
+			XmlNode xmlGoal = achievementNode.SelectSingleNode("Goal");
 			AchievementManager.instance.achievements[index].SetAchievementGoal(xmlGoal.InnerText);
 
-			XmlNode xmlIcon = node2.SelectSingleNode("Icon");
+			XmlNode xmlIcon = achievementNode.SelectSingleNode("Icon");
 			AchievementManager.instance.achievements[index].SetIcon(xmlIcon.InnerText);
 		}
 	}

@@ -25,10 +25,10 @@ public class SoundTriggerController : MonoBehaviour {
 					break;
 				case Festival.Ganesha:
 					if (!AudioManager.instance.triggerZoneActive) {
-						int temp = Random.Range (0, 100);
+						int roll = Random.Range (0, 100);
 						// Random.Range with ints excludes 100, so 50 to 99 versus 0 to 49 gives
 						// each drum clip an even chance.
-						if (temp > 49) {
+						if (roll > 49) {
 							AudioManager.instance.triggerZoneAudio.clip = AudioManager.instance.ganeshaDrum1;
 						} else {
 							AudioManager.instance.triggerZoneAudio.clip = AudioManager.instance.ganeshaDrum2;

@@ -79,8 +79,8 @@ public class TopLeftPanel : MonoBehaviour
 		InitializeFestivalCollection();
 	}
 
-	public void Active_Powerup(string name, float duration){
-		powerup_icon.GetComponent<UISprite>().spriteName = name;
+	public void Active_Powerup(string spriteName, float duration){
+		powerup_icon.GetComponent<UISprite>().spriteName = spriteName;
 		matkiPowerUpIcon.SetActive (false);
 		matkiPowerUpIcon.GetComponent<UISprite> ().enabled = false;
 		powerup_bg.SetActive (true);
