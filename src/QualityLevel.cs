@@ -33,7 +33,7 @@ public class QualityLevel
 	private static int[] m_powerVRID = {520, 530, 531, 535, 540, 543, 544, 545, 554, 600};
 	private static int[] m_powerVRQuality = {0, 0, 0, 0, 1, 3, 3, 4, 4, 5};
 	
-	private static int[] m_tegraVRID = {2, 3, 4};
+	private static int[] m_tegraID = {2, 3, 4};
 	private static int[] m_tegraQuality = {0, 0, 1};
 	
 	public const int m_iShaderLowestLOD = 200;
@@ -116,7 +116,7 @@ public class QualityLevel
 		else if(a_name.Contains("tegra"))
 		{
 			m_bIsTegra = true;
-			return GetQualityLevel(a_name, m_tegraVRID, m_tegraQuality);
+			return GetQualityLevel(a_name, m_tegraID, m_tegraQuality);
 		}
 		else if(a_name.Contains("intel"))
 		{

@@ -326,7 +326,7 @@ public class TopLeftPanel : MonoBehaviour
 	/// widgets into the fields the fill code reads.
 	/// </summary>
 	void InitializeFestivalCollection(){
-		GetActiveFillObject();
+		SelectActiveFillObject();
 		// The fill object is only chosen in these cases, so its fields are left untouched when
 		// neither branding nor a festival is active.
 		if(GameManager.instance.brandingManager.IsBrandingEnabled||GameManager.instance.activeFestival!=Festival.None){
@@ -391,7 +391,7 @@ public class TopLeftPanel : MonoBehaviour
 		}
 	}
 
-	void GetActiveFillObject(){
+	void SelectActiveFillObject(){
 		if (GameManager.instance.brandingManager.IsBrandingEnabled) {
 			activeFestFillObject = adItemFillObject;
 			activeFestFillObject.fillBar.enabled = true;
