@@ -88,8 +88,7 @@ public class QualityLevel
 	
 	private static int GetQualityLevel(string a_name, int[] a_id, int[] a_rate)
 	{
-		int iValue = GetIndex(a_name, a_id);
-		return a_rate[iValue];
+		return a_rate[GetIndex(a_name, a_id)];
 	}
 	
 	

@@ -427,7 +427,7 @@ public class TopLeftPanel : MonoBehaviour
 		if(!isPanjaAttackActive){
 			// This is the fraction of enemy health lost. For example, health 200 with current 50
 			// gives 0.75.
-			panjaFillTarget = ((float)GameManager.instance.enemy.health - (float)GameManager.instance.enemy.currentHealth)/GameManager.instance.enemy.health;
+			panjaFillTarget = ((float)GameManager.instance.enemy.health - GameManager.instance.enemy.currentHealth)/GameManager.instance.enemy.health;
 			if(GameManager.instance.isBossFightActive){
 				panjaFillBar.gameObject.SetActive(true);
 				StartCoroutine("PanjaFillUpdater");
