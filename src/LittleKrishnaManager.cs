@@ -34,9 +34,9 @@ public class LittleKrishnaManager : MonoBehaviour
 			// new one here.
 			if (instance == null)
 			{
-				GameObject obj = new GameObject();
-				obj.name = "LittleKrishnaManager";
-				instance = obj.AddComponent<LittleKrishnaManager>();
+				GameObject managerObject = new GameObject();
+				managerObject.name = "LittleKrishnaManager";
+				instance = managerObject.AddComponent<LittleKrishnaManager>();
 			}
 			return instance;
 		}

@@ -119,21 +119,21 @@ public class Mission
 	private string describe()
 	{
 		string run = inOneRun ? " in one run" : "";
-		int g = (int)goal;
+		int target = (int)goal;
 		switch (missionType)
 		{
-			case MissionType.DistanceInRun: return "Run " + g + "m in one run";
-			case MissionType.CoinsInRun: return "Collect " + g + " coins in one run";
-			case MissionType.ScoreInRun: return "Score " + g + " points in one run";
-			case MissionType.TotalDistance: return "Run " + g + "m in total";
-			case MissionType.CollectMagnets: return "Collect " + g + " magnets" + run;
-			case MissionType.CollectShields: return "Collect " + g + " shields" + run;
-			case MissionType.CollectSpeedBoosts: return "Collect " + g + " speed boosts" + run;
-			case MissionType.CollectJetpacks: return "Collect " + g + " jetpacks" + run;
-			case MissionType.CollectCoinDoublers: return "Collect " + g + " coin doublers" + run;
-			case MissionType.CollectMysteryBoxes: return "Collect " + g + " mystery boxes" + run;
-			case MissionType.UseHeadStarts: return "Use " + g + " head starts";
-			case MissionType.UseMegaHeadStarts: return "Use " + g + " mega head starts";
+			case MissionType.DistanceInRun: return "Run " + target + "m in one run";
+			case MissionType.CoinsInRun: return "Collect " + target + " coins in one run";
+			case MissionType.ScoreInRun: return "Score " + target + " points in one run";
+			case MissionType.TotalDistance: return "Run " + target + "m in total";
+			case MissionType.CollectMagnets: return "Collect " + target + " magnets" + run;
+			case MissionType.CollectShields: return "Collect " + target + " shields" + run;
+			case MissionType.CollectSpeedBoosts: return "Collect " + target + " speed boosts" + run;
+			case MissionType.CollectJetpacks: return "Collect " + target + " jetpacks" + run;
+			case MissionType.CollectCoinDoublers: return "Collect " + target + " coin doublers" + run;
+			case MissionType.CollectMysteryBoxes: return "Collect " + target + " mystery boxes" + run;
+			case MissionType.UseHeadStarts: return "Use " + target + " head starts";
+			case MissionType.UseMegaHeadStarts: return "Use " + target + " mega head starts";
 		}
 		return missionType.ToString();
 	}
