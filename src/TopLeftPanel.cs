@@ -79,8 +79,8 @@ public class TopLeftPanel : MonoBehaviour
 		InitializeFestivalCollection();
 	}
 
-	public void Active_Powerup(string name, float duration){
-		powerup_icon.GetComponent<UISprite>().spriteName = name;
+	public void Active_Powerup(string spriteName, float duration){
+		powerup_icon.GetComponent<UISprite>().spriteName = spriteName;
 		matkiPowerUpIcon.SetActive (false);
 		matkiPowerUpIcon.GetComponent<UISprite> ().enabled = false;
 		powerup_bg.SetActive (true);
@@ -326,7 +326,7 @@ public class TopLeftPanel : MonoBehaviour
 	/// widgets into the fields the fill code reads.
 	/// </summary>
 	void InitializeFestivalCollection(){
-		GetActiveFillObject();
+		SelectActiveFillObject();
 		// The fill object is only chosen in these cases, so its fields are left untouched when
 		// neither branding nor a festival is active.
 		if(GameManager.instance.brandingManager.IsBrandingEnabled||GameManager.instance.activeFestival!=Festival.None){
@@ -391,7 +391,7 @@ public class TopLeftPanel : MonoBehaviour
 		}
 	}
 
-	void GetActiveFillObject(){
+	void SelectActiveFillObject(){
 		if (GameManager.instance.brandingManager.IsBrandingEnabled) {
 			activeFestFillObject = adItemFillObject;
 			activeFestFillObject.fillBar.enabled = true;
@@ -427,7 +427,7 @@ public class TopLeftPanel : MonoBehaviour
 		if(!isPanjaAttackActive){
 			// This is the fraction of enemy health lost. For example, health 200 with current 50
 			// gives 0.75.
-			panjaFillTarget = ((float)GameManager.instance.enemy.health - (float)GameManager.instance.enemy.currentHealth)/GameManager.instance.enemy.health;
+			panjaFillTarget = ((float)GameManager.instance.enemy.health - GameManager.instance.enemy.currentHealth)/GameManager.instance.enemy.health;
 			if(GameManager.instance.isBossFightActive){
 				panjaFillBar.gameObject.SetActive(true);
 				StartCoroutine("PanjaFillUpdater");
