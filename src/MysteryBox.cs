@@ -48,7 +48,7 @@ public class MysteryBox : MonoBehaviour
 
     //save the box position (mostly, this will be 12, -191, -281, that the last scene neck position
     private Vector3 box_defaultposition;
-    private bool rescue = true;
+    private bool readyToOpen = true;
 
     public UILabel m_AdonRequireLabel;
     public UILabel m_remainingMysteryboxcount;
@@ -139,7 +139,7 @@ public class MysteryBox : MonoBehaviour
         instance = this;
         State_Chest = false;
         State_Reward = true;
-        rescue = true;
+        readyToOpen = true;
         OnEnable();
     }
 
@@ -203,7 +203,7 @@ public class MysteryBox : MonoBehaviour
         // opening starts clean.
         if (DataManager.instance.GetNumOfMysteryBoxCollected() <= 0 && DataManager.instance.numOfMilestonePowerUpCollected <= 0)
         {
-            rescue = true;
+            readyToOpen = true;
             if (m_transitionfrom == GUIState.Store)
             {
                 StorePanel.instance._estore = StorePanel.eStore.ONE_TIME_USE;
@@ -248,7 +248,7 @@ public class MysteryBox : MonoBehaviour
             m_transitionfrom = GUIState.None;
             m_ChestSource = eChestSource.NONE;
         }
-        else if (rescue)
+        else if (readyToOpen)
         {
             if (DataManager.instance.getSFXState())
             {
@@ -259,7 +259,7 @@ public class MysteryBox : MonoBehaviour
             StopCoroutine(Animate_Box());
             StartCoroutine(Animate_Box());
 
-            rescue = false;
+            readyToOpen = false;
         }
     }
     public void SuperMysteryBox_Rewards()
@@ -369,26 +369,26 @@ public class MysteryBox : MonoBehaviour
     // Coins Rewards 300-999
     public void CommonRewards()
     {
-        int i = UnityEngine.Random.Range(300, 1000);
-        DataManager.instance.addToCoins(i);
+        int coins = UnityEngine.Random.Range(300, 1000);
+        DataManager.instance.addToCoins(coins);
         poweruplabel.GetComponent<Fix3dTextCS>().TextFixer("Soft_Currency");
-        poweruplabel.GetComponent<UILabel>().text = i.ToString() + " " + poweruplabel.GetComponent<UILabel>().text;
+        poweruplabel.GetComponent<UILabel>().text = coins.ToString() + " " + poweruplabel.GetComponent<UILabel>().text;
         label.GetComponent<Fix3dTextCS>().TextFixer("Tap_To_Continue");
         Activatedeactivatepowerup(0);
     }
     /// <summary>
-    /// Shows only child a and hides every other one. Passing totalreward (30) matches no child, so
+    /// Shows only child childIndex and hides every other one. Passing totalreward (30) matches no child, so
     /// all are hidden. Children above 8 are add-on pieces. They are tinted semi-transparent grey
     /// until Count equals totalcount, and drawn full white once the piece is complete.
     /// </summary>
-    public void Activatedeactivatepowerup(int a, int Count = 0, int totalcount = 0)
+    public void Activatedeactivatepowerup(int childIndex, int Count = 0, int totalcount = 0)
     {
         for (int i = 0; i < totalreward; i++)
         {
-            if (i == a)
+            if (i == childIndex)
             {
                 activateObject(Rewards.transform.GetChild(i).gameObject, true);
-                if (a > 8)
+                if (childIndex > 8)
                 {
                     if (Count != totalcount)
                     {
@@ -410,9 +410,9 @@ public class MysteryBox : MonoBehaviour
     }
     public void EpicRewards()
     {
-        int i = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         
-        if (i < 50)
+        if (roll < 50)
         {
             DataManager.instance.UpdateReviveCount(1);
             poweruplabel.GetComponent<Fix3dTextCS>().TextFixer("Hard_Currency");        
@@ -429,9 +429,9 @@ public class MysteryBox : MonoBehaviour
     }
     public void RareRewards()
     {
-        int i = UnityEngine.Random.Range(0, 100);
+        int roll = UnityEngine.Random.Range(0, 100);
         
-        if (i < 50)
+        if (roll < 50)
         {
             DataManager.instance.UpdateMegaHeadStartCount(1);
             poweruplabel.GetComponent<Fix3dTextCS>().TextFixer("Booster_3");
@@ -478,7 +478,7 @@ public class MysteryBox : MonoBehaviour
 
         ResetMysteryBox();
         StartCoroutine(TouchControl(0));
-        rescue = true;
+        readyToOpen = true;
     }
 
     IEnumerator AnimateSuperMystery_Box()
@@ -565,9 +565,9 @@ public class MysteryBox : MonoBehaviour
 
             // The double-it button appears only when the device is online, a video is loaded for
             // this placement and the game-wide double count is at least 1.
-            bool flag = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE);
-            Debug.LogError(GameManager.instance.Safe_Box_Reward_Double_count + " IsVideoAdAvailable>>" + flag);
-            if (Application.internetReachability == NetworkReachability.NotReachable || !flag || GameManager.instance.Safe_Box_Reward_Double_count < 1)
+            bool videoAvailable = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE);
+            Debug.LogError(GameManager.instance.Safe_Box_Reward_Double_count + " IsVideoAdAvailable>>" + videoAvailable);
+            if (Application.internetReachability == NetworkReachability.NotReachable || !videoAvailable || GameManager.instance.Safe_Box_Reward_Double_count < 1)
             {
                 Video_btn.SetActive(false);
             }
@@ -592,7 +592,7 @@ public class MysteryBox : MonoBehaviour
     public void DoubleIt()
     {
         GivePowerUpReward(powerupreward, rewardValue);
-        int i = 2 * rewardValue;
+        int doubledValue = 2 * rewardValue;
         switch (powerupreward)
         {
             case PowerUpDataManager.eRewardType.COINS:
@@ -623,7 +623,7 @@ public class MysteryBox : MonoBehaviour
                 poweruplabel.GetComponent<Fix3dTextCS>().TextFixer("Power_up_2");
                 break;
         }
-        poweruplabel.GetComponent<UILabel>().text = i.ToString() + " " + poweruplabel.GetComponent<UILabel>().text;
+        poweruplabel.GetComponent<UILabel>().text = doubledValue.ToString() + " " + poweruplabel.GetComponent<UILabel>().text;
         panelHUD.Updatelabels();
         Video_btn.SetActive(false);
     }
@@ -895,11 +895,11 @@ public class MysteryBox : MonoBehaviour
         CalculateRandomCharacterAndAdon(UnlockedCharacter.Count);
     }
 
-    private void CalculateRandomCharacterAndAdon(int a)
+    private void CalculateRandomCharacterAndAdon(int unlockedCount)
     {
         // All three characters are at STAGE2, so there is nothing left to give and a flat 300
         // coins are awarded instead.
-        if (a == 3)
+        if (unlockedCount == 3)
         {
             GivePowerUpReward(PowerUpDataManager.eRewardType.COINS, 300);
         }
@@ -908,16 +908,16 @@ public class MysteryBox : MonoBehaviour
             // The probability row is chosen by how many characters are fully unlocked. Entry i of
             // the row maps to m_lockedcharacter[i], so the row must not have more entries than
             // there are locked characters.
-            ProbabilityData.Probability character = DataManager.instance.m_datahandler.m_ProbabilityData[0].m_probability[a];
+            ProbabilityData.Probability characterOdds = DataManager.instance.m_datahandler.m_ProbabilityData[0].m_probability[unlockedCount];
             int character_num = UnityEngine.Random.Range(0, 100);
-            for (int i = 0; i < character.m_probability.Count; i++)
+            for (int i = 0; i < characterOdds.m_probability.Count; i++)
             {
                 // Running total of the odds up to i. If the row's odds add up to less than 100, a
                 // high roll selects no character, and no reward is given.
-                int probability = character.m_probability[0].probability;
+                int probability = characterOdds.m_probability[0].probability;
                 for (int j = 1; j <= i; j++)
                 {
-                    probability += character.m_probability[j].probability;
+                    probability += characterOdds.m_probability[j].probability;
                 }
 
                 if (character_num < probability)
@@ -932,7 +932,7 @@ public class MysteryBox : MonoBehaviour
         }
     }
 
-    void AdOnCalculation(LittleKrishnaManager.Character character,MileStoneRewards c)
+    void AdOnCalculation(LittleKrishnaManager.Character character,MileStoneRewards milestoneRewards)
     {       
         int type = 0;
         // A character at STAGE1 always draws from add-on group 1. Otherwise the group is picked by
@@ -946,12 +946,12 @@ public class MysteryBox : MonoBehaviour
         else
         {
             int rand = UnityEngine.Random.Range(0, 100);
-            for (int i = 0; i < c.m_AdonsDataList.Count; i++)
+            for (int i = 0; i < milestoneRewards.m_AdonsDataList.Count; i++)
             {
-                int high = c.m_AdonsDataList[i].probability;
+                int high = milestoneRewards.m_AdonsDataList[i].probability;
                 for (int j = 0; j < i; j++)
                 {
-                    high += c.m_AdonsDataList[j].probability;
+                    high += milestoneRewards.m_AdonsDataList[j].probability;
                 }
 
                 if (rand < high)
@@ -964,7 +964,7 @@ public class MysteryBox : MonoBehaviour
         }
 
         // Only add-ons the character does not own yet are candidates.
-        List<MileStoneRewards.UnlockAdonsData> search = c.m_AdonsDataList[type].m_UnlockAdonsDatalist.FindAll(delegate (MileStoneRewards.UnlockAdonsData x) { return !DataManager.instance.HasCharacterAdons(character.ToString(), x.m_adons); });
+        List<MileStoneRewards.UnlockAdonsData> search = milestoneRewards.m_AdonsDataList[type].m_UnlockAdonsDatalist.FindAll(delegate (MileStoneRewards.UnlockAdonsData x) { return !DataManager.instance.HasCharacterAdons(character.ToString(), x.m_adons); });
 
         // The collection progress is reloaded from PlayerPrefs on each draw, so the saved JSON is
         // the source of truth for piece counts.
