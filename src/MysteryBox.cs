@@ -631,8 +631,7 @@ public class MysteryBox : MonoBehaviour
     public void WatchAd()
     {
         FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE);
-        string _placemrnt = RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE;
-        RGAdSupportManager.ShowVideoRewardAd(_placemrnt, delegate (RGPlugins.AdMediation.AdRequestInfo OnAdRequestResult)
+        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, delegate (RGPlugins.AdMediation.AdRequestInfo OnAdRequestResult)
         {
             GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
         });

@@ -36,9 +36,9 @@ public class SinghamAdManager : MonoBehaviour
 
         // Saved values are read as int, so they cannot go beyond the int range, even though they
         // are stored as long.
-        temp_Interstitial_Launch_Delay = (long)PlayerPrefs.GetInt("INTERSTITIAL_LAUNCH_DELAY", 0);
-        temp_secondsBetweenInterstitials = (long)PlayerPrefs.GetInt("INTERSTITIAL_DELAY_SECS", 0);
-        temp_secondsBetweenVideo_Interstitial = (long)PlayerPrefs.GetInt("REWARDED_INTERSTITIAL_DELAY_SECS", 0);
+        temp_Interstitial_Launch_Delay = PlayerPrefs.GetInt("INTERSTITIAL_LAUNCH_DELAY", 0);
+        temp_secondsBetweenInterstitials = PlayerPrefs.GetInt("INTERSTITIAL_DELAY_SECS", 0);
+        temp_secondsBetweenVideo_Interstitial = PlayerPrefs.GetInt("REWARDED_INTERSTITIAL_DELAY_SECS", 0);
 
         secondsBetweenInterstitials = 0;
         secondsBetweenVideo_Interstitial = 0;
