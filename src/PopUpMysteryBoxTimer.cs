@@ -79,9 +79,9 @@ public class PopUpMysteryBoxTimer : MonoBehaviour {
 
         // The reward is granted only when the ad reports success and release; GameManager gets
         // that result either way.
-        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SPEED_UP_MYSTERYBOX, (AdRequestInfo OnAdRequestResult) =>
+        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SPEED_UP_MYSTERYBOX, (AdRequestInfo result) =>
         {
-            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SPEED_UP_MYSTERYBOX, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SPEED_UP_MYSTERYBOX, result.ShouldReleaseReward && result.IsRequestSuccessfull);
         });
     }
 }

@@ -14,9 +14,9 @@ public class SinghamAdManager : MonoBehaviour
     private long secondsBetweenVideo_Interstitial;
     private long Interstitial_Launch_Delay;
 
-    private long temp_secondsBetweenInterstitials; // time gap between interstitial
-    private long temp_secondsBetweenVideo_Interstitial;
-    private long temp_Interstitial_Launch_Delay;
+    private long savedSecondsBetweenInterstitials; // time gap between interstitial
+    private long savedSecondsBetweenVideo_Interstitial;
+    private long savedInterstitial_Launch_Delay;
 
     static SinghamAdManager instance;
 
@@ -36,9 +36,9 @@ public class SinghamAdManager : MonoBehaviour
 
         // Saved values are read as int, so they cannot go beyond the int range, even though they
         // are stored as long.
-        temp_Interstitial_Launch_Delay = PlayerPrefs.GetInt("INTERSTITIAL_LAUNCH_DELAY", 0);
-        temp_secondsBetweenInterstitials = PlayerPrefs.GetInt("INTERSTITIAL_DELAY_SECS", 0);
-        temp_secondsBetweenVideo_Interstitial = PlayerPrefs.GetInt("REWARDED_INTERSTITIAL_DELAY_SECS", 0);
+        savedInterstitial_Launch_Delay = PlayerPrefs.GetInt("INTERSTITIAL_LAUNCH_DELAY", 0);
+        savedSecondsBetweenInterstitials = PlayerPrefs.GetInt("INTERSTITIAL_DELAY_SECS", 0);
+        savedSecondsBetweenVideo_Interstitial = PlayerPrefs.GetInt("REWARDED_INTERSTITIAL_DELAY_SECS", 0);
 
         secondsBetweenInterstitials = 0;
         secondsBetweenVideo_Interstitial = 0;
@@ -59,7 +59,7 @@ public class SinghamAdManager : MonoBehaviour
             }
             else
             {
-                Interstitial_Launch_Delay = temp_Interstitial_Launch_Delay;
+                Interstitial_Launch_Delay = savedInterstitial_Launch_Delay;
             }
 
             Debug.LogError( "INTERSTITIAL_LAUNCH_DELAY is "+ Interstitial_Launch_Delay);
@@ -79,7 +79,7 @@ public class SinghamAdManager : MonoBehaviour
             }
             else
             {
-                secondsBetweenVideo_Interstitial = temp_secondsBetweenVideo_Interstitial;
+                secondsBetweenVideo_Interstitial = savedSecondsBetweenVideo_Interstitial;
             }
 
             string intersitialDelayed = PluginsManager.GetVariableValue<string>("INTERSTITIAL_DELAY_SECS");
@@ -93,7 +93,7 @@ public class SinghamAdManager : MonoBehaviour
             }
             else
             {
-                secondsBetweenInterstitials = temp_secondsBetweenInterstitials;
+                secondsBetweenInterstitials = savedSecondsBetweenInterstitials;
             }
         }
     }
