@@ -33,11 +33,11 @@ public class FreeCoinsMenuManager : MonoBehaviour {
             JsonUtility.FromJsonOverwrite (data, FreeCoinsData);
         }
         Debug.LogWarning("------------ FREE COINS MENU DATA --------------------");
-        foreach (FreeCoinsMenuReward data1 in FreeCoinsData.FreeCoinsMenuDataList)
+        foreach (FreeCoinsMenuReward reward in FreeCoinsData.FreeCoinsMenuDataList)
         {
-            Debug.LogWarning("Reward Type : " + data1.Reward);
-            Debug.LogWarning("Quantity : " + data1.Quantity);
-            Debug.LogWarning("Weightage : " + data1.weightage);
+            Debug.LogWarning("Reward Type : " + reward.Reward);
+            Debug.LogWarning("Quantity : " + reward.Quantity);
+            Debug.LogWarning("Weightage : " + reward.weightage);
         }
        
     }
@@ -52,22 +52,22 @@ public class FreeCoinsMenuManager : MonoBehaviour {
         // Cleared first so a cap from an earlier pick never sticks to a non-cap reward.
         CurrentCap = CharacterType.NONE;
         int weight = 0;
-        int decision = 0;
+        int totalWeight = 0;
         for (int i = 0; i < FreeCoinsData.FreeCoinsMenuDataList.Count; i++)
         {
             if (FreeCoinsData.FreeCoinsMenuDataList[i].Reward != PowerUpDataManager.eRewardType.CAP || !CharacterManager.instance.IsAllCharacterUnlocked())
             {
-                decision = decision + FreeCoinsData.FreeCoinsMenuDataList[i].weightage;
+                totalWeight = totalWeight + FreeCoinsData.FreeCoinsMenuDataList[i].weightage;
             }
         }
 
-        int num = Random.Range (0, decision);
+        int draw = Random.Range (0, totalWeight);
         for (int i = 0; i < FreeCoinsData.FreeCoinsMenuDataList.Count; i++)
         {
             if (FreeCoinsData.FreeCoinsMenuDataList[i].Reward != PowerUpDataManager.eRewardType.CAP || !CharacterManager.instance.IsAllCharacterUnlocked())
             {
                 weight = weight + FreeCoinsData.FreeCoinsMenuDataList[i].weightage;
-                if (weight > num)
+                if (weight > draw)
                 {
                     if (FreeCoinsData.FreeCoinsMenuDataList[i].Reward == PowerUpDataManager.eRewardType.CAP)
                     {

@@ -155,14 +155,14 @@ public class MysteryBoxTimer : MonoBehaviour {
     public DateTime ReadTimestamp(string key, DateTime defaultValue)
     {
 
-        long temp = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
-        if (temp == 0)
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        if (binary == 0)
         {
             PlayerPrefs.SetInt("GameFirstStart", 1);
             return defaultValue;
         }
         else
-            return DateTime.FromBinary(temp);
+            return DateTime.FromBinary(binary);
     }
 
     public void WriteTimestamp(string key, DateTime time)
@@ -184,8 +184,8 @@ public class MysteryBoxTimer : MonoBehaviour {
         if (_LockBG != null)
             _LockBG.enabled = true;
 
-        DateTime WaitingTime = UnbiasedTime.Instance.Now();
-        GameManager.GACHAUnbiasedTimerEndTimeStamp = WaitingTime.AddSeconds(GameManager.WaitingTime);
+        DateTime now = UnbiasedTime.Instance.Now();
+        GameManager.GACHAUnbiasedTimerEndTimeStamp = now.AddSeconds(GameManager.WaitingTime);
 
         WriteTimestamp("unbiasedTimerGacha", GameManager.GACHAUnbiasedTimerEndTimeStamp);
         GameManager.GachaLock = true;

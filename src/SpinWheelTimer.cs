@@ -65,15 +65,15 @@ public class SpinWheelTimer : MonoBehaviour
     {
 	   get
 	   {
-		  TimeSpan Timespan = new TimeSpan(long.Parse(GetLastSpinTime()));
-          TimeSpan currentTime = new TimeSpan(UnbiasedTime.Instance.Now().Ticks - Timespan.Ticks);
+		  TimeSpan lastSpin = new TimeSpan(long.Parse(GetLastSpinTime()));
+          TimeSpan elapsed = new TimeSpan(UnbiasedTime.Instance.Now().Ticks - lastSpin.Ticks);
 
-        if (currentTime.TotalHours < FreeSpinDuration)
+        if (elapsed.TotalHours < FreeSpinDuration)
 		{
 		   bIsFreeSpinAvail = false;
-            TimeSpan tempFreeSpinCooldown = new TimeSpan(FreeSpinDuration, 0, 0) - currentTime;
+            TimeSpan cooldownLeft = new TimeSpan(FreeSpinDuration, 0, 0) - elapsed;
             // Example: 3:15 elapsed gives "8:45:00". Hours stay under 12 in this branch.
-            return (string.Format("{0:0}:{1:00}:{2:00}", tempFreeSpinCooldown.Hours, tempFreeSpinCooldown.Minutes, tempFreeSpinCooldown.Seconds));
+            return (string.Format("{0:0}:{1:00}:{2:00}", cooldownLeft.Hours, cooldownLeft.Minutes, cooldownLeft.Seconds));
 
         }
         else

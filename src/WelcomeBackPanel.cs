@@ -195,10 +195,10 @@ public class WelcomeBackPanel : MonoBehaviour
                 {
                     if (CharacterManager.instance.IsAllCharacterUnlocked())
                     {
-                        SubRewardType subType2 = welcomeBackConfig.data.CTAlternativeReward.SubRewardType;
-                        int qty2 = welcomeBackConfig.data.CTAlternativeReward.RewardQty;
-                        GameRewards.Instance.ReleaseReward(subType2, qty2);
-                        GameManager.instance.ShowToastmsg(GameRewards.Instance.GetRewardText(subType2, qty2));
+                        SubRewardType altType = welcomeBackConfig.data.CTAlternativeReward.SubRewardType;
+                        int altQty = welcomeBackConfig.data.CTAlternativeReward.RewardQty;
+                        GameRewards.Instance.ReleaseReward(altType, altQty);
+                        GameManager.instance.ShowToastmsg(GameRewards.Instance.GetRewardText(altType, altQty));
                     }
                     else
                     {
