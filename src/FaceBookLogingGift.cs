@@ -20,16 +20,16 @@ public class FaceBookLogingGift : MonoBehaviour
         Cancel_btn.clickType = ClickType.ShowLeaderboard;
         Close_btn.clickType = ClickType.FreeFaceBookRewardClose_btn;
 		// Assumes the pricing item exists, since its prices are read directly.
-		PricingItem pt = GameManager.instance.GetPricingToolItem ("FB_REWARD");
-		CoinsCurrentCoins.text = "x" + pt.Price1;
-		Revive_btn_CurrentPremiumCoins.text = "x" + pt.Price2;
-		ScoreBooster_freeTokensLabel.text = "x"+pt.Price3;
+		PricingItem pricing = GameManager.instance.GetPricingToolItem ("FB_REWARD");
+		CoinsCurrentCoins.text = "x" + pricing.Price1;
+		Revive_btn_CurrentPremiumCoins.text = "x" + pricing.Price2;
+		ScoreBooster_freeTokensLabel.text = "x"+pricing.Price3;
 
 		// These overwrite the labels just set, so the coins label shows Price2 and the revive
 		// label shows Price1.
-		CoinsCurrentCoins.text ="x"+ pt.Price2;
-		Revive_btn_CurrentPremiumCoins.text = "x" + pt.Price1;
-		ScoreBooster_freeTokensLabel.text = "x"+pt.Price3;
+		CoinsCurrentCoins.text ="x"+ pricing.Price2;
+		Revive_btn_CurrentPremiumCoins.text = "x" + pricing.Price1;
+		ScoreBooster_freeTokensLabel.text = "x"+pricing.Price3;
 
 
 

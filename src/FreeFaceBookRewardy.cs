@@ -19,10 +19,10 @@ public class FreeFaceBookRewardy : MonoBehaviour
     void OnEnable()
     {
         Cancel_btn.clickType = ClickType.DisablePopup;
-		PricingItem pt = GameManager.instance.GetPricingToolItem ("FB_REWARD");
-		CoinsCurrentCoins.text = "x" + pt.Price2;
-		Revive_btn_CurrentPremiumCoins.text = "x" + pt.Price1;
-		ScoreBooster_freeTokensLabel.text = "x"+pt.Price3;
+		PricingItem pricing = GameManager.instance.GetPricingToolItem ("FB_REWARD");
+		CoinsCurrentCoins.text = "x" + pricing.Price2;
+		Revive_btn_CurrentPremiumCoins.text = "x" + pricing.Price1;
+		ScoreBooster_freeTokensLabel.text = "x"+pricing.Price3;
 
         if (DataManager.instance.ShowAds())
         {

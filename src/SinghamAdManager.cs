@@ -226,16 +226,16 @@ public class SinghamAdManager : MonoBehaviour
     /// </summary>
     private long ParseStrToInt64(string a_value, long a_default = 0)
     {
-        long l_buffer = a_default;
+        long result = a_default;
         try
         {
-            l_buffer = Int64.Parse(a_value);
+            result = Int64.Parse(a_value);
         }
         catch
         {
-            l_buffer = a_default;
+            result = a_default;
         }
-        return l_buffer;
+        return result;
     }
 }
 public enum DialogButton {NONE, POSITIVE, NEGATIVE, NEUTRAL};

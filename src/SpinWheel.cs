@@ -17,7 +17,7 @@ public class SpinWheel : MonoBehaviour
 	private float angularTarget;
 	private float curveTargetPoint;
 	private float timer;
-	private int CONVERTER;
+	private int degreesPerSlot;
 	private int CURVE_END;
 
 	public Animator animator;
@@ -34,7 +34,7 @@ public class SpinWheel : MonoBehaviour
 		 * So 360/10 = 36 is the amount we need to rotate disc to result in one of the rewards
 		 * This is a const
 		 */
-		CONVERTER = (360 / spinWheelSlots);
+		degreesPerSlot = (360 / spinWheelSlots);
 
 		/**
 		 * (360*5) -> 5/1 rotations
@@ -150,7 +150,7 @@ public class SpinWheel : MonoBehaviour
 		/// remove final key
 		rotCurve.RemoveKey(1);
 
-		int extra = 360 - (rewardIndex * CONVERTER);
+		int extra = 360 - (rewardIndex * degreesPerSlot);
 		angularTarget = CURVE_END + extra;
         Debug.LogError("Extra " + extra);
 
@@ -164,13 +164,13 @@ public class SpinWheel : MonoBehaviour
         // 1830.6, an overshoot to 2070, then a settle at 2052, which is 108 = 3 × 36 modulo 360.
         RemoveAllKeyFrames();
         
-        int extra = 360 - (rewardIndex * CONVERTER);
+        int extra = 360 - (rewardIndex * degreesPerSlot);
         angularTarget = CURVE_END + extra;
 
-        var tgt = angularTarget - (CONVERTER / 2);
+        var tgt = angularTarget - (degreesPerSlot / 2);
         rotCurve.AddKey(0.15f, tgt * 0.1f);
         rotCurve.AddKey(0.65f, tgt - (tgt * 0.1f));
-        rotCurve.AddKey(0.8f,  angularTarget + (CONVERTER / 2));
+        rotCurve.AddKey(0.8f,  angularTarget + (degreesPerSlot / 2));
         rotCurve.AddKey(1f, angularTarget);  //The wheel will stop at backward of the triangle.
     }
 	
