@@ -158,16 +158,16 @@ public class MysteryBox : MonoBehaviour
         bool value = true;
         if (!value)
         {
-            int n = UnityEngine.Random.Range(0, 100);
-            if (n < 50)
+            int roll = UnityEngine.Random.Range(0, 100);
+            if (roll < 50)
             {
                 CommonRewards();
             }
-            else if (n < 80)
+            else if (roll < 80)
             {
                 EpicRewards();
             }
-            else if (n < 100)
+            else if (roll < 100)
             {
                 RareRewards();
             }
@@ -963,7 +963,7 @@ public class MysteryBox : MonoBehaviour
         }
 
         // Only add-ons the character does not own yet are candidates.
-        List<MileStoneRewards.UnlockAdonsData> search = milestoneRewards.m_AdonsDataList[type].m_UnlockAdonsDatalist.FindAll(delegate (MileStoneRewards.UnlockAdonsData x) { return !DataManager.instance.HasCharacterAdons(character.ToString(), x.m_adons); });
+        List<MileStoneRewards.UnlockAdonsData> candidates = milestoneRewards.m_AdonsDataList[type].m_UnlockAdonsDatalist.FindAll(delegate (MileStoneRewards.UnlockAdonsData x) { return !DataManager.instance.HasCharacterAdons(character.ToString(), x.m_adons); });
 
         // The collection progress is reloaded from PlayerPrefs on each draw, so the saved JSON is
         // the source of truth for piece counts.
@@ -978,10 +978,10 @@ public class MysteryBox : MonoBehaviour
 
         // With no candidates, Range(0, 0) returns 0 and the check fails, so the fallback gives 300
         // coins.
-        int selectedAdon = UnityEngine.Random.Range(0, search.Count);                                                                              //selsct random adon
-        if (selectedAdon < search.Count && search.ElementAt(selectedAdon) != null)
+        int selectedAdon = UnityEngine.Random.Range(0, candidates.Count);                                                                              //selsct random adon
+        if (selectedAdon < candidates.Count && candidates.ElementAt(selectedAdon) != null)
         {
-            MileStoneRewards.UnlockAdonsData m_adon = search[selectedAdon];
+            MileStoneRewards.UnlockAdonsData m_adon = candidates[selectedAdon];
             Add_On_Rewards.eAddOns eAdon = m_adon.m_adons;
             if (!DataManager.instance.CharacterAdonsCollectionList.Any(x => x.m_Character == character && x.m_adons == eAdon))
             {
