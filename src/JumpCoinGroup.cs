@@ -59,21 +59,21 @@ public class JumpCoinGroup: CollidableObject
         }
         // Time in the air is 2v/g. With jumpVelocity 15 and gravity 30 that is 1 s, and at speed
         // 20 the arc is 20 units long and holds 13 coins.
-        float pathLenght = 2 * jumpVelocity / gravity;
-        float totalLength = playerSpeed * pathLenght;
+        float airTime = 2 * jumpVelocity / gravity;
+        float totalLength = playerSpeed * airTime;
         if(jumperType != AutoJumperType.None)
         {
             // Launcher arcs are stretched by jumpSpan, and gravity is refit so the arc still ends
             // at launch height: 20.9 units give about 1.045 s and a gravity near 28.7.
             totalLength += jumpSpan;
-            pathLenght = totalLength / playerSpeed;
-            gravity = 2 * jumpVelocity * (1 / pathLenght);
+            airTime = totalLength / playerSpeed;
+            gravity = 2 * jumpVelocity * (1 / airTime);
 
         }
         // Arcs shorter than coinDistance give no coins.
         int segments = (int)(totalLength / coinDistance);
         int partialSegments = (int)(segments * curveFraction);
-        float dt = pathLenght / segments;
+        float dt = airTime / segments;
         for (int i = 0; i < partialSegments; i++)
         {
             // Launcher arcs skip the coin at the launch point.
@@ -106,11 +106,11 @@ public class JumpCoinGroup: CollidableObject
         {
             playerSpeed = 17f;
         }
-        float pathLenght = 2 * jumpVelocity / gravity;
-        float totalLength = playerSpeed * pathLenght;
+        float airTime = 2 * jumpVelocity / gravity;
+        float totalLength = playerSpeed * airTime;
         int segments = (int)(totalLength / coinDistance);
         int partialSegments = (int)(segments * curveFraction);
-        float dt = pathLenght / segments;
+        float dt = airTime / segments;
         for (int i = 0; i < partialSegments; i++)
         {
             if (jumperType != AutoJumperType.None && i == 0)
