@@ -20,8 +20,8 @@ public class InfiniteRunnerStarterPackUtility : MonoBehaviour {
 	/// 0.25·p2.
 	/// </summary>
 	public static Vector3 CalculateBezierPoint(Vector3 p0 , Vector3 p1, Vector3 p2, float t){
-		float squaredT = (1-t);
-		return squaredT*squaredT*p0 + 2*t*(1-t)*p1 + t*t*p2;
+		float oneMinusT = (1-t);
+		return oneMinusT*oneMinusT*p0 + 2*t*(1-t)*p1 + t*t*p2;
 	}
 }
 
