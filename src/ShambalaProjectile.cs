@@ -21,7 +21,7 @@ public class ShambalaProjectile : ObstacleObject
 	private float scaleTimer;
 	private float revertTimer;
 	private float holdTimer;
-	private float tempSpeed;
+	private float revertSpeed;
 	private bool once;
 	public float forwardSpeed = 1.2f;
 	public float reverseSpeed = 2f;
@@ -44,7 +44,7 @@ public class ShambalaProjectile : ObstacleObject
 		scaleTimer = 0f;
 		revertTimer = 0f;
 		holdTimer = 0f;
-		tempSpeed = 0f;
+		revertSpeed = 0f;
 		state = ShambalaProjectileStates.scale;
 	}
 	private void Update()
@@ -76,13 +76,13 @@ public class ShambalaProjectile : ObstacleObject
 				base.transform.position -= InfiniteObjectGenerator.instance.delta * forwardSpeed;
 				break;
 			case ShambalaProjectileStates.revert:
-				revertTimer += Time.deltaTime * tempSpeed;
-				tempSpeed -= Time.deltaTime;
+				revertTimer += Time.deltaTime * revertSpeed;
+				revertSpeed -= Time.deltaTime;
 				// Return speed starts at reverseSpeed, slows by one per second and never drops
 				// below one, so the curve always reaches its end.
-				if (tempSpeed < 1f)
+				if (revertSpeed < 1f)
 				{
-					tempSpeed = 1f;
+					revertSpeed = 1f;
 				}
 				// The curves set an absolute position, ignoring track movement during the return.
 				base.transform.position = new Vector3(xCurve.Evaluate(revertTimer), yCurve.Evaluate(revertTimer), zCurve.Evaluate(revertTimer));
@@ -103,7 +103,7 @@ public class ShambalaProjectile : ObstacleObject
 						AudioManager.instance.playSoundEffect(SoundEffects.ProjectileSfx);
 					}
 					state = ShambalaProjectileStates.revert;
-					tempSpeed = reverseSpeed;
+					revertSpeed = reverseSpeed;
 				}
 				break;
 			}
