@@ -114,19 +114,19 @@ public class PlatformConfigurator : MonoBehaviour {
 			spawnObject.transform.localPosition = (platformData.spawnablePositions [ii]);
 		}
         
-		GameObject spawnObject1 = null;
+		GameObject sceneObject = null;
 		// A sceneIndex of -1 means no scenery is spawned.
 		if(this.sceneIndex != -1)
 			{
-				spawnObject1 = Instantiate (LevelDesignHelper.instance.infiniteObjectManager.scenes [this.sceneIndex].gameObject);
-				spawnObject1.transform.parent = sceneHolder;
+				sceneObject = Instantiate (LevelDesignHelper.instance.infiniteObjectManager.scenes [this.sceneIndex].gameObject);
+				sceneObject.transform.parent = sceneHolder;
 			}
 
-		GameObject spawnObject2 = null;
+		GameObject platformObject = null;
 		// The platform mesh is always spawned, using platformObject as an index into the manager's
 		// platforms.
-		spawnObject2 = Instantiate (LevelDesignHelper.instance.infiniteObjectManager.platforms[platformData.platformObject].gameObject);
-		spawnObject2.transform.parent = platformHolder;
+		platformObject = Instantiate (LevelDesignHelper.instance.infiniteObjectManager.platforms[platformData.platformObject].gameObject);
+		platformObject.transform.parent = platformHolder;
 
 	}
 

@@ -41,17 +41,17 @@ public class PlayerMaterialSwaper : MonoBehaviour
         // Null or empty arrays are skipped, so a model may use only one renderer kind.
         if (skinMeshMats!=null && skinMeshMats.Length>0)
         {
-            for (int index1 = 0; index1 < skinMeshMats.Length; index1++)
+            for (int i = 0; i < skinMeshMats.Length; i++)
             {
-                skinMeshMats[index1].sharedMaterial= mats[index];
+                skinMeshMats[i].sharedMaterial= mats[index];
             }
         }
 
         if (meshMats != null && meshMats.Length > 0)
         {
-            for (int index2 = 0; index2 < meshMats.Length; index2++)
+            for (int i = 0; i < meshMats.Length; i++)
             {
-                meshMats[index2].sharedMaterial = mats[index];
+                meshMats[i].sharedMaterial = mats[index];
             }
         }
     }

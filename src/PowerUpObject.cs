@@ -21,7 +21,7 @@ public class PowerUpObject : CollidableObject
     private GameManager gameManager;
 
     private int playerLayer;
-    private Vector3 startPosition1;
+    private Vector3 startPosition;
     private CharacterType charType;
     public override void init()
     {
@@ -41,7 +41,7 @@ public class PowerUpObject : CollidableObject
     public void Start()
     {
         gameManager = GameManager.instance;
-        startPosition1 = new Vector3(thisTransform.localPosition.x, 1.1f, -7.3f + InfiniteObjectGenerator.instance.RowOffset_3);
+        startPosition = new Vector3(thisTransform.localPosition.x, 1.1f, -7.3f + InfiniteObjectGenerator.instance.RowOffset_3);
     }
 
     void OnEnable()
