@@ -22,7 +22,7 @@ public class AddCharacterMaterial : MonoBehaviour
 	{
 	}
 
-	public void SetCharacterMaterial(int num)
+	public void SetCharacterMaterial(int characterIndex)
 	{
 	}
 }

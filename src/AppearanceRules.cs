@@ -10,10 +10,10 @@ public class PlatformPlacementRule
     
     private int platformIndex;
     
-    public PlatformPlacementRule(InfiniteObject p, bool c)
+    public PlatformPlacementRule(InfiniteObject platform, bool canSpawn)
     {
-        platform = p;
-        canSpawn = c;
+        this.platform = platform;
+        this.canSpawn = canSpawn;
     }
 
     public bool assignIndexToObject(InfiniteObject infiniteObject, int index)

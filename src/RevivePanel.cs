@@ -19,10 +19,10 @@ public class RevivePanel : MonoBehaviour
         WatchVideo.clickType = ClickType.ReviveWatchVideo;
         reviveButtonOnCenter.clickType = ClickType.Revive;
 
-        bool Availability = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.RETRY); 
+        bool videoAvailable = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.RETRY); 
         // The token-only layout is used when offline, when no retry video is loaded, or when no
         // retries remain.
-        if (Application.internetReachability == NetworkReachability.NotReachable || !Availability || GameManager.instance.Retry_count <= 0)
+        if (Application.internetReachability == NetworkReachability.NotReachable || !videoAvailable || GameManager.instance.Retry_count <= 0)
         {
             WatchVideo.gameObject.SetActive(false);
             ReviveButton.gameObject.SetActive(false);
