@@ -14,7 +14,7 @@ public class FBUserData
     /// <summary>
     /// True only for a name exactly equal to "Me", case-sensitive; a null name gives false.
     /// </summary>
-    public bool IsMinor
+    public bool IsMe
     {
         get
         {
