@@ -16,7 +16,7 @@ public class ArabicMenu : MonoBehaviour
 	public GameObject Parent_TopRight;
 
 	private Vector3 Local_Pos;
-	private Vector3 Global_Pos;
+	private Vector3 LeaderBoard_Pos;
 
 	/// <summary>
 	/// Empty means no layout has been applied yet; the first English call then leaves the scene's
@@ -66,15 +66,15 @@ public class ArabicMenu : MonoBehaviour
 
 			if (LeaderBoard_GO != null)
 			{
-				Global_Pos = LeaderBoard_GO.transform.localPosition;
+				LeaderBoard_Pos = LeaderBoard_GO.transform.localPosition;
 				LeaderBoard_GO.transform.parent = Parent_TopRight.transform;
 				LeaderBoard_GO.transform.localPosition = MenuDrawer_GO.transform.localPosition;
 				LeaderBoard_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
 			}
 
 			MenuDrawer_GO.transform.parent = Parent_TopLeft.transform;
-			// When LeaderBoard_GO is null, Global_Pos keeps whatever value it last held.
-			MenuDrawer_GO.transform.localPosition = Global_Pos;
+			// When LeaderBoard_GO is null, LeaderBoard_Pos keeps whatever value it last held.
+			MenuDrawer_GO.transform.localPosition = LeaderBoard_Pos;
 			MenuDrawer_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
 
 			Prev_LanguageSelected = "English";
