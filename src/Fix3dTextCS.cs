@@ -49,21 +49,18 @@ public class Fix3dTextCS : MonoBehaviour
 
     public static string Arabic(string txt, UILabel _lbl = null)
     {
-        string txt2 = txt;
         // The text is only reshaped when Arabic is the current language. Other languages get the
         // input back unchanged.
         if (DataManager.instance.getLanguage() == LanguageSelectionType.Arabic)
         { 
-            txt2 = ArabicFixer.Fix(txt2);
-            return txt2;
+            return ArabicFixer.Fix(txt);
         }
-        return txt2;
+        return txt;
     }
 
     public static string NoLang(string txt)
     {
-        string txt2 = txt;
-        return txt2;
+        return txt;
     }
 
 
@@ -71,8 +68,7 @@ public class Fix3dTextCS : MonoBehaviour
     public static string hindiglyphchange(string originalText)
     {
         // Runs the Arabic fixer with both options off.
-        originalText = ArabicFixer.Fix(originalText, false, false);
-        return originalText;
+        return ArabicFixer.Fix(originalText, false, false);
     }
 
 

@@ -43,8 +43,7 @@ public class FixGUITextCS : MonoBehaviour {
 
         public static string Arabic_txt(string originalText)
         {
-            originalText = ArabicFixer.Fix(originalText,false, false);
-            return originalText;
+            return ArabicFixer.Fix(originalText,false, false);
         }
 
 }

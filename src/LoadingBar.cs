@@ -81,10 +81,9 @@ public class LoadingBar : MonoBehaviour
 
         // A new Random is made each cycle. Two created close together can be seeded alike and give
         // the same tip.
-        System.Random r = new System.Random();
         // Any index from 0 to Count-1 can come up, including the one just shown. An empty list
         // makes the next line throw.
-        index = r.Next(m_LoadingTips.Count);
+        index = new System.Random().Next(m_LoadingTips.Count);
         label.text = Globals.GetText(m_LoadingTips[index], true);
         // Each tip stays on screen for 3 seconds; with 10 tips, that is 30 seconds before the same
         // count of tips has passed.
