@@ -14,7 +14,7 @@ public class FontManager : MonoBehaviour
 
     public Font GetFontAsset(LanguageSelectionType type)
     {
-        Font _f = null;
+        Font font = null;
 
         switch (type)
         {
@@ -23,22 +23,22 @@ public class FontManager : MonoBehaviour
             case LanguageSelectionType.Italian:
             case LanguageSelectionType.German:
             case LanguageSelectionType.Spanish:
-                _f = config.data.EnglishFont;
+                font = config.data.EnglishFont;
                 break;
             case LanguageSelectionType.Hindi:
-                _f = config.data.HindiFont;
+                font = config.data.HindiFont;
                 break;
             // Arabic, Tamil and Telugu all share the ArabicFont slot.
             case LanguageSelectionType.Arabic:
             case LanguageSelectionType.Tamil:
             case LanguageSelectionType.Telugu:
-                _f = config.data.ArabicFont;
+                font = config.data.ArabicFont;
                 break;
             // Unknown languages fall back to the English font.
             default:
-                _f = config.data.EnglishFont;
+                font = config.data.EnglishFont;
                 break;
         }
-        return _f;
+        return font;
     }
 }

@@ -68,9 +68,9 @@ public class PanelInputScrollMulti : MonoBehaviour {
       if (mScroll) mScroll.Drag();
       else
       {
-        Vector3 first = UICamera.currentTouch.pos;
-        float absX = Mathf.Abs(first.x - mDragStart.x);
-        float absY = Mathf.Abs(first.y - mDragStart.y);
+        Vector3 touchPos = UICamera.currentTouch.pos;
+        float absX = Mathf.Abs(touchPos.x - mDragStart.x);
+        float absY = Mathf.Abs(touchPos.y - mDragStart.y);
 
         // Compares total movement since the press began, and ties go to horizontal. For example,
         // (30, 30) picks horizontal and (10, 40) picks vertical.

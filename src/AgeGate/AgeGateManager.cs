@@ -65,11 +65,11 @@ namespace AgeGate
                     legalAge = 13;
                     if (Application.internetReachability != NetworkReachability.NotReachable)
                     {
-                        string variable = PluginsManager.GetVariableValue("Legal_Age");
-                        if (!string.IsNullOrEmpty(variable))
+                        string remoteLegalAge = PluginsManager.GetVariableValue("Legal_Age");
+                        if (!string.IsNullOrEmpty(remoteLegalAge))
                         {
                             // int.Parse throws on a non-numeric remote value.
-                            LegalAge = int.Parse(variable);
+                            LegalAge = int.Parse(remoteLegalAge);
                         }
                     }
                 }

@@ -27,11 +27,11 @@ namespace Analytics
 					{
 						// Creates a persistent object when the scene has none, so the first access
 						// always returns an instance.
-						GameObject gameObjectToDelete = new GameObject(typeof(T).Name);
-						DontDestroyOnLoad(gameObjectToDelete);
+						GameObject singletonObject = new GameObject(typeof(T).Name);
+						DontDestroyOnLoad(singletonObject);
 
 						// Once its loaded create a new script that links to it.
-						s_Instance = gameObjectToDelete.AddComponent(typeof(T)) as T;
+						s_Instance = singletonObject.AddComponent(typeof(T)) as T;
 					}
 				}
 
