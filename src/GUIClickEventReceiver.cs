@@ -106,11 +106,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 		// This is the distance covered within the current lap. It is integer modulo, so
 		// distanceforlap must be non-zero or this throws. Example: 2300 total plus a score of 450
 		// is 2750; with a lap of 1000 that leaves 750.
-		int TotalsDistance = (DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore (false)) % GUIManager.instance.distanceforlap;
+		int DistanceInLap = (DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore (false)) % GUIManager.instance.distanceforlap;
 
 		// This is the lap percentage, truncated to an int. Continuing the example, 750 * 100 /
 		// 1000 gives "75".
-		string LevelProgress = ((int)((TotalsDistance) * 100f / (GUIManager.instance.distanceforlap))).ToString ();
+		string LevelProgress = ((int)((DistanceInLap) * 100f / (GUIManager.instance.distanceforlap))).ToString ();
 
 		#endregion
 
@@ -1007,10 +1007,10 @@ public class GUIClickEventReceiver : MonoBehaviour
                 // are granted before the level is incremented. The analytics event therefore
                 // reports the new level and the bonus amount.
                 DataManager.instance.UpdateStarCount(-LevelUpManager.instance.GetNumberOfStarsRequiredforCurrenLevel());
-                int Coins = LevelUpManager.instance.GetBonusCoinsForCurrentLevel();
+                int bonusCoins = LevelUpManager.instance.GetBonusCoinsForCurrentLevel();
                 DataManager.instance.adjustTotalCoins(LevelUpManager.instance.GetBonusCoinsForCurrentLevel());
                 DataManager.instance.IncrementProgressionLevel();
-			RGAnalyticsManager.SendEvent_LittleSingham("Level_Up",(DataManager.instance.GetProgressionLevel()+1).ToString(),"","","","","","","","","","Source","1",Coins.ToString(),(DataManager.instance.GetTotalCoins() - DataManager.instance.getLevelCoins()).ToString());
+			RGAnalyticsManager.SendEvent_LittleSingham("Level_Up",(DataManager.instance.GetProgressionLevel()+1).ToString(),"","","","","","","","","","Source","1",bonusCoins.ToString(),(DataManager.instance.GetTotalCoins() - DataManager.instance.getLevelCoins()).ToString());
                 MissionManager.instance.IsMissionCompleted = false;
                 // At least one entry is always kept in the progression list.
                 if (MissionManager.instance.MissionProgressionList.Count > 1)
@@ -1303,37 +1303,37 @@ public class GUIClickEventReceiver : MonoBehaviour
 				{
 
 					string message = string.Empty;
-					string name = string.Empty;
+					string icon = string.Empty;
 
 					// Every medal whose goal the shown level has reached overwrites message and
-					// name, so the last matching entry in array order wins.
+					// icon, so the last matching entry in array order wins.
 					for (int i = 0; i < AchievementManager.instance.achievements.Length; i++) {
 						switch (AchievementManager.instance.achievements [i].GetId ()) {
 
 						case "Bronze_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Silver Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 						case "Silver_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Gold Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
 						case "Gold_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Platinum Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
 						case "Platinum_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "IN HONOUR OF COMPLETEING 100 LEVELS PLATINUM BADGE AWARDED";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
@@ -1345,7 +1345,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 					{
 						{ "link", "https://play.google.com/store/apps/details?id=com.ralletec.littlesinghamrun" },
 						{ "name", "BadgeGame"},
-						{ "picture", "http://www.badges.example/" + name + ".png"},
+						{ "picture", "http://www.badges.example/" + icon + ".png"},
 						{ "caption", "BadgeGame"},
 						{ "description", message }
 					};
