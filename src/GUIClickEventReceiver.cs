@@ -1678,7 +1678,6 @@ public class GUIClickEventReceiver : MonoBehaviour
 						//Analytics Event
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticEvent_HomeTap ( A_HomeTap.WatchVideo );
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded",RGAdSupportManager.FREE_COINS);
-						string FREE_COINS_ = RGAdSupportManager.FREE_COINS;
 						// The delegate is created on the first request only. Later requests reuse
 						// it, so the handler is not rebuilt or stacked.
 						if(Ad_RewardedFreeCoins == null)
@@ -1688,7 +1687,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 								// failed ad passes false.
 								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_COINS,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(FREE_COINS_,Ad_RewardedFreeCoins);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.FREE_COINS,Ad_RewardedFreeCoins);
 					}
 					else
 					{
@@ -1868,12 +1867,11 @@ public class GUIClickEventReceiver : MonoBehaviour
                     {
 							FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.COIN_MULTIPLIER );
 
-							string VideoName = RGAdSupportManager.COIN_MULTIPLIER;
 							if(Ad_RewardedDoubleCoins == null)
 								Ad_RewardedDoubleCoins = OnAdRequestResult => {
 									GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.COIN_MULTIPLIER,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 								};
-							RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedDoubleCoins);
+							RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.COIN_MULTIPLIER,Ad_RewardedDoubleCoins);
 
                     }
                     else
@@ -1902,7 +1900,6 @@ public class GUIClickEventReceiver : MonoBehaviour
 						GameManager.instance.m_watchingRetryVideo = true;
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.RETRY );
-						string VideoName = RGAdSupportManager.RETRY;
 						if(Ad_RewardedRevive == null)
 							Ad_RewardedRevive = OnAdRequestResult => {
 								RGPluginsLogs.Log("#### revive ad call back recieved watching video bool is " + GameManager.instance.m_watchingRetryVideo);
@@ -1914,7 +1911,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 								// gratification code already sees the video as finished.
 								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.RETRY, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedRevive);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.RETRY,Ad_RewardedRevive);
 	                }
                         else
                         {
@@ -1982,12 +1979,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 						// actually granted is whatever was stored in FreePowerUpPopUp.m_PowerUp
 						// before the ad.
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName = RGAdSupportManager.BOOST;
 						if(Ad_RewardedBoost == null)
 							Ad_RewardedBoost = OnAdRequestResult => {
 							GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedBoost);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedBoost);
 
 				}
 				break;
@@ -1998,12 +1994,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_FreePowerUp("Shield", "Shield");
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName0 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedShield == null)
 							Ad_RewardedShield = OnAdRequestResult => {
 								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						 RGAdSupportManager.ShowVideoRewardAd(VideoName0,Ad_RewardedShield);
+						 RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedShield);
 
 				break;
 
@@ -2014,12 +2009,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName1 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedSpeedBoost == null)
 							Ad_RewardedSpeedBoost = OnAdRequestResult => {
 								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName1,Ad_RewardedSpeedBoost);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedSpeedBoost);
 
 				break;
 			case ClickType.OnClickMagnet_btn:
@@ -2029,12 +2023,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName2 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedMagnet == null)
 							Ad_RewardedMagnet = OnAdRequestResult => {
 								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName2,Ad_RewardedMagnet);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedMagnet);
 
 				break;
 			
