@@ -1681,11 +1681,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 						// The delegate is created on the first request only. Later requests reuse
 						// it, so the handler is not rebuilt or stacked.
 						if(Ad_RewardedFreeCoins == null)
-							Ad_RewardedFreeCoins = (OnAdRequestResult) => {
+							Ad_RewardedFreeCoins = (adReqInfo) => {
 								// The reward is released only when the mediation result reports
 								// both a successful request and a releasable reward. A skipped or
 								// failed ad passes false.
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_COINS,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_COINS,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.FREE_COINS,Ad_RewardedFreeCoins);
 					}
@@ -1868,8 +1868,8 @@ public class GUIClickEventReceiver : MonoBehaviour
 							FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.COIN_MULTIPLIER );
 
 							if(Ad_RewardedDoubleCoins == null)
-								Ad_RewardedDoubleCoins = OnAdRequestResult => {
-									GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.COIN_MULTIPLIER,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								Ad_RewardedDoubleCoins = adReqInfo => {
+									GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.COIN_MULTIPLIER,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 								};
 							RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.COIN_MULTIPLIER,Ad_RewardedDoubleCoins);
 
@@ -1901,15 +1901,15 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.RETRY );
 						if(Ad_RewardedRevive == null)
-							Ad_RewardedRevive = OnAdRequestResult => {
+							Ad_RewardedRevive = adReqInfo => {
 								RGPluginsLogs.Log("#### revive ad call back recieved watching video bool is " + GameManager.instance.m_watchingRetryVideo);
-								RGPluginsLogs.Log("#### OnAdRequestResult.ShouldReleaseReward:- " + OnAdRequestResult.ShouldReleaseReward);
-								RGPluginsLogs.Log("#### OnAdRequestResult.IsRequestSuccessfull:- " + OnAdRequestResult.IsRequestSuccessfull);
+								RGPluginsLogs.Log("#### OnAdRequestResult.ShouldReleaseReward:- " + adReqInfo.ShouldReleaseReward);
+								RGPluginsLogs.Log("#### OnAdRequestResult.IsRequestSuccessfull:- " + adReqInfo.IsRequestSuccessfull);
 
 								GameManager.instance.m_watchingRetryVideo = false;
 								// The flag is cleared before the reward is handled, so the
 								// gratification code already sees the video as finished.
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.RETRY, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.RETRY, adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.RETRY,Ad_RewardedRevive);
 	                }
@@ -1980,8 +1980,8 @@ public class GUIClickEventReceiver : MonoBehaviour
 						// before the ad.
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
 						if(Ad_RewardedBoost == null)
-							Ad_RewardedBoost = OnAdRequestResult => {
-							GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedBoost = adReqInfo => {
+							GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedBoost);
 
@@ -1995,8 +1995,8 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
 						if(Ad_RewardedShield == null)
-							Ad_RewardedShield = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedShield = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						 RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedShield);
 
@@ -2010,8 +2010,8 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
 						if(Ad_RewardedSpeedBoost == null)
-							Ad_RewardedSpeedBoost = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedSpeedBoost = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedSpeedBoost);
 
@@ -2024,8 +2024,8 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
 						if(Ad_RewardedMagnet == null)
-							Ad_RewardedMagnet = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedMagnet = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
 						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedMagnet);
 
