@@ -1600,8 +1600,8 @@ public class GUIClickEventReceiver : MonoBehaviour
                 if(DataManager.instance.GetTotalCoins() < StoreViewCustomCharacter.instance.totalcost)
                 {
                     GUIManager.instance.shouldGetBackToClothsStore = true;
-                    int iMissing1 = StoreViewCustomCharacter.instance.totalcost - DataManager.instance.GetTotalCoins();
-                    GUIManager.instance.ShowInsufficientCurrencyPopup(InsufficientType.Coins,iMissing1,false);
+                    int iMissing = StoreViewCustomCharacter.instance.totalcost - DataManager.instance.GetTotalCoins();
+                    GUIManager.instance.ShowInsufficientCurrencyPopup(InsufficientType.Coins,iMissing,false);
 
                 }
                 else
