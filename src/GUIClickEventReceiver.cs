@@ -106,11 +106,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 		// This is the distance covered within the current lap. It is integer modulo, so
 		// distanceforlap must be non-zero or this throws. Example: 2300 total plus a score of 450
 		// is 2750; with a lap of 1000 that leaves 750.
-		int TotalsDistance = (DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore (false)) % GUIManager.instance.distanceforlap;
+		int DistanceInLap = (DataManager.instance.GetTotalDistanceCovered () + DataManager.instance.getScore (false)) % GUIManager.instance.distanceforlap;
 
 		// This is the lap percentage, truncated to an int. Continuing the example, 750 * 100 /
 		// 1000 gives "75".
-		string LevelProgress = ((int)((TotalsDistance) * 100f / (GUIManager.instance.distanceforlap))).ToString ();
+		string LevelProgress = ((int)((DistanceInLap) * 100f / (GUIManager.instance.distanceforlap))).ToString ();
 
 		#endregion
 
@@ -1007,10 +1007,10 @@ public class GUIClickEventReceiver : MonoBehaviour
                 // are granted before the level is incremented. The analytics event therefore
                 // reports the new level and the bonus amount.
                 DataManager.instance.UpdateStarCount(-LevelUpManager.instance.GetNumberOfStarsRequiredforCurrenLevel());
-                int Coins = LevelUpManager.instance.GetBonusCoinsForCurrentLevel();
+                int bonusCoins = LevelUpManager.instance.GetBonusCoinsForCurrentLevel();
                 DataManager.instance.adjustTotalCoins(LevelUpManager.instance.GetBonusCoinsForCurrentLevel());
                 DataManager.instance.IncrementProgressionLevel();
-			RGAnalyticsManager.SendEvent_LittleSingham("Level_Up",(DataManager.instance.GetProgressionLevel()+1).ToString(),"","","","","","","","","","Source","1",Coins.ToString(),(DataManager.instance.GetTotalCoins() - DataManager.instance.getLevelCoins()).ToString());
+			RGAnalyticsManager.SendEvent_LittleSingham("Level_Up",(DataManager.instance.GetProgressionLevel()+1).ToString(),"","","","","","","","","","Source","1",bonusCoins.ToString(),(DataManager.instance.GetTotalCoins() - DataManager.instance.getLevelCoins()).ToString());
                 MissionManager.instance.IsMissionCompleted = false;
                 // At least one entry is always kept in the progression list.
                 if (MissionManager.instance.MissionProgressionList.Count > 1)
@@ -1303,37 +1303,37 @@ public class GUIClickEventReceiver : MonoBehaviour
 				{
 
 					string message = string.Empty;
-					string name = string.Empty;
+					string icon = string.Empty;
 
 					// Every medal whose goal the shown level has reached overwrites message and
-					// name, so the last matching entry in array order wins.
+					// icon, so the last matching entry in array order wins.
 					for (int i = 0; i < AchievementManager.instance.achievements.Length; i++) {
 						switch (AchievementManager.instance.achievements [i].GetId ()) {
 
 						case "Bronze_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Silver Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 						case "Silver_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Gold Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
 						case "Gold_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "The fun has just started, Keep playing and unlock Platinum Badge";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
 						case "Platinum_Medal":
 							if (DataManager.instance.GetProgressionLevel () + 1 >= AchievementManager.instance.achievements [i].GetAchievementGoal ()) {
 								message = "IN HONOUR OF COMPLETEING 100 LEVELS PLATINUM BADGE AWARDED";
-								name = AchievementManager.instance.achievements [i].GetIcon ();
+								icon = AchievementManager.instance.achievements [i].GetIcon ();
 							}
 							break;
 
@@ -1345,7 +1345,7 @@ public class GUIClickEventReceiver : MonoBehaviour
 					{
 						{ "link", "https://play.google.com/store/apps/details?id=com.ralletec.littlesinghamrun" },
 						{ "name", "BadgeGame"},
-						{ "picture", "http://www.badges.example/" + name + ".png"},
+						{ "picture", "http://www.badges.example/" + icon + ".png"},
 						{ "caption", "BadgeGame"},
 						{ "description", message }
 					};
@@ -1600,8 +1600,8 @@ public class GUIClickEventReceiver : MonoBehaviour
                 if(DataManager.instance.GetTotalCoins() < StoreViewCustomCharacter.instance.totalcost)
                 {
                     GUIManager.instance.shouldGetBackToClothsStore = true;
-                    int iMissing1 = StoreViewCustomCharacter.instance.totalcost - DataManager.instance.GetTotalCoins();
-                    GUIManager.instance.ShowInsufficientCurrencyPopup(InsufficientType.Coins,iMissing1,false);
+                    int iMissing = StoreViewCustomCharacter.instance.totalcost - DataManager.instance.GetTotalCoins();
+                    GUIManager.instance.ShowInsufficientCurrencyPopup(InsufficientType.Coins,iMissing,false);
 
                 }
                 else
@@ -1678,17 +1678,16 @@ public class GUIClickEventReceiver : MonoBehaviour
 						//Analytics Event
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticEvent_HomeTap ( A_HomeTap.WatchVideo );
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded",RGAdSupportManager.FREE_COINS);
-						string FREE_COINS_ = RGAdSupportManager.FREE_COINS;
 						// The delegate is created on the first request only. Later requests reuse
 						// it, so the handler is not rebuilt or stacked.
 						if(Ad_RewardedFreeCoins == null)
-							Ad_RewardedFreeCoins = (OnAdRequestResult) => {
+							Ad_RewardedFreeCoins = (adReqInfo) => {
 								// The reward is released only when the mediation result reports
 								// both a successful request and a releasable reward. A skipped or
 								// failed ad passes false.
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_COINS,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_COINS,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(FREE_COINS_,Ad_RewardedFreeCoins);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.FREE_COINS,Ad_RewardedFreeCoins);
 					}
 					else
 					{
@@ -1868,12 +1867,11 @@ public class GUIClickEventReceiver : MonoBehaviour
                     {
 							FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.COIN_MULTIPLIER );
 
-							string VideoName = RGAdSupportManager.COIN_MULTIPLIER;
 							if(Ad_RewardedDoubleCoins == null)
-								Ad_RewardedDoubleCoins = OnAdRequestResult => {
-									GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.COIN_MULTIPLIER,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								Ad_RewardedDoubleCoins = adReqInfo => {
+									GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.COIN_MULTIPLIER,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 								};
-							RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedDoubleCoins);
+							RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.COIN_MULTIPLIER,Ad_RewardedDoubleCoins);
 
                     }
                     else
@@ -1902,19 +1900,18 @@ public class GUIClickEventReceiver : MonoBehaviour
 						GameManager.instance.m_watchingRetryVideo = true;
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.RETRY );
-						string VideoName = RGAdSupportManager.RETRY;
 						if(Ad_RewardedRevive == null)
-							Ad_RewardedRevive = OnAdRequestResult => {
+							Ad_RewardedRevive = adReqInfo => {
 								RGPluginsLogs.Log("#### revive ad call back recieved watching video bool is " + GameManager.instance.m_watchingRetryVideo);
-								RGPluginsLogs.Log("#### OnAdRequestResult.ShouldReleaseReward:- " + OnAdRequestResult.ShouldReleaseReward);
-								RGPluginsLogs.Log("#### OnAdRequestResult.IsRequestSuccessfull:- " + OnAdRequestResult.IsRequestSuccessfull);
+								RGPluginsLogs.Log("#### OnAdRequestResult.ShouldReleaseReward:- " + adReqInfo.ShouldReleaseReward);
+								RGPluginsLogs.Log("#### OnAdRequestResult.IsRequestSuccessfull:- " + adReqInfo.IsRequestSuccessfull);
 
 								GameManager.instance.m_watchingRetryVideo = false;
 								// The flag is cleared before the reward is handled, so the
 								// gratification code already sees the video as finished.
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.RETRY, OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.RETRY, adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedRevive);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.RETRY,Ad_RewardedRevive);
 	                }
                         else
                         {
@@ -1982,12 +1979,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 						// actually granted is whatever was stored in FreePowerUpPopUp.m_PowerUp
 						// before the ad.
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName = RGAdSupportManager.BOOST;
 						if(Ad_RewardedBoost == null)
-							Ad_RewardedBoost = OnAdRequestResult => {
-							GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedBoost = adReqInfo => {
+							GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName,Ad_RewardedBoost);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedBoost);
 
 				}
 				break;
@@ -1998,12 +1994,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_FreePowerUp("Shield", "Shield");
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName0 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedShield == null)
-							Ad_RewardedShield = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedShield = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						 RGAdSupportManager.ShowVideoRewardAd(VideoName0,Ad_RewardedShield);
+						 RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedShield);
 
 				break;
 
@@ -2014,12 +2009,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName1 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedSpeedBoost == null)
-							Ad_RewardedSpeedBoost = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedSpeedBoost = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName1,Ad_RewardedSpeedBoost);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedSpeedBoost);
 
 				break;
 			case ClickType.OnClickMagnet_btn:
@@ -2029,12 +2023,11 @@ public class GUIClickEventReceiver : MonoBehaviour
 
 
 						FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.BOOST );
-						var VideoName2 = RGAdSupportManager.BOOST;
 						if(Ad_RewardedMagnet == null)
-							Ad_RewardedMagnet = OnAdRequestResult => {
-								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,OnAdRequestResult.ShouldReleaseReward && OnAdRequestResult.IsRequestSuccessfull);
+							Ad_RewardedMagnet = adReqInfo => {
+								GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.BOOST,adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
 							};
-						RGAdSupportManager.ShowVideoRewardAd(VideoName2,Ad_RewardedMagnet);
+						RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.BOOST,Ad_RewardedMagnet);
 
 				break;
 			
