@@ -631,9 +631,9 @@ public class MysteryBox : MonoBehaviour
     public void WatchAd()
     {
         FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE);
-        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, delegate (RGPlugins.AdMediation.AdRequestInfo result)
+        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, delegate (RGPlugins.AdMediation.AdRequestInfo adReqInfo)
         {
-            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, result.ShouldReleaseReward && result.IsRequestSuccessfull);
+            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SAFE_BOX_REWARD_DOUBLE, adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
         });
     }
     PowerUpDataManager.eRewardType powerupreward;

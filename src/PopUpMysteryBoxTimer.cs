@@ -79,9 +79,9 @@ public class PopUpMysteryBoxTimer : MonoBehaviour {
 
         // The reward is granted only when the ad reports success and release; GameManager gets
         // that result either way.
-        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SPEED_UP_MYSTERYBOX, (AdRequestInfo result) =>
+        RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.SPEED_UP_MYSTERYBOX, (AdRequestInfo adReqInfo) =>
         {
-            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SPEED_UP_MYSTERYBOX, result.ShouldReleaseReward && result.IsRequestSuccessfull);
+            GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.SPEED_UP_MYSTERYBOX, adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
         });
     }
 }

@@ -680,10 +680,10 @@ public class StorePanel : MonoBehaviour
         }
 		FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.FREE_TOKENS_STORE);
         RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.FREE_TOKENS_STORE,
-            ( (AdRequestInfo info) =>
+            ( (AdRequestInfo adReqInfo) =>
             {
                 // The reward is released only when the request succeeded and the result allows it.
-                GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_TOKENS_STORE, info.ShouldReleaseReward && info.IsRequestSuccessfull);
+                GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.FREE_TOKENS_STORE, adReqInfo.ShouldReleaseReward && adReqInfo.IsRequestSuccessfull);
             }));
 	}
 
