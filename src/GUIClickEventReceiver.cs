@@ -788,7 +788,7 @@ public class GUIClickEventReceiver : MonoBehaviour
                     StorePanel.instance._estore = StorePanel.eStore.ONE_TIME_USE;
 				   StorePanel.instance.UpdateScrollPosition(StorePanel.eStore.ONE_TIME_USE);
                     StoreData.instance.currentCoins.text = DataManager.instance.GetTotalCoins().ToString();
-                    StoreData.instance.UpdateDate();
+                    StoreData.instance.UpdateData();
 				RGAnalyticsManager.SendEvent_LittleSingham("Shop","Single_Use");
                 }
                 break;

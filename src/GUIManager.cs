@@ -243,7 +243,7 @@ public class GUIManager : MonoBehaviour
         // The store and the "Me" panel show the stored balances each time they open.
         if (state == GUIState.Store)
         {
-            StoreData.instance.UpdateDate();
+            StoreData.instance.UpdateData();
             StorePanel.instance.TokenUpdate();
         }
         else if (state == GUIState.SpecialPowerUp)

@@ -47,7 +47,7 @@ public class StoreData : MonoBehaviour
 		StoreXMLReader.ReadIAPXML();
 		StoreXMLReader.ReadPowerUpXML();
 		StoreXMLReader.ReadCustomizationXML();
-		UpdateDate();
+		UpdateData();
 	}
 
 	private static int CountElements(string file, string tag)
@@ -62,7 +62,7 @@ public class StoreData : MonoBehaviour
 	/// <summary>
 	/// Shows the coins and the counts of boosters owned.
 	/// </summary>
-	public void UpdateDate()
+	public void UpdateData()
 	{
 		if (currentCoins != null)
 		{
