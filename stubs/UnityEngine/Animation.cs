@@ -32,14 +32,11 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        [NonSerialized] private bool m_Playing;
 
         /// <summary>Plays the default clip; false when there is none.</summary>
         public bool Play()
         {
-            if (clip == null) return false;
-            m_Playing = true;
-            return true;
+            return clip != null;
         }
     }
 
